@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace ELTADOR.Security
+{
+    public class SaltCreator
+    {
+        private HashAlgorithm _hash;
+
+        public SaltCreator()
+        {
+            _hash = new SHA256Managed();
+        }
+
+        public string CreateSalt(string inputValue, byte[] saltBytes)
+        {
+            byte[] inpitBytes = Encoding.UTF8.GetBytes(inputValue);
+            byte[] inputAndSaltBytes = new byte[inpitBytes.Length + saltBytes.Length];
+            inpitBytes.CopyTo(inputAndSaltBytes, 0);
+            saltBytes.CopyTo(inputAndSaltBytes, inpitBytes.Length);
+
+            byte[] hashedBytes = _hash.ComputeHash(inputAndSaltBytes);
+            byte[] hashedAndSaltBytes = new byte[hashedBytes.Length + saltBytes.Length];
+            hashedBytes.CopyTo(hashedAndSaltBytes, 0);
+            saltBytes.CopyTo(hashedAndSaltBytes, hashedBytes.Length);
+
+            string result = Convert.ToBase64String(hashedAndSaltBytes);
+
+            return result;
+        }
+
+        public bool VerifySalt(string inputValue, string saltValue)
+        {
+            try
+            {
+                byte[] saltBytes = Convert.FromBase64String(saltValue);
+                int hashSize = 256;
+
+                if (_hash is SHA256Managed)
+                    hashSize = 256;
+
+                int saltLength = hashSize / 8;
+                if (saltBytes.Length < saltLength)
+                    return false;
+
+                byte[] hashAndSaltBytes = new byte[saltBytes.Length - saltLength];
+                for (int i = 0; i < hashAndSaltBytes.Length; i++)
+                    hashAndSaltBytes[i] = saltBytes[saltLength + i];
+
+                string comparisonSalt = CreateSalt(inputValue, hashAndSaltBytes);
+                return (saltValue == comparisonSalt);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }            
+        }
+
+        public byte[] GenerateSaltBytes()
+        {
+            byte[] saltBytes = new byte[20];
+            var rngCsp = new RNGCryptoServiceProvider();
+            rngCsp.GetNonZeroBytes(saltBytes);
+            return saltBytes;
+        }
+    }
+}
