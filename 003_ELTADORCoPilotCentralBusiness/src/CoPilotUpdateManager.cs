@@ -9,6 +9,7 @@ using System.Xml.Serialization;
 using ELTADOR.CoPilot.Central.Business.ELTADORStore;
 using ELTADOR.Business;
 using ELTADOR.Utilities;
+using ELTADOR.Utilities.Application;
 using ELTADOR.CoPilot.Central.Business;
 
 namespace ELTADOR.CoPilot.Central.Business
