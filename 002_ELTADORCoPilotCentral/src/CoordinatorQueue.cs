@@ -190,7 +190,7 @@ namespace ELTADOR.CoPilot.Central
             IQueuedProcess qp = _queue.Peek();
             QueuedContent qc = (QueuedContent)qp;            
             List<ContentData> list = new List<ELTADOR.CoPilot.Central.Business.Content.ContentData>();
-            list.Add(qc.ContentData);
+            list.Add(qc.d);
             CoordinatorTransfer.Instance.Transfer(list.AsReadOnly(), CoordinatorContent.Instance.SelectedDevice, are);
             are.Set();
             eventOrder.Set();

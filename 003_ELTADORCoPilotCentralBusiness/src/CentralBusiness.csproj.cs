@@ -1,4 +1,3 @@
-using ELTADOR.CoPilot.Central.Business.ContentManager;
 using ELTADOR.CoPilot.Central.Business.Content;
 using ELTADOR.Business;
 using System;

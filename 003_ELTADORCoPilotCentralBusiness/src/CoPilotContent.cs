@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using System.Windows.Forms;
 
 using ELTADOR.Business;
-using ELTADOR.CoPilot.Central.Business.FileManager;
 using ELTADOR.CoPilot.Central.Business.ELTADORStore;
 
 namespace ELTADOR.CoPilot.Central.Business

@@ -13,7 +13,7 @@ using ELTADOR.CoPilot.DataUtilities;
 using ELTADOR.Net;
 using ELTADOR.Business;
 using ELTADOR.Interop;
-using ELTADOR.CoPilot.SystemManagement;
+using ELTADOR.Utilities;
 using ELTADOR.CoPilot.Central.Business.Content;
 
 using ICSharp = ICSharpCode.SharpZipLib;

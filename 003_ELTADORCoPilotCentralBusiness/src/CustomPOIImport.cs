@@ -1,11 +1,7 @@
 using System;
-using ELTADOR.CoPilot.Central.Encoding;
 using System.Resources;
-using ELTADOR.CoPilot.Central.Encoding.Data;
-using ELTADOR.CoPilot.Central.Encoding.Configuration;
 using System.IO;
 using System.ComponentModel;
-using ELTADOR.CoPilot.Central.Configuration;
 using System.Media;
 using ELTADOR.Security;
 

@@ -20,7 +20,6 @@ using ELTADOR.Communication;
 using System.Collections.Generic;
 using System.Net;
 using System.Collections.ObjectModel;
-using CoPilot.Communication;
 using System.Net.Security;
 using System.Security.Authentication;
 using System.Security.Principal;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 
-using ELTADOR.CoPilot.Central.Business.FileManager;
 using ELTADOR.CoPilot.Central.Business.ELTADORStore;
 
 

@@ -1,6 +1,5 @@
 using ELTADOR.Business;
 using ELTADOR.Communication;
-using ELTADOR.Communication.Data;
 using ELTADOR.CoPilot.Central.Business;
 
 namespace ELTADOR.CoPilot.Central.Business 

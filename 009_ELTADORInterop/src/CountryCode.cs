@@ -20,7 +20,12 @@ namespace ELTADOR.Interop
 		SET_VALUE_1,
 		SET_VALUE_2,
 		USER_PROMPT,
-		CANCEL_OPERATION
+		CANCEL_OPERATION,
+		StepIt = INC_PROG_METER,
+		SendSteps = SET_NUM_STEPS,
+		CheckCancellation = IS_CANCELLED,
+		ResetPosition = RESET_POSITION,
+		SetPosition = SET_VALUE_1
 	};
 
 	/// <summary>

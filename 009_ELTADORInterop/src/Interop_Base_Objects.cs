@@ -401,6 +401,15 @@ namespace ELTADOR.Interop
 
         [DllImport(pathtrip)]
         public static extern Int32 Comp_UnzipFilesUseful(String zippedfile, String outputdir, out Int32 numfiles, out Int32 totalfilesize, bool bDeleteZipFile);
+
+        [DllImport(pathtrip)]
+        public static extern bool PDSHandler_Unpack(String strSrcFile, String strDestPath, bool bDeleteSrcFile, FPTRProgessCallback cb);
+
+        [DllImport(pathtrip)]
+        public static extern bool PDSHandler_Pack(String strSrcDir, String[] ppFileList, Int32 fileCount, String pszOutputFile, String strBaseDir, FPTRProgessCallback cb);
+
+        [DllImport(pathtrip)]
+        public static extern bool PDSHandler_IsPDSValid(String strFile);
     }
 
     public class DALKUtil
@@ -499,6 +508,13 @@ namespace ELTADOR.Interop
         public static extern double CEMgr_GetSizeOfHighWayNetwork(Int32 iGridLevel);
         [DllImport(path_v7)]
         public static extern void CEMgr_SetIncludeAllHighwayData(bool bIncludeAllHighwayData);
+
+        [DllImport(path_v7)]
+        public static extern Int32 DataCarver_BuildSelectedBoxData(String exportDir, String name, Int32 lonA, Int32 latA, Int32 lonB, Int32 latB, bool buildAGD, FPTRProgessCallback cb);
+        [DllImport(path_v7)]
+        public static extern Int32 DataCarver_BuildSelectedAreaData(String exportDir, String addBase, String region, JurisItem[] mapSets, Int32 count, bool buildAGD, bool bStitch, FPTRProgessCallback cb);
+        [DllImport(path_v7)]
+        public static extern Int32 DataCarver_BuildSelectedRadiusData(String exportDir, String name, Int32 x, Int32 y, double radius, bool buildAGD, FPTRProgessCallback cb);
     };
 
     /// <summary>

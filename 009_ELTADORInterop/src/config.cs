@@ -40,6 +40,9 @@ namespace ELTADOR.Interop
         [DllImport(_configPath, EntryPoint = "Config_GetDirPath")]
         public static extern int Config_GetDirPath(string pName, StringBuilder pVal, int len);
 
+        [DllImport(_configPath, EntryPoint = "Config_GetDirPath")]
+        public static extern int Config_GetDirPath(string pName, StringBuilder pVal, int len, bool bCreate);
+
         [DllImport(_configPath, EntryPoint = "Config_GetDataExistCode")]
         public static extern int Config_GetDataExistCode();
     }

@@ -3,7 +3,6 @@ using System.IO;
 
 using ELTADOR.Business;
 using ELTADOR.Communication;
-using ELTADOR.CoPilot.Central.Business.CoPilotContentService;
 
 namespace ELTADOR.CoPilot.Central.Business.Content
 {
