@@ -158,7 +158,7 @@ namespace ELTADOR.CoPilot.Central.Business
 			{
 				// Sends the wrapped object as held in memory; no encryption happens in this
 				// method.
-				WriteResponse response = Common.StoreService.SaveAddress(_address);
+				ELTADORStore.WriteResponse response = Common.StoreService.SaveAddress(_address);
 				if (response.Success == true)
 				{
 					_address.AddressID = response.InternalID;

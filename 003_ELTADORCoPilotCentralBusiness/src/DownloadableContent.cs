@@ -1,4 +1,5 @@
 using ELTADOR.Business;
+using ProductType = ELTADOR.Business.ProductType;
 using ELTADOR.CoPilot.Central.Business.ELTADORStore;
 using ELTADOR.Net;
 using System;

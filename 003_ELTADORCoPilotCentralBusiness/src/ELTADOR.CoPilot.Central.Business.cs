@@ -16,6 +16,7 @@ using ELTADOR.CoPilot.FileManager;
 using ELTADOR.CoPilot.Central.Business.ELTADORStore;
 using ELTADOR.CoPilot.Central.Business.Properties;
 using ELTADOR.Business;
+using ProductType = ELTADOR.Business.ProductType;
 using ELTADOR.Communication;
 using System.Collections.Generic;
 using System.Net;

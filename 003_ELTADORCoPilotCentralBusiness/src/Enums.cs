@@ -95,7 +95,15 @@ namespace ELTADOR.CoPilot.Central.Business
 
 		LoggedOff,
 
-		LogOnFailed
+		LogOnFailed,
+
+		LoggedIn = LoggedOn,
+
+		Established = LoggedOn,
+
+		LoggedOut = LoggedOff,
+
+		BadCredentials = LogOnFailed
 	}
 
 	/// <summary>
@@ -139,7 +147,9 @@ namespace ELTADOR.CoPilot.Central.Business
 
         Transfer,
 
-        Both
+        Both,
+
+        UpdateContent = Transfer
     }
 
     /// <summary>
@@ -165,7 +175,11 @@ namespace ELTADOR.CoPilot.Central.Business
         /// <summary>
         /// Ended with error
         /// </summary>
-        EndedWithError = 3
+        EndedWithError = 3,
+
+        Running = Working,
+
+        Stopped = Ended
     }
     /// <summary>
     /// Information to check for update
@@ -191,6 +205,32 @@ namespace ELTADOR.CoPilot.Central.Business
         /// Content
         /// </summary>
         Content = 3
+    }
+
+    /// <summary>
+    /// Which views refresh after a content change
+    /// </summary>
+    public enum RefreshOption
+    {
+        /// <summary>
+        /// No refresh
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Refresh content and controls
+        /// </summary>
+        All,
+
+        /// <summary>
+        /// Refresh the controls only
+        /// </summary>
+        Controls,
+
+        /// <summary>
+        /// Refresh once the last item of a run has ended
+        /// </summary>
+        RefreshAfterEnd
     }
     #endregion
 }

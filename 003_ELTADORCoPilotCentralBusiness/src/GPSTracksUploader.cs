@@ -208,7 +208,7 @@ namespace ELTADOR.CoPilot.Central.Business
 
 				dstPath = Path.Combine(CentralDataHelper.CentralGPSTracksDir, gcd.Name);
 				dstFileInfo = new FileInfo(dstPath);
-				CoordinatorTransfer.Instance.CopyContentFrom(gcd, dstFileInfo);
+				CoordinatorTransfer.Instance.CopyContentFrom(gcd, dstFileInfo, _bgWorker);
 				LocalContentManager.Instance.AddGPSTrack(dstFileInfo);
 			}
 		}

@@ -309,7 +309,7 @@ namespace ELTADOR.CoPilot.Central.Business {
         /// </summary>
         internal static string Versisgn_24 {
             get {
-                return ResourceManager.GetString("Versisgn_24", resourceCulture);
+                return ResourceManager.GetString("Verisign_24", resourceCulture);
             }
         }
     }

@@ -145,7 +145,7 @@ namespace ELTADOR.CoPilot.Central.Business
 				_myOrder.ShippingAddress = _billingAddress.WebStoreAddress;
 				if (_myOrder.CustomerID == -1)
 					_myOrder.CustomerID = _billingAddress.CustomerId;
-				WriteResponse wr = Common.StoreService.SaveOrder(_myOrder);
+				ELTADORStore.WriteResponse wr = Common.StoreService.SaveOrder(_myOrder);
 				if (wr.Success)
 				{
 					_myOrder.OrderID = wr.InternalID;

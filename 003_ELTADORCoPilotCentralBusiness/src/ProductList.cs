@@ -7,6 +7,7 @@ using System.Diagnostics;
 
 using ELTADOR;
 using ELTADOR.Business;
+using ProductType = ELTADOR.Business.ProductType;
 using ELTADOR.CoPilot.Central.Business.ELTADORStore;
 
 

@@ -14,8 +14,33 @@ namespace ELTADOR.CoPilot.FileManager
         DeviceCard = 0x02,
         RemovableDrive = 0x04,
         FixedDrive = 0x08,
+        NetworkPath = 0x10,
         Device = (DeviceSystemMemory | DeviceCard),
         Desktop = (RemovableDrive | FixedDrive),
+        MemoryNotSet = None,
+
+        // Names the callers give the handheld's own memory.
+        ActiveSync = DeviceSystemMemory,
+        MainMemory = DeviceSystemMemory,
+        Internal = DeviceSystemMemory,
+        Flash = DeviceSystemMemory,
+        EltadorChip = DeviceSystemMemory,
+        RemovableStorage = DeviceSystemMemory,
+        NkDevice = DeviceSystemMemory,
+        WinMobile = DeviceSystemMemory,
+
+        // Names the callers give a storage card in the handheld.
+        MTP = DeviceCard,
+        StorageCard = DeviceCard,
+        SDCard = DeviceCard,
+        SdCard = DeviceCard,
+        SDMemory = DeviceCard,
+        DevicePath = DeviceCard,
+        PocketPC = DeviceCard,
+
+        // Names the callers give desktop storage.
+        ExternalMemory = RemovableDrive,
+        Windows = FixedDrive,
     }
 
     public class MemoryInfo : IComparable

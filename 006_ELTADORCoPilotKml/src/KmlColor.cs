@@ -6,7 +6,8 @@ namespace ELTADOR.CoPilot.Kml
     public enum KmlColorMode
     {
         Normal,
-        Random
+        Random,
+        random = Random
     }
 
     [Serializable]

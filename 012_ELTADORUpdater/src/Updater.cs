@@ -37,7 +37,7 @@ namespace ELTADOR.Updater
         private const string PCMilerAppName = "pc*miler";
         private const string PcmilerRailAppName = "pc*miler|rail";
 
-        private string[] _eltadorProducts = new string[] { CoPilotCentralAppName, LaptopAppName, PCMilerAppName, PcmilerRailAppName };
+        private string[] _eltadorProducts = new string[] { CoPilotCentralAppName, LaptopAppName, PcmilerRailAppName, PCMilerAppName };
         private int _parentProcess = -1;
         private ELTADORWebStoreService _storeService;
         private Update[] _list;
@@ -160,7 +160,7 @@ namespace ELTADOR.Updater
             foreach (InstalledProduct prod in _installedProducts)
             {
                 avProduct = new UpdateableProduct();
-                avProduct.Category = (ELTADOR.Updater.ELTADORStore.ProductType)Enum.Parse( typeof(ELTADOR.Updater.ELTADORStore.ProductType), prod.ProductType.ToString() );
+                avProduct.Category = (ELTADOR.Updater.ELTADORStore.ProductType)Enum.Parse( typeof(ELTADOR.Updater.ELTADORStore.ProductType), prod.ProductType == ProductType.PCMilerRailAppUpdate ? "PCMilerRailApplicationUpdate" : prod.ProductType.ToString() );
                 avProduct.VersionNumber = prod.Version;
                 availableProducts.Add(avProduct);
             }
