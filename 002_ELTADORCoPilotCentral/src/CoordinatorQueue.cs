@@ -10,7 +10,6 @@ using System.IO;
 using System.Diagnostics;
 using ELTADOR.CoPilot.Central.Business.Content;
 using ELTADOR.CoPilot.Central.Controls;
-using ELTADOR.CoPilot.Central.Business.Database;
 using System.Collections;
 
 namespace ELTADOR.CoPilot.Central

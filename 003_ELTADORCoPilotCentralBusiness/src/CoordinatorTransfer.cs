@@ -162,7 +162,6 @@ namespace ELTADOR.CoPilot.Central.Business
             {
                 
                 case ProductType.Map: // Regional (_CURRENT or Version)
-                case ProductType.MapData:
                     DirectoryInfo src = new DirectoryInfo(cd.Path);
                     string region = ((IRegional)cd).Region;
                     // The region folder (and revision folder when the revision is above zero) is

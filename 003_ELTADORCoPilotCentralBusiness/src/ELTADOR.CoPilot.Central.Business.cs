@@ -137,7 +137,7 @@ namespace ELTADOR.CoPilot.Central.Business
                     string parentDir = Application.UserAppDataPath;
 
                     _desktopAppPath = parentDir.Substring(0,
-                        parentDir.LastIndexOf(@"\", StringComparison.OrdinalIgnoreCase));
+                        parentDir.LastIndexOf(Path.DirectorySeparatorChar));
                 }
 
                 return _desktopAppPath;

@@ -162,15 +162,17 @@ namespace ELTADOR.CoPilot.Central.Business
                 // after a successful lookup the stored time is now, so later calls skip it.
                 if (_lastConnectivityRequest > DateTime.Now.AddSeconds(15))
                 {
-                    Trace.WriteLine(string.Format("{0}: Ping store.example.", DateTime.Now.ToString()));
-                    System.Net.IPHostEntry host = System.Net.Dns.GetHostEntry("store.example");
+                    // The store's host comes from the store address setting (StoreWSUrl).
+                    string storeHost = new Uri(Common.StoreService.Url).Host;
+                    Trace.WriteLine(string.Format("{0}: Ping {1}.", DateTime.Now.ToString(), storeHost));
+                    System.Net.IPHostEntry host = System.Net.Dns.GetHostEntry(storeHost);
                     Trace.WriteLine(string.Format("{0}: Successfully connected to {1}", DateTime.Now.ToString(), host.HostName));
                     _lastConnectivityRequest = DateTime.Now;
                 }
             }
             catch
             {
-                Trace.WriteLine(string.Format("{0}: Unable to connect to store.example.", DateTime.Now.ToString()));
+                Trace.WriteLine(string.Format("{0}: Unable to connect to the store.", DateTime.Now.ToString()));
                 isConnected = false;
             }
 

@@ -216,7 +216,7 @@ namespace ELTADOR.CoPilot.Central.Business
 			if (_mapStyleCollection == null)
 			{
 				_mapStyleCollection = new List<ContentData>();
-				_allCollections.Add("Style", _mapStyleCollection);
+				_allCollections.Add("Styles", _mapStyleCollection);
 			}
 
 			DirectoryInfo mapStyleDir = new DirectoryInfo(path);

@@ -73,12 +73,12 @@ namespace ELTADOR.CoPilot.FileManager
         // WMI stuff
         internal void Start()
         {
-            ManagementScope mgmtScope = new ManagementScope("root\\CIMV2");
-            mgmtScope.Options.EnablePrivileges = true;
-            mgmtScope.Options.Impersonation = ImpersonationLevel.Impersonate;
-
             try
             {
+                ManagementScope mgmtScope = new ManagementScope("root\\CIMV2");
+                mgmtScope.Options.EnablePrivileges = true;
+                mgmtScope.Options.Impersonation = ImpersonationLevel.Impersonate;
+
                 // Polls every 3 seconds for creation, deletion or modification of Win32_DiskDrive
                 // instances, so a change can take up to that long to be noticed.
                 WqlEventQuery scopeQuery =
@@ -97,6 +97,10 @@ namespace ELTADOR.CoPilot.FileManager
 
         internal void Stop()
         {
+            // No watcher when WMI could not be reached (as under Mono).
+            if (w == null)
+                return;
+
             try
             {
                 w.EventArrived -= new EventArrivedEventHandler(OnUsbEventArrived);

@@ -48,8 +48,8 @@ namespace ELTADOR.Communication
     }
 
     /// <summary>
-    /// The ActiveSync link. The folder stand-in has no docking notices of its own, so these
-    /// events are raised only by a caller that knows the link changed.
+    /// The ActiveSync link. The folder stand-in has no docking notices, so these events are
+    /// never raised: the device is there or not when the session starts.
     /// </summary>
     public class ActiveSync
     {

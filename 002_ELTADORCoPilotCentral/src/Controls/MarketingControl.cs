@@ -12,8 +12,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ELTADOR.CoPilot.Central.CentralUI.Commands;
-using ELTADOR.CoPilot.Central.CentralUI;
 using ELTADOR.CoPilot.Central.Controls;
 using ELTADOR.CoPilot.Central;
 using ELTADOR.CoPilot.Central.Properties;

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using ELTADOR.CoPilot.Central.Business;
 using ELTADOR.CoPilot.Central.Business.Content;
-using ELTADOR.CoPilot.Central.Events;
 using ELTADOR.CoPilot.Central.Controls;
-using ELTADOR.CoPilot.Central.Controls.FileManager;
 using ELTADOR.CoPilot.Central.Properties;
 
 namespace ELTADOR.CoPilot.Central.Controls

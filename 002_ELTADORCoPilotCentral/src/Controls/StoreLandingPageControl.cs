@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ELTADOR.CoPilot.Central.Business;
-using ELTADOR.CoPilot.Central.Business.Util;
-using ELTADOR.CoPilot.Central.Business.DataManagers;
 using ELTADOR.CoPilot.Central.Properties;
 
 namespace ELTADOR.CoPilot.Central.Controls
