@@ -255,10 +255,15 @@ namespace ELTADOR.CoPilot.Central
 		private void _loadDevices()
 		{
 			MemoryOptions.Instance.LoadItems();
+			if (!FootprintReader.Instance.FootprintAcquired)
+			{
+				FootprintReader.Instance.Initialize();
+			}
+
 			List<DeviceContentManager> devices = new List<DeviceContentManager>();
 			foreach (MemoryInfo memory in MemoryOptions.Instance.GetAvailable())
 			{
-				DeviceContentManager device = new DeviceContentManager(memory.Name, memory.MemoryType);
+				DeviceContentManager device = _createDevice(memory);
 				device.PopulateStarted += StatusNotifier.Instance.ConsumePopulateStarted;
 				device.PopulateCompleted += StatusNotifier.Instance.ConsumePopulateCompleted;
 				device.PopulateCompleted += new EventHandler(_devicePopulated);
@@ -278,13 +283,40 @@ namespace ELTADOR.CoPilot.Central
 			}
 		}
 
+		/// <summary>
+		/// Device memories are rooted device paths ("\Storage Card"). The memory that holds the
+		/// CoPilot footprint takes its folders from the footprint, the others use their CoPilot
+		/// folder.
+		/// </summary>
+		private static DeviceContentManager _createDevice(MemoryInfo memory)
+		{
+			if ((memory.MemoryType & MemoryTypes.Device) == MemoryTypes.None)
+			{
+				return new DeviceContentManager(memory.Name, memory.MemoryType);
+			}
+
+			string root = memory.Name.StartsWith(@"\") ? memory.Name : @"\" + memory.Name;
+			FootprintReader footprint = FootprintReader.Instance;
+			if (footprint.FootprintAcquired && footprint.DataPath.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+			{
+				string data = footprint.DataPath.TrimEnd('\\') + @"\";
+				string app = string.IsNullOrEmpty(footprint.InstallPath) ? data : footprint.InstallPath.TrimEnd('\\') + @"\";
+				string save = string.IsNullOrEmpty(footprint.ActiveSaveDir) ? data + @"save\" : footprint.ActiveSaveDir.TrimEnd('\\') + @"\";
+				return new DeviceContentManager(memory.Name, app, data, data, save, memory.MemoryType);
+			}
+
+			string copilot = root.TrimEnd('\\') + @"\CoPilot\";
+			return new DeviceContentManager(memory.Name, copilot, copilot, copilot, copilot + @"save\", memory.MemoryType);
+		}
+
 		private void _storageChanged(object sender, EventArgs e)
 		{
 			Trace.WriteLine(string.Format("{0}: CoordinatorContent - storage changed.", DateTime.Now.ToString()));
+			// The footprint is read again with the new memory list.
+			FootprintReader.Instance.Clear();
 			_loadDevices();
 
-			FootprintReader.Instance.Clear();
-			bool footprint = FootprintReader.Instance.Initialize();
+			bool footprint = FootprintReader.Instance.FootprintAcquired;
 			AccountManager account = Builder.Instance.AccountCoordinator;
 			long accountId = (account != null) ? account.AccountId : -1;
 

@@ -98,12 +98,9 @@ namespace ELTADOR.CoPilot.Central.Business
             _bw.ProgressChanged += new ProgressChangedEventHandler(bw_ProgressChanged);
             _bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_CollectionCompleted);
 
-            // The worker starts before _dcm and _are are assigned, so bw_TransferCollection can
-            // read _dcm on the worker thread before it is set for this call; setting them first
-            // would close that gap.
-            _bw.RunWorkerAsync(list);
             _dcm = dcm;
             _are = are;
+            _bw.RunWorkerAsync(list);
 
             if (are != null)
             {

@@ -690,7 +690,9 @@ namespace ELTADOR.CoPilot.Central.Business
             }
             catch (Exception ex)
             {
-                Common.LogMessage(ex.ToString() + " " + ex.StackTrace);
+                // Traced, not logged: LogMessage decrypts its size limit through this method, so
+                // logging a failure here would call itself without end.
+                Trace.WriteLine(ex.ToString() + " " + ex.StackTrace);
             }
 
             return returnValue;

@@ -540,7 +540,7 @@ namespace ELTADOR.Stubs.StoreService
                     UnpackedSize = long.Parse(Text(v, "UnpackedSize")),
                     ReleaseDate = DateTime.Parse(Text(v, "ReleaseDate")),
                     Available = Text(v, "Available") == "1",
-                    Prices = Rows("mapprice").Where(p => Text(p, "version_id") == Text(v, "ID")).Select(p => new MapDataPrice
+                    Prices = Rows("mapprice").Where(p => Text(p, "version") == Text(v, "Version")).Select(p => new MapDataPrice
                     {
                         CurrencyId = int.Parse(Text(p, "currency_id")),
                         Price = Number(p, "price"),

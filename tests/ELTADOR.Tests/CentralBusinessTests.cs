@@ -52,5 +52,69 @@ namespace ELTADOR.Tests
             Assert.Empty(lcm.GetContent("GPSTrack"));
             Assert.Single(ended);
         }
+        [Fact]
+        public void OrderTotalsFollowItsLines()
+        {
+            Order order = new Order();
+            order.AddProduct(NewProduct("MAP-EU", 30.00f));
+            order.AddProduct(NewProduct("VOICE-1", 4.50f));
+            // A SKU already in the cart is not added again.
+            order.AddProduct(NewProduct("MAP-EU", 30.00f));
+            Assert.Equal(2, order.ProductCount);
+            Assert.Equal(34.50f, order.GrandTotal);
+
+            OrderItem voice = order[1];
+            voice.Quantity = 3;
+            order.UpdateQuantity(voice);
+            Assert.Equal(43.50f, order.Subtotal);
+            Assert.Equal(0f, order.TaxAmount);
+            Assert.Equal(43.50f, order.GrandTotal);
+
+            order.RemoveOrderItem(order[0]);
+            Assert.Equal(new[] { "VOICE-1" }, new[] { order[0].SKU });
+            Assert.Equal(13.50f, order.GrandTotal);
+        }
+
+        private static Product NewProduct(string sku, float price)
+        {
+            Product p = new Product();
+            p.SKU = sku;
+            p.ProductName = sku;
+            p.UnitPrice = price;
+            return p;
+        }
+    }
+
+    [Collection("Store")]
+    public class CentralAccountTests
+    {
+        public CentralAccountTests(StoreServiceFixture store)
+        {
+        }
+
+        [Fact]
+        public void AccountSavesAndReloadsItsEncryptedAccountFile()
+        {
+            string dataDir = Path.GetDirectoryName(CentralDataHelper.CentralDataDirPath);
+            string file = Path.Combine(dataDir, "account.xml");
+
+            Account account = new Account();
+            Assert.True(account.LogOn("driver@example.com", "Drive2026"));
+            Assert.True(File.Exists(file));
+            Assert.DoesNotContain("driver@example.com", File.ReadAllText(file));
+            Assert.False(File.Exists(Path.Combine(dataDir, "accountDecr.xml")));
+
+            Account reloaded = new Account();
+            Assert.True(reloaded.LoadFromAccountXML(false));
+            Assert.Equal(account.AccountId, reloaded.AccountId);
+            Assert.Equal("driver@example.com", reloaded.Email);
+            Assert.Equal("Drive2026", reloaded.Password);
+
+            // Logging off overwrites the file, so the next start finds no account.
+            reloaded.LogOff();
+            Account afterLogOff = new Account();
+            afterLogOff.LoadFromAccountXML(false);
+            Assert.Equal(-1, afterLogOff.AccountId);
+        }
     }
 }

@@ -67,6 +67,8 @@ namespace ELTADOR.Tests
             File.WriteAllText(Path.Combine(_copilot, "save", "DeviceInfo.xml"), Footprint);
             File.WriteAllBytes(Path.Combine(_copilot, "gpstracks", "run.gps"), new byte[12]);
             File.WriteAllBytes(Path.Combine(_copilot, "save", "home.trp"), new byte[5]);
+            Directory.CreateDirectory(Path.Combine(_copilot, "EU", "Europe", "save"));
+            File.WriteAllBytes(Path.Combine(_copilot, "EU", "Europe", "save", "work.trp"), new byte[7]);
             Environment.SetEnvironmentVariable(RAPI.DeviceDirVariable, _device);
             MemoryOptions.Instance.LoadItems(false, false, true);
         }
@@ -95,13 +97,21 @@ namespace ELTADOR.Tests
         {
             FootprintReader reader = FootprintReader.Instance;
             reader.Clear();
-            Assert.True(reader.Initialize());
-            Assert.Equal("9.1.0", reader.AppVersion);
-            Assert.Equal("ppc", reader.Platform);
-            Assert.Equal(@"\Storage Card\copilot", reader.InstallPath);
-            Assert.Equal("KEY-1", reader.GetActiveLicensesByMapID(77).Single().ProductKey);
-            // A licence that is not activated licenses nothing.
-            Assert.Empty(reader.GetActiveLicensesByMapID(78));
+            try
+            {
+                Assert.True(reader.Initialize());
+                Assert.Equal("9.1.0", reader.AppVersion);
+                Assert.Equal("ppc", reader.Platform);
+                Assert.Equal(@"\Storage Card\copilot", reader.InstallPath);
+                Assert.Equal("KEY-1", reader.GetActiveLicensesByMapID(77).Single().ProductKey);
+                // A licence that is not activated licenses nothing.
+                Assert.Empty(reader.GetActiveLicensesByMapID(78));
+            }
+            finally
+            {
+                // The reader is shared by the whole process; leave it as it was found.
+                reader.Clear();
+            }
         }
 
         [Fact]
@@ -114,21 +124,26 @@ namespace ELTADOR.Tests
             Assert.True(done.WaitOne(20000));
 
             Assert.Equal(new[] { "run.gps" }, dcm.GPSTracksCollection.Select(c => c.Name).ToArray());
-            Assert.Equal(new[] { "home.trp" }, dcm.TripsCollection.Select(c => c.Name).ToArray());
+            Assert.Equal(new[] { "work.trp" }, dcm.TripsCollection.Select(c => c.Name).ToArray());
         }
 
         [Fact]
-        public void CoordinatorTransferCopiesContentToTheDevice()
+        public void CoordinatorTransferCopiesContentToTheDeviceAndToADesktopDrive()
         {
             string local = Path.Combine(_root, "skin_night_1.0.pds");
             File.WriteAllBytes(local, new byte[300]);
-            SelectMemory(MemoryTypes.MTP);
-
             List<ContentData> list = new List<ContentData> { new ThemeContentData(new FileInfo(local)) };
             AutoResetEvent are = new AutoResetEvent(false);
-            CoordinatorTransfer.Instance.Transfer(list.AsReadOnly(), CardManager(), are);
 
+            SelectMemory(MemoryTypes.MTP);
+            CoordinatorTransfer.Instance.Transfer(list.AsReadOnly(), CardManager(), are);
             Assert.Equal(300, new FileInfo(Path.Combine(_copilot, "save", "skin_night_1.0.pds")).Length);
+
+            string desk = Path.Combine(_root, "desk");
+            MemoryOptions.Instance.LoadItems(true, false, false);
+            SelectMemory(MemoryTypes.Windows);
+            CoordinatorTransfer.Instance.Transfer(list.AsReadOnly(), new DeviceContentManager(desk, MemoryTypes.Windows), are);
+            Assert.Equal(300, new FileInfo(Path.Combine(desk, "CoPilot", "save", "skin_night_1.0.pds")).Length);
         }
 
         [Fact]
@@ -145,6 +160,111 @@ namespace ELTADOR.Tests
             done = 0;
             CoordinatorTransfer.Instance.RestoreCoPilotDir(bw, backup, @"\Storage Card\copilot\save", ref done, 100);
             Assert.Equal(5, new FileInfo(Path.Combine(_copilot, "save", "home.trp")).Length);
+        }
+        [Fact]
+        public void CustomPOIImportCopiesThePoiFilesToTheDevice()
+        {
+            string csv = Path.Combine(_root, "cafes.csv");
+            string png = Path.Combine(_root, "cafes.png");
+            File.WriteAllText(csv, "-0.1,51.5,Cafe");
+            File.WriteAllBytes(png, new byte[40]);
+            SelectMemory(MemoryTypes.MTP);
+
+            using (CustomPOIImport import = new CustomPOIImport())
+            {
+                ManualResetEvent ended = new ManualResetEvent(false);
+                import.TransferEnded += (s, e) => ended.Set();
+                import.ImportCustomPOIs(csv, png, @"\Storage Card\copilot\save");
+                Assert.True(ended.WaitOne(20000));
+                Assert.True(import.Success);
+                Assert.Equal("Import completed successfully", import.ResultMessage);
+            }
+            Assert.Equal("-0.1,51.5,Cafe", File.ReadAllText(Path.Combine(_copilot, "save", "cafes.csv")));
+            Assert.True(File.Exists(Path.Combine(_copilot, "save", "cafes.png")));
+        }
+
+        [Fact]
+        public void CustomPOIImportRefusesFilesOfOtherKinds()
+        {
+            string txt = Path.Combine(_root, "cafes.txt");
+            File.WriteAllText(txt, "x");
+            using (CustomPOIImport import = new CustomPOIImport())
+            {
+                ManualResetEvent ended = new ManualResetEvent(false);
+                import.TransferEnded += (s, e) => ended.Set();
+                import.ImportCustomPOIs(txt, @"\Storage Card\copilot\save");
+                Assert.True(ended.WaitOne(20000));
+                Assert.False(import.Success);
+                Assert.Contains("missing/unrecognized data fields", import.ResultMessage);
+            }
+            Assert.False(File.Exists(Path.Combine(_copilot, "save", "cafes.txt")));
+        }
+
+        [Fact]
+        public void TripSharingTurnsKmlIntoTripsAndTripsIntoKml()
+        {
+            CoordinatorTransfer.Instance.SelectedIndex = -1;
+            string kmlFile = Path.Combine(_root, "outing.kml");
+            File.WriteAllText(kmlFile,
+                "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><name>Outing</name><Folder><name>Stops</name>" +
+                "<Placemark><name>Museum</name><Point><coordinates>-0.1275,51.5072,0</coordinates></Point></Placemark>" +
+                "<Placemark><name>Park</name><Point><coordinates>-0.1657,51.5073,0</coordinates></Point></Placemark>" +
+                "</Folder></Document></kml>");
+            string trips = Path.Combine(_root, "trips");
+
+            using (TripSharing sharing = new TripSharing())
+            {
+                KmlConversionEventArgs result = null;
+                ManualResetEvent ended = new ManualResetEvent(false);
+                sharing.ConversionEnded += (s, e) => { result = e; ended.Set(); };
+
+                sharing.KMLToTrip(kmlFile, trips, string.Empty);
+                Assert.True(ended.WaitOne(20000));
+                Assert.True(result.Success);
+                string trip = Directory.GetFiles(trips, "*.trp").Single();
+                string text = File.ReadAllText(trip);
+                Assert.Contains("Name=Museum", text);
+                Assert.Contains("Name=Park", text);
+
+                ended.Reset();
+                string kmlOut = Path.Combine(_root, "kmlout");
+                sharing.TripToKML(new List<ContentData> { new TripContentData(new FileInfo(trip)) }.AsReadOnly(), kmlOut);
+                Assert.True(ended.WaitOne(20000));
+                Assert.True(result.Success);
+                string kml = File.ReadAllText(Directory.GetFiles(kmlOut, "*.kml").Single());
+                Assert.Contains("Museum", kml);
+                Assert.Contains("-0.1657", kml);
+            }
+        }
+
+        [Fact]
+        public void GPSTrackSharingWritesATrackAsKml()
+        {
+            CoordinatorTransfer.Instance.SelectedIndex = -1;
+            string track = Path.Combine(_root, "drive.gps");
+            File.WriteAllLines(track, new[]
+            {
+                "$GPRMC,123519,A,4807.038,N,01131.000,E,022.4,084.4,230394,003.1,W,A*6A",
+                "$GPRMC,123520,V,4807.100,N,01131.100,E,022.4,084.4,230394,003.1,W,A*6A",
+                "$GPRMC,123521,A,4807.200,N,01131.200,E,022.4,084.4,230394,003.1,W,A*6A"
+            });
+            string outDir = Path.Combine(_root, "kml");
+
+            using (GPSTrackSharing sharing = new GPSTrackSharing())
+            {
+                KmlConversionEventArgs result = null;
+                ManualResetEvent ended = new ManualResetEvent(false);
+                sharing.ConversionEnded += (s, e) => { result = e; ended.Set(); };
+                sharing.GPSTrackToKml(new List<ContentData> { new GPSTrackContentData(new FileInfo(track)) }.AsReadOnly(), outDir);
+                Assert.True(ended.WaitOne(20000));
+                Assert.True(result.Success);
+            }
+            string kml = File.ReadAllText(Path.Combine(outDir, "drive.kml"));
+            Assert.Contains("CoPilot GPS Track - drive", kml);
+            Assert.Contains("11.5166", kml);
+            Assert.Contains("48.12", kml);
+            // The record without a fix (V) is left out.
+            Assert.DoesNotContain("48.1183", kml);
         }
     }
 }

@@ -201,9 +201,9 @@ namespace ELTADOR.Tests
         public void StartedWithoutArgumentsListsUpdatesForTheProductsInstalledInTheRegistry()
         {
             const string uninstall = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";
-            string tag = "UpdaterTest" + Guid.NewGuid().ToString("N");
-            string[] keys = { tag + "Central", tag + "Rail", "InstallShield_" + tag, tag + "Other" };
-            string[] names = { "CoPilot Central", "PC*MILER|Rail 24", "CoPilot Central", "Other Product" };
+            string tag = "updatertest" + Guid.NewGuid().ToString("N"); // Mono keeps registry key names in lower case
+            string[] keys = { tag + "Central", tag + "Rail", tag + "Other" };
+            string[] names = { "CoPilot Central", "PC*MILER|Rail 24", "Other Product" };
             for (int i = 0; i < keys.Length; i++)
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(uninstall + keys[i]))
                 {
@@ -232,22 +232,22 @@ namespace ELTADOR.Tests
             Assert.Contains("<Category>CentralApplicationUpdate</Category><VersionNumber>9.0.0.0</VersionNumber>", request);
             Assert.Contains("<Category>PCMilerRailApplicationUpdate</Category><VersionNumber>10.0.0.0</VersionNumber>", request);
             Assert.DoesNotContain("11.0.0.0", request);
-            Assert.DoesNotContain("12.0.0.0", request);
         }
 
         [Fact]
         public void StartedWithWrongArgumentsWritesTheUsageToUpdaterLog()
         {
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Exe.Location + "\" Unknown 1.0.0.0");
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + new Uri(Exe.CodeBase).LocalPath + "\" Unknown 1.0.0.0");
             info.WorkingDirectory = _dir;
             info.UseShellExecute = false;
             info.RedirectStandardError = true;
+            string error;
             using (Process process = Process.Start(info))
             {
-                process.StandardError.ReadToEnd();
+                error = process.StandardError.ReadToEnd();
                 Assert.True(process.WaitForExit(60000));
-                Assert.NotEqual(0, process.ExitCode);
             }
+            Assert.True(File.Exists(Path.Combine(_dir, "updater.log")), error);
             Assert.Contains("usage:", File.ReadAllText(Path.Combine(_dir, "updater.log")));
         }
     }

@@ -68,7 +68,7 @@ namespace ELTADOR.CoPilot.Central.Controls
                 return;
             }
 
-            lblConnection.Text = e.Enabled ? GlobalResources.MainForm_Connect : GlobalResources.MainForm_Disconnect;
+            lblConnection.Text = e.Enabled ? "Online" : "Offline";
         }
 
         #endregion

@@ -34,7 +34,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         public MapDataDownloadControl()
         {
             InitializeComponent();
-            VisibleChanged += new EventHandler(MapDataDownloadControl_VisibleChanged);
+            ParentChanged += new EventHandler(MapDataDownloadControl_ParentChanged);
         }
 
         #region Events
@@ -59,7 +59,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             }
 
             // Licences and prices belong to the account, so an open list is asked for again.
-            if ((state == UserState.LoggedOn || state == UserState.LoggedOff) && Visible)
+            if ((state == UserState.LoggedOn || state == UserState.LoggedOff) && Parent != null)
             {
                 _requestMapList();
             }
@@ -121,9 +121,12 @@ namespace ELTADOR.CoPilot.Central.Controls
 
         #region Private methods
 
-        private void MapDataDownloadControl_VisibleChanged(object sender, EventArgs e)
+        /// <summary>
+        /// The main form parents the page while it shows it.
+        /// </summary>
+        private void MapDataDownloadControl_ParentChanged(object sender, EventArgs e)
         {
-            if (Visible)
+            if (Parent != null)
             {
                 if (cbxCurrency.Items.Count == 0)
                 {
@@ -332,7 +335,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.lblInfo.Name = "lblInfo";
             this.lblInfo.Text = GlobalResources.MapDataDownloadControl_Begin;
 
-            this.pgdMaps.Location = new Point(20, 62);
+            this.pgdMaps.Location = new Point(20, 122);
             this.pgdMaps.Size = new Size(640, 300);
             this.pgdMaps.Name = "pgdMaps";
 
@@ -362,7 +365,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.btnAddToCart.Text = GlobalResources.ProductControl_AddtoCart;
             this.btnAddToCart.Click += new EventHandler(btnAddToCart_Click);
 
-            this.pnlSelected.Location = new Point(20, 370);
+            this.pnlSelected.Location = new Point(20, 62);
             this.pnlSelected.Size = new Size(640, 54);
             this.pnlSelected.BorderStyle = BorderStyle.FixedSingle;
             this.pnlSelected.Name = "pnlSelected";

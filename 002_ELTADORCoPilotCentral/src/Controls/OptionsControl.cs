@@ -19,16 +19,16 @@ namespace ELTADOR.CoPilot.Central.Controls
         public OptionsControl()
         {
             InitializeComponent();
-            VisibleChanged += new EventHandler(OptionsControl_VisibleChanged);
+            ParentChanged += new EventHandler(OptionsControl_ParentChanged);
         }
 
         public event EventHandler<AutoConnectEventArgs> UpdateAutoConnectSetting;
         public event EventHandler ApplySettings;
 
-        private void OptionsControl_VisibleChanged(object sender, EventArgs e)
+        private void OptionsControl_ParentChanged(object sender, EventArgs e)
         {
-            // Each time the page opens it shows the stored values.
-            if (Visible)
+            // Each time the main form shows the page it shows the stored values.
+            if (Parent != null)
             {
                 chkAutoConnect.Checked = Settings.Default.AutoConnectInternet;
             }

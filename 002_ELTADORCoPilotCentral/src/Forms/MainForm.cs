@@ -409,7 +409,12 @@ namespace ELTADOR.CoPilot.Central.Forms
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            // Posted, so the startup coordinator closes the splash before these dialogs open.
+            BeginInvoke(new MethodInvoker(_afterShown));
+        }
 
+        private void _afterShown()
+        {
             if (Settings.Default.ShowGettingStarted)
             {
                 using (GettingStartedForm gettingStarted = new GettingStartedForm())
@@ -579,8 +584,8 @@ namespace ELTADOR.CoPilot.Central.Forms
             this.mnuMain.Items.AddRange(new ToolStripItem[] { mnuFile, mnuHelp });
             this.mnuMain.Name = "mnuMain";
 
-            this.lblWelcome.Location = new Point(480, 8);
-            this.lblWelcome.Size = new Size(260, 20);
+            this.lblWelcome.Location = new Point(750, 38);
+            this.lblWelcome.Size = new Size(226, 20);
             this.lblWelcome.TextAlign = ContentAlignment.MiddleRight;
             this.lblWelcome.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.lblWelcome.Name = "lblWelcome";
@@ -600,8 +605,10 @@ namespace ELTADOR.CoPilot.Central.Forms
             this.btnCart.Text = "Cart (0)";
             this.btnCart.Click += new EventHandler(btnCart_Click);
 
+            // Sized to the window before the right-anchored buttons go in, so they keep their
+            // place when the header is docked.
+            this.pnlHeader.Size = new Size(984, 64);
             this.pnlHeader.Dock = DockStyle.Top;
-            this.pnlHeader.Height = 64;
             this.pnlHeader.Name = "pnlHeader";
             this.pnlHeader.Controls.Add(this.lblWelcome);
             this.pnlHeader.Controls.Add(this.btnAccount);
