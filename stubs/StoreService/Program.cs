@@ -6,8 +6,8 @@
 //
 // The addresses come from the command line, else from ServiceUrl and FilesUrl in StoreService.exe.config,
 // else http://127.0.0.1:8731/ELTADORWebStoreService.asmx and http://127.0.0.1:8732/files/.
-// On the files server's host, POST /billing/approve?card=NUMBER lets that card pass validation
-// (for tests only; every card is declined until then).
+// Every card is declined; only a test that hosts the stand-in in its own process (Program.Start) can
+// approve a card, through StoreService.ApproveCard.
 using System;
 using System.Configuration;
 using System.IO;
@@ -23,7 +23,15 @@ namespace ELTADOR.Stubs.StoreService
         {
             string serviceUrl = args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["ServiceUrl"] ?? "http://127.0.0.1:8731/ELTADORWebStoreService.asmx";
             string filesUrl = args.Length > 1 ? args[1] : ConfigurationManager.AppSettings["FilesUrl"] ?? "http://127.0.0.1:8732/files/";
-            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            Start(serviceUrl, filesUrl);
+            Console.WriteLine("Store stand-in ready: service {0}, files {1}", serviceUrl, filesUrl);
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>Opens the SOAP endpoint and the file server, with the data beside this assembly.</summary>
+        public static StoreService Start(string serviceUrl, string filesUrl)
+        {
+            string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
 
             StoreService service = new StoreService(folder, new Uri(filesUrl));
             ServiceHost host = new ServiceHost(service, new Uri(serviceUrl));
@@ -34,29 +42,23 @@ namespace ELTADOR.Stubs.StoreService
             host.AddServiceEndpoint(typeof(IUpdaterService), binding, string.Empty);
             host.Open();
 
-            new FileServer(Path.Combine(folder, "files"), filesUrl, service).Start();
-
-            Console.WriteLine("Store stand-in ready: service {0}, files {1}", serviceUrl, filesUrl);
-            Thread.Sleep(Timeout.Infinite);
+            new FileServer(Path.Combine(folder, "files"), filesUrl).Start();
+            return service;
         }
     }
 
-    /// <summary>Serves the download files, and the billing approval that only tests call.</summary>
+    /// <summary>Serves the download files.</summary>
     internal class FileServer
     {
         private readonly HttpListener _listener = new HttpListener();
         private readonly string _root;
         private readonly string _filesPath;
-        private readonly StoreService _service;
 
-        public FileServer(string root, string filesUrl, StoreService service)
+        public FileServer(string root, string filesUrl)
         {
             _root = Path.GetFullPath(root);
-            _service = service;
-            Uri files = new Uri(filesUrl);
-            _filesPath = files.AbsolutePath;
+            _filesPath = new Uri(filesUrl).AbsolutePath;
             _listener.Prefixes.Add(filesUrl);
-            _listener.Prefixes.Add(new Uri(files, "/billing/").ToString());
         }
 
         public void Start()
@@ -78,12 +80,6 @@ namespace ELTADOR.Stubs.StoreService
             try
             {
                 string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
-                if (path == "/billing/approve" && context.Request.HttpMethod == "POST" && !string.IsNullOrEmpty(context.Request.QueryString["card"]))
-                {
-                    _service.ApproveCard(context.Request.QueryString["card"]);
-                    return;
-                }
-
                 string file = Path.GetFullPath(Path.Combine(_root, path.Substring(Math.Min(path.Length, _filesPath.Length))));
                 if (!path.StartsWith(_filesPath) || !file.StartsWith(_root) || !File.Exists(file))
                 {

@@ -18,12 +18,12 @@ using Xunit;
 namespace ELTADOR.Tests
 {
     /// <summary>
-    /// Starts the store stand-in (StoreService.exe) on free ports and points Central's store
+    /// Starts the store stand-in in this process on free ports and points Central's store
     /// service at it.
     /// </summary>
     public sealed class StoreServiceFixture : IDisposable
     {
-        private readonly Process _process;
+        private readonly ELTADOR.Stubs.StoreService.StoreService _service;
 
         public string FilesUrl { get; private set; }
 
@@ -39,17 +39,7 @@ namespace ELTADOR.Tests
 
             string serviceUrl = string.Format("http://127.0.0.1:{0}/ELTADORWebStoreService.asmx", FreePort());
             FilesUrl = string.Format("http://127.0.0.1:{0}/files/", FreePort());
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StoreService.exe");
-            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}", exe, serviceUrl, FilesUrl))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string ready = _process.StandardOutput.ReadLine();
-            if (ready == null || !ready.StartsWith("Store stand-in ready"))
-            {
-                throw new InvalidOperationException("The store stand-in did not start.");
-            }
+            _service = ELTADOR.Stubs.StoreService.Program.Start(serviceUrl, FilesUrl);
 
             Common.StoreService.Url = serviceUrl;
             InternetConnection.Instance.AutoConnect = true;
@@ -58,16 +48,11 @@ namespace ELTADOR.Tests
         /// <summary>Lets the stand-in's billing approve this card number.</summary>
         public void Approve(string cardNumber)
         {
-            using (WebClient client = new WebClient())
-            {
-                client.UploadString(new Uri(new Uri(FilesUrl), "/billing/approve?card=" + cardNumber), "POST", string.Empty);
-            }
+            _service.ApproveCard(cardNumber);
         }
 
         public void Dispose()
         {
-            _process.Kill();
-            _process.WaitForExit();
         }
 
         private static int FreePort()
