@@ -929,15 +929,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             receiptCol.Name = @"Download";
             receiptCol.Width = 80;
             receiptCol.DisplayIndex = 6;
-            // With UseColumnTextForLinkValue, every row shows the column's Text as the link label
-            // instead of a bound value.
-            receiptCol.UseColumnTextForLinkValue = true;
-            receiptCol.ActiveLinkColor = Color.White;
-            receiptCol.LinkBehavior = LinkBehavior.SystemDefault;
-            receiptCol.LinkColor = Settings.Default.LinkColor;
-            receiptCol.TrackVisitedState = false;
             receiptCol.HeaderText = GlobalResources.PurchaseHistory_Download;
-            receiptCol.Text = GlobalResources.PurchaseHistory_Download;
 
             dgPurchaseHistory.Columns.Add(orderNoCol);
             dgPurchaseHistory.Columns.Add(itemCol);
@@ -945,6 +937,15 @@ namespace ELTADOR.CoPilot.Central.Controls
             dgPurchaseHistory.Columns.Add(statusCol);
             dgPurchaseHistory.Columns.Add(productKeyCol);
             dgPurchaseHistory.Columns.Add(receiptCol);
+            // With UseColumnTextForLinkValue, every row shows the column's Text as the link label
+            // instead of a bound value. These link properties are set once the column is in the
+            // grid: Mono's setters walk the grid's rows and throw for a column without one.
+            receiptCol.Text = GlobalResources.PurchaseHistory_Download;
+            receiptCol.UseColumnTextForLinkValue = true;
+            receiptCol.ActiveLinkColor = Color.White;
+            receiptCol.LinkBehavior = LinkBehavior.SystemDefault;
+            receiptCol.LinkColor = Settings.Default.LinkColor;
+            receiptCol.TrackVisitedState = false;
             // Automatic generation is turned off so that binding a DataView does not add its
             // columns beside these hand-built ones. It is set here, before FillPurchaseHistory
             // assigns DataSource.
@@ -978,18 +979,19 @@ namespace ELTADOR.CoPilot.Central.Controls
             receiptCol.Name = @"Renew";
             receiptCol.Width = 80;
             receiptCol.DisplayIndex = 4;
-            receiptCol.UseColumnTextForLinkValue = true;
-            receiptCol.ActiveLinkColor = Color.White;
-            receiptCol.LinkBehavior = LinkBehavior.SystemDefault;
-            receiptCol.LinkColor = Settings.Default.LinkColor;
-            receiptCol.TrackVisitedState = false;
             receiptCol.HeaderText = GlobalResources.Subscription_Action;
-            receiptCol.Text = GlobalResources.Account_Renew;
             
             dgSubscriptions.Columns.Add(itemCol);
             dgSubscriptions.Columns.Add(dateCol);
             dgSubscriptions.Columns.Add(expireDateCol);
             dgSubscriptions.Columns.Add(receiptCol);
+            // Set once the column is in the grid, as for the purchase history.
+            receiptCol.Text = GlobalResources.Account_Renew;
+            receiptCol.UseColumnTextForLinkValue = true;
+            receiptCol.ActiveLinkColor = Color.White;
+            receiptCol.LinkBehavior = LinkBehavior.SystemDefault;
+            receiptCol.LinkColor = Settings.Default.LinkColor;
+            receiptCol.TrackVisitedState = false;
             dgSubscriptions.AutoGenerateColumns = false;
         }
 

@@ -148,7 +148,15 @@ namespace ELTADOR.CoPilot.Central.Forms
                 txtHelp.ScrollBars = ScrollBars.Vertical;
                 txtHelp.Dock = DockStyle.Fill;
                 txtHelp.Text = text;
+                Button btnClose = new Button();
+                btnClose.Text = GlobalResources.DialogForm_OK;
+                btnClose.Dock = DockStyle.Bottom;
+                btnClose.DialogResult = DialogResult.OK;
                 help.Controls.Add(txtHelp);
+                help.Controls.Add(btnClose);
+                help.AcceptButton = btnClose;
+                help.CancelButton = btnClose;
+                help.Shown += delegate { txtHelp.Select(0, 0); };
                 help.Text = GlobalResources.CoPilotCentral + " - " + topic;
                 help.ClientSize = new Size(480, 360);
                 help.StartPosition = FormStartPosition.CenterParent;

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using ELTADOR.Business;
+using ELTADOR.Communication;
+using ELTADOR.CoPilot.Central;
+using ELTADOR.CoPilot.Central.Business;
+using ELTADOR.CoPilot.Central.Business.Content;
+using ELTADOR.CoPilot.Central.Forms;
+using Xunit;
+
+namespace ELTADOR.Tests
+{
+    /// <summary>
+    /// Central as the builder joins it: built and bound once per run against a device folder
+    /// (a storage card holding a CoPilot footprint and two saved trips).
+    /// </summary>
+    [Collection("Device folder")]
+    public class CentralTests : IDisposable
+    {
+        private static readonly object _buildLock = new object();
+        private static string _device;
+
+        private const string Footprint =
+@"<DEVICEINFO>
+  <INSTALLPATH>/Storage Card/copilot</INSTALLPATH>
+  <APPVERSION>9.1.0</APPVERSION>
+  <DATAPATH>/Storage Card/copilot</DATAPATH>
+  <PLATFORM>ppc</PLATFORM>
+</DEVICEINFO>";
+
+        public CentralTests()
+        {
+            lock (_buildLock)
+            {
+                if (_device == null)
+                {
+                    CentralBusinessTests.UseTempAppData();
+                    _device = Path.Combine(Path.GetTempPath(), "centralapp-" + Guid.NewGuid().ToString("N"));
+                    string save = Path.Combine(_device, "Storage Card", "copilot", "save");
+                    Directory.CreateDirectory(save);
+                    Directory.CreateDirectory(Path.Combine(_device, "Program Files"));
+                    File.WriteAllText(Path.Combine(save, "DeviceInfo.xml"), Footprint);
+                    // Trips sit in the save folder of a map: <region>\<map>\save.
+                    string trips = TripFolder();
+                    Directory.CreateDirectory(trips);
+                    File.WriteAllBytes(Path.Combine(trips, "home.trp"), new byte[5]);
+                    File.WriteAllBytes(Path.Combine(trips, "work.trp"), new byte[7]);
+                    Environment.SetEnvironmentVariable(RAPI.DeviceDirVariable, _device);
+                    _startUserInterface();
+                }
+            }
+            Environment.SetEnvironmentVariable(RAPI.DeviceDirVariable, _device);
+        }
+
+        /// <summary>
+        /// Builds and binds Central on a thread of its own with a message loop, as the program
+        /// does, so the views take the answers of the store (shared by all tests) on that thread.
+        /// </summary>
+        private static void _startUserInterface()
+        {
+            Exception failure = null;
+            using (ManualResetEvent ready = new ManualResetEvent(false))
+            {
+                Thread ui = new Thread(() =>
+                {
+                    try
+                    {
+                        Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                        Application.ThreadException += (s, e) => { };
+                        // No dialog may open in a test: with auto-connect on, nothing asks for
+                        // internet permission.
+                        InternetConnection.Instance.AutoConnect = true;
+                        Builder b = Builder.Instance;
+                        Assert.True(b.Build());
+                        b.Binder.InitialBind();
+                        foreach (Control view in new Control[] { b.FormMain, b.Updates, b.StoreControl, b.MapDataDownloader,
+                            b.OnlineContent, b.MyAccount, b.ShoppingCart, b.Receipt, b.DeviceStatus, b.Queue })
+                        {
+                            IntPtr handle = view.Handle;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                    }
+                    ready.Set();
+                    Application.Run();
+                });
+                ui.IsBackground = true;
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                ready.WaitOne();
+            }
+            Assert.Null(failure);
+        }
+
+        private static void OnUserInterface(Action action)
+        {
+            Builder.Instance.FormMain.Invoke(action);
+        }
+
+        public void Dispose()
+        {
+            // The footprint and the device folder are shared with the other tests of the run.
+            FootprintReader.Instance.Clear();
+            Environment.SetEnvironmentVariable(RAPI.DeviceDirVariable, null);
+        }
+
+        private static string TripFolder()
+        {
+            return Path.Combine(_device, "Storage Card", "copilot", "NA", "USA", "save");
+        }
+
+        [Fact]
+        public void NavigationSwapsTheMainWindowPage()
+        {
+            OnUserInterface(_navigate);
+        }
+
+        private static void _navigate()
+        {
+            Builder b = Builder.Instance;
+            MainForm form = b.FormMain;
+
+            b.Navigator.OnViewLocalContent(ProductType.Voice);
+            Assert.Same(CoordinatorContent.Instance.GetContentControl("Voice"), form.CurrentView);
+
+            // Theme is the type name other parts use for the page registered as "Skin".
+            b.Navigator.OnViewLocalContent(ProductType.Theme);
+            Assert.Same(CoordinatorContent.Instance.GetContentControl("Skin"), form.CurrentView);
+
+            b.Navigator.OnViewStore(StoreContent.Maps);
+            Assert.Same(b.MapDataDownloader, form.CurrentView);
+
+            b.Navigator.OnViewStore(StoreContent.Voices);
+            Assert.Same(b.StoreControl, form.CurrentView);
+
+            form.ShowLandingPage(b.Navigator, new ShowLandingPageEventArgs(LandingPageType.Explore));
+            Assert.Same(b.ExploreLandingPage, form.CurrentView);
+
+            form.ShowHome_Click(b.Navigator, EventArgs.Empty);
+            Assert.Same(b.OnlineContent, form.CurrentView);
+        }
+
+        [Fact]
+        public void DeviceTripIsDeletedThroughTheContentCoordinator()
+        {
+            CoordinatorContent content = CoordinatorContent.Instance;
+            int card = Array.FindIndex(content.AvailableDevices, d => d.Name == "Storage Card");
+            Assert.NotEqual(-1, card);
+            CoordinatorTransfer.Instance.SelectedIndex = card;
+
+            DeviceContentManager device = content.SelectedDevice;
+            OnUserInterface(content.ReloadCopilotContent);
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (DateTime.Now < until && (device.TripsCollection == null || device.TripsCollection.Count < 2))
+            {
+                Thread.Sleep(100);
+            }
+            Assert.Equal(2, device.TripsCollection.Count);
+
+            List<ContentDataEventArgs> deleted = new List<ContentDataEventArgs>();
+            EventHandler<ContentDataEventArgs> seen = (s, e) => deleted.Add(e);
+            content.CoordinatorContentDeleteEnded += seen;
+            try
+            {
+                ContentData home = device.TripsCollection.Single(t => t.Name.StartsWith("home"));
+                OnUserInterface(() => content.DeleteCopilotContent(new List<ContentData> { home }, "Trip"));
+            }
+            finally
+            {
+                content.CoordinatorContentDeleteEnded -= seen;
+            }
+
+            string save = TripFolder();
+            Assert.False(File.Exists(Path.Combine(save, "home.trp")));
+            Assert.True(File.Exists(Path.Combine(save, "work.trp")));
+            Assert.Single(device.TripsCollection);
+            Assert.Single(deleted);
+        }
+
+        [Fact]
+        public void HelpFileHoldsEveryTopicTheScreensOpen()
+        {
+            string helpFile = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Help", "CentralHelp.txt");
+            string whole = MainForm.ReadHelpTopic(helpFile, string.Empty);
+            foreach (string topic in new[] { "Map", "Queue", "Trip", "GPS Tracks", "Update", "Backup", "Voice", "Theme", "POI" })
+            {
+                string text = MainForm.ReadHelpTopic(helpFile, topic);
+                Assert.False(string.IsNullOrEmpty(text));
+                Assert.NotEqual(whole, text);
+            }
+        }
+
+        [Fact]
+        public void CheckedUpdateRowNamesACategoryTheUpdatesPageParses()
+        {
+            CheckedEventArgs e = new CheckedEventArgs(ProductType.MapData);
+            Assert.Equal(ProductType.MapData, Common.ConvertTypeToCategory(e.Tag));
+        }
+    }
+}
