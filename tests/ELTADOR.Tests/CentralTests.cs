@@ -15,11 +15,11 @@ using Xunit;
 namespace ELTADOR.Tests
 {
     /// <summary>
-    /// Central as the builder joins it: built and bound once per run against a device folder
-    /// (a storage card holding a CoPilot footprint and two saved trips).
+    /// Central as the builder joins it: built and bound once per run, on a thread of its own with a
+    /// message loop, against the store stand-in and a device folder (a storage card holding a CoPilot
+    /// footprint and two saved trips). Central's tests share it through the "Device folder" collection.
     /// </summary>
-    [Collection("Device folder")]
-    public class CentralTests : IDisposable
+    public class CentralFixture : IDisposable
     {
         private static readonly object _buildLock = new object();
         private static string _device;
@@ -32,20 +32,25 @@ namespace ELTADOR.Tests
   <PLATFORM>ppc</PLATFORM>
 </DEVICEINFO>";
 
-        public CentralTests()
+        /// <summary>The folder that plays the device's file system.</summary>
+        public string Device { get { return _device; } }
+
+        public StoreServiceFixture Store { get; private set; }
+
+        public CentralFixture()
         {
+            Store = new StoreServiceFixture();
             lock (_buildLock)
             {
                 if (_device == null)
                 {
-                    CentralBusinessTests.UseTempAppData();
                     _device = Path.Combine(Path.GetTempPath(), "centralapp-" + Guid.NewGuid().ToString("N"));
                     string save = Path.Combine(_device, "Storage Card", "copilot", "save");
                     Directory.CreateDirectory(save);
                     Directory.CreateDirectory(Path.Combine(_device, "Program Files"));
                     File.WriteAllText(Path.Combine(save, "DeviceInfo.xml"), Footprint);
                     // Trips sit in the save folder of a map: <region>\<map>\save.
-                    string trips = TripFolder();
+                    string trips = TripFolder;
                     Directory.CreateDirectory(trips);
                     File.WriteAllBytes(Path.Combine(trips, "home.trp"), new byte[5]);
                     File.WriteAllBytes(Path.Combine(trips, "work.trp"), new byte[7]);
@@ -56,9 +61,14 @@ namespace ELTADOR.Tests
             Environment.SetEnvironmentVariable(RAPI.DeviceDirVariable, _device);
         }
 
+        public string TripFolder
+        {
+            get { return Path.Combine(_device, "Storage Card", "copilot", "NA", "USA", "save"); }
+        }
+
         /// <summary>
         /// Builds and binds Central on a thread of its own with a message loop, as the program
-        /// does, so the views take the answers of the store (shared by all tests) on that thread.
+        /// does, so the views take the answers of the store on that thread.
         /// </summary>
         private static void _startUserInterface()
         {
@@ -98,9 +108,21 @@ namespace ELTADOR.Tests
             Assert.Null(failure);
         }
 
-        private static void OnUserInterface(Action action)
+        /// <summary>Runs the action on Central's user-interface thread and waits for it.</summary>
+        public void OnUserInterface(Action action)
         {
             Builder.Instance.FormMain.Invoke(action);
+        }
+
+        /// <summary>Waits up to the given seconds for a condition that another thread makes true.</summary>
+        public static bool WaitFor(Func<bool> condition, int seconds)
+        {
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < until)
+            {
+                Thread.Sleep(100);
+            }
+            return condition();
         }
 
         public void Dispose()
@@ -109,10 +131,26 @@ namespace ELTADOR.Tests
             FootprintReader.Instance.Clear();
             Environment.SetEnvironmentVariable(RAPI.DeviceDirVariable, null);
         }
+    }
 
-        private static string TripFolder()
+    [Collection("Device folder")]
+    public class CentralTests : IClassFixture<CentralFixture>
+    {
+        private readonly CentralFixture _central;
+
+        public CentralTests(CentralFixture central)
         {
-            return Path.Combine(_device, "Storage Card", "copilot", "NA", "USA", "save");
+            _central = central;
+        }
+
+        private void OnUserInterface(Action action)
+        {
+            _central.OnUserInterface(action);
+        }
+
+        private string TripFolder()
+        {
+            return _central.TripFolder;
         }
 
         [Fact]
@@ -156,11 +194,7 @@ namespace ELTADOR.Tests
 
             DeviceContentManager device = content.SelectedDevice;
             OnUserInterface(content.ReloadCopilotContent);
-            DateTime until = DateTime.Now.AddSeconds(20);
-            while (DateTime.Now < until && (device.TripsCollection == null || device.TripsCollection.Count < 2))
-            {
-                Thread.Sleep(100);
-            }
+            CentralFixture.WaitFor(() => device.TripsCollection != null && device.TripsCollection.Count >= 2, 20);
             Assert.Equal(2, device.TripsCollection.Count);
 
             List<ContentDataEventArgs> deleted = new List<ContentDataEventArgs>();

@@ -23,25 +23,32 @@ namespace ELTADOR.Tests
     /// </summary>
     public sealed class StoreServiceFixture : IDisposable
     {
-        private readonly ELTADOR.Stubs.StoreService.StoreService _service;
+        private static readonly object _lock = new object();
+        private static ELTADOR.Stubs.StoreService.StoreService _service;
+        private static string _serviceUrl, _filesUrl;
 
-        public string FilesUrl { get; private set; }
+        public string FilesUrl { get { return _filesUrl; } }
 
+        /// <summary>One stand-in serves the whole run; every fixture points the store service at it.</summary>
         public StoreServiceFixture()
         {
-            CentralBusinessTests.UseTempAppData();
+            lock (_lock)
+            {
+                if (_service == null)
+                {
+                    CentralBusinessTests.UseTempAppData();
 
-            // Asynchronous store answers arrive on the thread pool, which tests running in
-            // parallel keep busy; Mono adds threads slowly.
-            int workers, io;
-            ThreadPool.GetMinThreads(out workers, out io);
-            ThreadPool.SetMinThreads(Math.Max(workers, 32), Math.Max(io, 32));
+                    // Asynchronous store answers arrive on the thread pool; Mono adds threads slowly.
+                    int workers, io;
+                    ThreadPool.GetMinThreads(out workers, out io);
+                    ThreadPool.SetMinThreads(Math.Max(workers, 32), Math.Max(io, 32));
 
-            string serviceUrl = string.Format("http://127.0.0.1:{0}/ELTADORWebStoreService.asmx", FreePort());
-            FilesUrl = string.Format("http://127.0.0.1:{0}/files/", FreePort());
-            _service = ELTADOR.Stubs.StoreService.Program.Start(serviceUrl, FilesUrl);
-
-            Common.StoreService.Url = serviceUrl;
+                    _serviceUrl = string.Format("http://127.0.0.1:{0}/ELTADORWebStoreService.asmx", FreePort());
+                    _filesUrl = string.Format("http://127.0.0.1:{0}/files/", FreePort());
+                    _service = ELTADOR.Stubs.StoreService.Program.Start(_serviceUrl, _filesUrl);
+                }
+            }
+            Common.StoreService.Url = _serviceUrl;
             InternetConnection.Instance.AutoConnect = true;
         }
 
