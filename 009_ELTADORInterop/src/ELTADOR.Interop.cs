@@ -402,4 +402,18 @@ namespace ELTADOR.Interop
 		public static extern void Mouse_SetLinkSetID(int linkSetID);
 		private const string _mousePath = "mouse.dll";
 	}
+
+	/// <summary>
+	/// Sequential layout fixes field order for marshaling; keep x before y.
+	/// </summary>
+	[Serializable, StructLayout(LayoutKind.Sequential)]
+	public struct LLPoint {
+		public int x;
+		public int y;
+
+		public LLPoint(int x_, int y_) {
+			x = x_;
+			y = y_;
+		}
+	}
 }
