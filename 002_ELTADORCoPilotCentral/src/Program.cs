@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using ELTADOR.CoPilot.Central.Forms;
 
@@ -15,6 +16,12 @@ namespace ELTADOR.CoPilot.Central
 		{
 			CoordinatorStartup startup = Builder.Instance.Startup;
 			AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(startup.WorkerThreadHandler);
+			// Mono ends the message loop on a user-interface thread exception that no handler
+			// takes; it is reported as a worker thread's is, and the program runs on.
+			Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+			{
+				startup.WorkerThreadHandler(sender, new UnhandledExceptionEventArgs(e.Exception, false));
+			};
 
 			startup.Run();
 

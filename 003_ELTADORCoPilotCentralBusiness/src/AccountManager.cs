@@ -145,7 +145,8 @@ namespace ELTADOR.CoPilot.Central.Business
         /// </summary>
         public bool Initialize()
         {
-            bool rc = _myAccount.LoadFromAccountXML(true);
+            // The file a log off leaves holds no account (id -1), so that load logs no one on.
+            bool rc = _myAccount.LoadFromAccountXML(true) && LoggedOn;
             if (rc)
             {
                 _onUserStateChange(UserState.LoggedOn);

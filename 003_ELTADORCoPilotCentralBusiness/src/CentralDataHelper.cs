@@ -110,7 +110,9 @@ namespace ELTADOR.CoPilot.Central.Business
 				// folder is recreated if it is deleted while the application runs.
 				if ( String.IsNullOrEmpty( _centralDataDir ) )
 				{
-                    _centralDataDir = FileSystemHelper.GetNewPath(Common.ApplicationDataDirectory, "CentralData");
+                    // Path.Combine keeps one separator in the path, so paths read back from the
+                    // disk (DirectoryInfo.FullName) start with this path under Mono too.
+                    _centralDataDir = Path.Combine(Common.ApplicationDataDirectory, "CentralData");
 				}
 
 				// Every property that builds on CentralDataDirPath goes through this getter, so

@@ -104,7 +104,8 @@ namespace ELTADOR.CoPilot.Central.Business
             
             Trace.WriteLine(string.Format("{0}: CoordinatorDownload.CheckForCentralUpdates().", DateTime.Now.ToString()));
 
-            _updaterUtility.RunCentralUpdater(_bw);
+            // A worker of its own: the download worker in _bw carries the download handlers.
+            _updaterUtility.RunCentralUpdater(new BackgroundWorker());
         }
        
         public void UpdatesListRequested(object sender, UpdateListRequestEventArgs e)

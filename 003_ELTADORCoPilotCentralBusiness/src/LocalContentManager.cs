@@ -251,10 +251,10 @@ namespace ELTADOR.CoPilot.Central.Business
 				DirectoryInfo _poiRootDir = new DirectoryInfo(dirpath);
 				if (_poiRootDir.Exists)
 				{
-					FileInfo[] poiSetFiles = _poiRootDir.GetFiles();
-					foreach (FileInfo poiSet in poiSetFiles)
+					// A POI set is a folder holding poi.nms (POISetContentData.ValidateContent).
+					foreach (DirectoryInfo poiSet in _poiRootDir.GetDirectories())
 					{
-						AddPOIDataObject(poiSet);
+						_addContentToList(_poiDataCollection, ContentDirector.Instance.BuildContent(poiSet, ProductType.POIData));
 					}
 				}
 			}

@@ -491,8 +491,8 @@ namespace ELTADOR.CoPilot.Central.Business
                             // copy to active data path
                             CoordinatorTransfer.Instance.CopyContent(fileInfo, Path.Combine(_activeDataSavePath, fileInfo.Name), tripFileSize, null);
 
-                            // Build content**
-                            ContentData contentData = ContentDirector.Instance.BuildContent(fileInfo.Name, Path.Combine(_activeDataSavePath, fileInfo.Name), fileInfo.Length, ELTADOR.Business.ProductType.Trip);
+                            // Build content** (a trip is built from its name and the folder that holds it)
+                            ContentData contentData = ContentDirector.Instance.BuildContent(fileInfo.Name, _activeDataSavePath, fileInfo.Length, ELTADOR.Business.ProductType.Trip);
 
                             // Only the last file asks for a refresh, so listeners refresh once per
                             // batch. With three files this gives None, None, RefreshAfterEnd.

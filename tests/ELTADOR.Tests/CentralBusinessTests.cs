@@ -34,22 +34,24 @@ namespace ELTADOR.Tests
         [Fact]
         public void LocalContentManagerListsContentFoldersAndDeletes()
         {
-            string track = Path.Combine(CentralDataHelper.CentralGPSTracksDir, "drive.gps");
+            // Names of their own: Central's tests share the local content folders.
+            string name = "drive" + Guid.NewGuid().ToString("N");
+            string track = Path.Combine(CentralDataHelper.CentralGPSTracksDir, name + ".gps");
             File.WriteAllText(track, "track");
-            File.WriteAllText(Path.Combine(CentralDataHelper.CentralGPSTracksDir, "notes.txt"), "x");
-            File.WriteAllText(Path.Combine(CentralDataHelper.CentralTripRootDir, "home.trp"), "trip");
+            File.WriteAllText(Path.Combine(CentralDataHelper.CentralGPSTracksDir, name + ".txt"), "x");
+            File.WriteAllText(Path.Combine(CentralDataHelper.CentralTripRootDir, name + ".trp"), "trip");
 
             LocalContentManager lcm = LocalContentManager.Instance;
             lcm.Populate();
-            List<ContentData> tracks = lcm.GetContent("GPSTrack");
-            Assert.Equal(new[] { "drive.gps" }, tracks.Select(c => c.Name).ToArray());
-            Assert.Single(lcm.GetContent("Trip"));
+            List<ContentData> tracks = lcm.GetContent("GPSTrack").Where(c => c.Name.StartsWith(name)).ToList();
+            Assert.Equal(new[] { name + ".gps" }, tracks.Select(c => c.Name).ToArray());
+            Assert.Single(lcm.GetContent("Trip"), c => c.Name.StartsWith(name));
 
             List<ContentDataEventArgs> ended = new List<ContentDataEventArgs>();
             lcm.LocalContentDeleteEnded += (s, e) => ended.Add(e);
-            lcm.Delete(tracks.ToList(), "GPSTrack");
+            lcm.Delete(tracks, "GPSTrack");
             Assert.False(File.Exists(track));
-            Assert.Empty(lcm.GetContent("GPSTrack"));
+            Assert.DoesNotContain(lcm.GetContent("GPSTrack"), c => c.Name.StartsWith(name));
             Assert.Single(ended);
         }
         [Fact]

@@ -129,6 +129,8 @@ namespace ELTADOR.Tests
         {
             // The footprint and the device folder are shared with the other tests of the run.
             FootprintReader.Instance.Clear();
+            // With the device folder gone no memory stays chosen, so later content events read no device.
+            CoordinatorTransfer.Instance.SelectedIndex = -1;
             Environment.SetEnvironmentVariable(RAPI.DeviceDirVariable, null);
         }
     }

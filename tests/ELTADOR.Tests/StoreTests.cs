@@ -355,7 +355,7 @@ namespace ELTADOR.Tests
             Collection<MarketingContent> content = WaitFor<Collection<MarketingContent>>(done =>
             {
                 mcm.MarketingContentRequestCompleted += (s, e) => done(e.List);
-                mcm.GetMarketingContent("ELTADOR", 1001);
+                mcm.GetMarketingContent("NA", 1001);
             });
             Assert.Equal(new[] { 1, 2 }, content.Select(c => c.ContentId).OrderBy(i => i));
             Assert.Equal(_store.FilesUrl + "images/banner.png", content[0].ImageUri.ToString());

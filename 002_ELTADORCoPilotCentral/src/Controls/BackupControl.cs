@@ -793,14 +793,16 @@ namespace ELTADOR.CoPilot.Central.Controls
         }
 
         /// <summary>
-        /// Removes at most one leading backslash: \Maps\ becomes Maps\, and an empty string is
-        /// returned unchanged.
+        /// Removes the leading separators: \Maps\ becomes Maps\, and an empty string is returned
+        /// unchanged.
         /// </summary>
         private string _removeFirstSlash(string path)
         {
-            if (path.Length > 0 && path.StartsWith("\\"))
+            // Under Mono the device root and the desktop part each bring a '/', so every leading
+            // separator goes; otherwise the path stays rooted and Path.Combine drops the backup folder.
+            if (path.Length > 0 && (path.StartsWith("\\") || path.StartsWith("/")))
             {
-                return path.Substring(1);
+                return path.TrimStart('\\', '/');
             }
             return path;
         }
@@ -865,10 +867,11 @@ namespace ELTADOR.CoPilot.Central.Controls
                         var dir = (BackupRestoreDirInfo)node.Tag;
                         string destOnDevice = dir.directory;
 
-                        // Strip out the path root for this memory type.
+                        // Strip out the path root for this memory type (the root only, not every
+                        // separator that matches it).
                         if (CoordinatorTransfer.Instance.SelectedMemory.MemoryType == MemoryTypes.StorageCard)
                         {
-                            destOnDevice = destOnDevice.Replace(Path.GetPathRoot(destOnDevice), "");
+                            destOnDevice = destOnDevice.Substring(Path.GetPathRoot(destOnDevice).Length);
                         }
 
                         if (dir.filter == null || dir.filter.Length == 0)

@@ -635,7 +635,8 @@ namespace ELTADOR.CoPilot.Central.Controls
             return;
          }
 
-         foreach (ContentData cd in content)
+         // A copy is enumerated: a finished transfer adds to the device's list on another thread.
+         foreach (ContentData cd in content.ToArray())
          {
             ContentItemControl item = _createControl(cd);
             contentListDevice.Items.Add(item);

@@ -220,10 +220,12 @@ namespace ELTADOR.CoPilot.Central.Controls
                 return;
             }
 
-            // The cart line is the region itself; its map set id travels with the order.
+            // The cart line is the region's newest version, the one priced; its map set id
+            // travels with the order.
+            MapSetVersion version = _selected.NewestVersion;
             Product product = new Product();
-            product.ProductId = _selected.ID;
-            product.SKU = "MAP-" + _selected.ID.ToString(CultureInfo.InvariantCulture);
+            product.ProductId = version.ProductID;
+            product.SKU = version.SKU;
             product.ProductName = _selected.Name;
             product.ProductType = ProductType.MapData;
             product.CurrencyId = currency.CurrencyId;

@@ -100,7 +100,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         }
 
         /// <summary>
-        /// With fillForm true, purchase history and addresses are requested before Fill; with false
+        /// With fillForm true, purchase history, subscriptions and addresses are requested before Fill; with false
         /// the form is shown empty, as the create-account path needs.
         /// </summary>
         private void _showMyAccount(bool fillForm)
@@ -112,6 +112,10 @@ namespace ELTADOR.CoPilot.Central.Controls
                 if (_requestPurchaseHistory != null)
                 {
                     _requestPurchaseHistory(this, EventArgs.Empty);
+                }
+                if (_requestCustomerSubscriptions != null)
+                {
+                    _requestCustomerSubscriptions(this, EventArgs.Empty);
                 }
                 if (RequestAddressList != null)
                 {
@@ -226,8 +230,8 @@ namespace ELTADOR.CoPilot.Central.Controls
 
         internal void CartClosed(object sender, CartCloseEventArgs e)
         {
-            // A canceled cart changes nothing. After a purchase, subscriptions are refreshed too,
-            // which the login path does not request.
+            // A canceled cart changes nothing. After a purchase, history, subscriptions and
+            // addresses are refreshed.
             if (!e.Canceled)
             {
                 if (_requestPurchaseHistory != null)

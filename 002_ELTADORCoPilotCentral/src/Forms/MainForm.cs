@@ -477,10 +477,11 @@ namespace ELTADOR.CoPilot.Central.Forms
             }
 
             // Views are taken out of the panel when they are not shown; the cart and the account
-            // rely on having no parent then.
+            // rely on having no parent then. A view keeps its height, and the panel scrolls to
+            // the lower part of a view taller than the space the queue leaves.
             pnlContent.SuspendLayout();
             pnlContent.Controls.Clear();
-            view.Dock = DockStyle.Fill;
+            view.Dock = DockStyle.Top;
             pnlContent.Controls.Add(view);
             pnlContent.ResumeLayout();
         }

@@ -1,0 +1,259 @@
+using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ELTADOR.Business;
+using ELTADOR.CoPilot.Central;
+using ELTADOR.CoPilot.Central.Business;
+using ELTADOR.CoPilot.Central.Business.Content;
+using ELTADOR.CoPilot.Central.Controls;
+using ELTADOR.CoPilot.Central.Forms;
+using Xunit;
+
+namespace ELTADOR.Tests
+{
+    /// <summary>
+    /// Central's start, content and program updates, the queue, About, Getting started and help,
+    /// driven through the handlers of its screens as Builder joins them.
+    /// </summary>
+    [Collection("Device folder")]
+    public class CentralUpdateJobTests : IClassFixture<CentralFixture>
+    {
+        private readonly CentralFixture _central;
+
+        public CentralUpdateJobTests(CentralFixture central)
+        {
+            _central = central;
+        }
+
+        [Fact]
+        public void SplashThenMainWindowShowsTheViewsAndPagesTallerThanTheSpaceScroll()
+        {
+            Builder b = Builder.Instance;
+            object showGettingStarted = Settings()["ShowGettingStarted"];
+            _central.OnUserInterface(() =>
+            {
+                Settings()["ShowGettingStarted"] = false;
+                SplashForm splash = b.FormSplash;
+                splash.Show();
+                b.FormMain.Show();
+            });
+            try
+            {
+                Assert.True(CentralFixture.WaitFor(() => Read(() => Field<Label>(b.FormSplash, "lblDots").Text.Length > 0), 5));
+                _central.OnUserInterface(() =>
+                {
+                    MainForm form = b.FormMain;
+                    Assert.True(form.Visible);
+                    Assert.Same(form, b.Navigator.Parent);
+                    Assert.Same(form, b.Queue.Parent);
+                    Assert.Equal(DockStyle.Bottom, b.Queue.Dock);
+
+                    // The map page is taller than what the header and the queue leave: its lower
+                    // part is reached by scrolling the page panel.
+                    b.Navigator.OnViewLocalContent(ProductType.MapData);
+                    Control page = form.CurrentView;
+                    Panel content = (Panel)page.Parent;
+                    Assert.True(page.Height > content.ClientSize.Height);
+                    Assert.True(content.DisplayRectangle.Height >= page.Height);
+                    b.FormSplash.Close();
+                });
+            }
+            finally
+            {
+                _central.OnUserInterface(() => { b.FormMain.Hide(); Settings()["ShowGettingStarted"] = showGettingStarted; });
+            }
+        }
+
+        [Fact]
+        public void ContentUpdateIsQueuedDownloadedAndSentToTheDevice()
+        {
+            Builder b = Builder.Instance;
+            CoordinatorContent content = CoordinatorContent.Instance;
+            InternetConnection.Instance.ConnectedToInternet();
+            if (!FootprintReader.Instance.FootprintAcquired)
+            {
+                FootprintReader.Instance.Initialize();
+            }
+            CoordinatorTransfer.Instance.SelectedIndex = Array.FindIndex(content.AvailableDevices, d => d.Name == "Storage Card");
+            _central.OnUserInterface(() =>
+            {
+                content.RefreshAvailableMemory();
+                if (b.AccountCoordinator.LoggedOn)
+                {
+                    b.AccountCoordinator.LogOff(this, EventArgs.Empty);
+                }
+                b.AccountCoordinator.LogOn(this, new LogOnRequestEventArgs("driver@example.com", "Drive2026", false));
+                Assert.Equal("Welcome, Dana Driver", Field<Label>(b.FormMain, "lblWelcome").Text);
+                b.FormMain.ShowUpdates(b.Navigator, EventArgs.Empty);
+            });
+            // The program's own query stops at its EVCPY flag, which does not decrypt here (its
+            // fallback, an empty string, is no bool); the test makes the store call that the query
+            // makes, and the program's own handler takes the answer.
+            Common.StoreService.GetApplicationUpdatesByPlatformAsync(b.AccountCoordinator.AccountId, false, FootprintReader.Instance.Platform, Guid.NewGuid());
+
+            ProductUpdates row = null;
+            Assert.True(CentralFixture.WaitFor(() => (row = Read(() => Field<Panel>(b.Updates, "pnlUpdates").Controls.OfType<ProductUpdates>().FirstOrDefault())) != null, 20));
+            _central.OnUserInterface(() =>
+            {
+                row.Checked = true;
+                Assert.True(Field<Button>(b.Updates, "btnDownloadInstall").Enabled);
+                Call(b.Updates, "btnDownload_Click", b.Updates, EventArgs.Empty);
+            });
+
+            string sent = null;
+            Assert.True(CentralFixture.WaitFor(() => (sent = Directory.GetFiles(_central.Device, "en-GB.voice", SearchOption.AllDirectories).FirstOrDefault()) != null, 30));
+            Assert.True(CentralFixture.WaitFor(() => b.QueueCoordinator.Queue.Count == 0, 10));
+            File.Delete(sent);
+            _central.OnUserInterface(() => b.AccountCoordinator.LogOff(this, EventArgs.Empty));
+        }
+
+        [Fact]
+        public void ProgramUpdateCheckStartsTheUpdaterWithCentralItsVersionAndThisProcess()
+        {
+            // The updater ships beside Central; the test host runs from elsewhere.
+            string updater = Path.Combine(Path.GetDirectoryName(typeof(Builder).Assembly.Location), "eltador.updater.exe");
+            Field<UpdaterUtility>(Builder.Instance.DownloadCoordinator, "_updaterUtility").Path = updater;
+            InternetConnection.Instance.ConnectedToInternet();
+            int[] before = Updaters().Select(p => p.Id).ToArray();
+
+            _central.OnUserInterface(() => Call(Builder.Instance.FormMain, "mnuCheckUpdates_Click", Builder.Instance.FormMain, EventArgs.Empty));
+
+            Process started = null;
+            Assert.True(CentralFixture.WaitFor(() => (started = Updaters().FirstOrDefault(p => !before.Contains(p.Id))) != null, 20));
+            try
+            {
+                string[] args = File.ReadAllText("/proc/" + started.Id + "/cmdline").Split('\0');
+                args = args.SkipWhile(a => !a.EndsWith("eltador.updater.exe")).Skip(1).ToArray();
+                Assert.Equal("Central", args[0]);
+                Version.Parse(args[1]);
+                Assert.Equal(Process.GetCurrentProcess().Id.ToString(), args[2]);
+            }
+            finally
+            {
+                started.Kill();
+                started.WaitForExit(5000);
+            }
+        }
+
+        [Fact]
+        public void QueueShowsProgressAndCancelEmptiesIt()
+        {
+            Builder b = Builder.Instance;
+            CoordinatorQueue queue = b.QueueCoordinator;
+            Assert.True(CentralFixture.WaitFor(() => queue.Queue.Count == 0, 20));
+            _central.OnUserInterface(() =>
+            {
+                QueueControl control = b.Queue;
+                control.ConsumeTransferStarted(this, EventArgs.Empty);
+                control.ReportProgress(this, new ProgressEventArgs("Transferring", "a.trp", 99));
+                Assert.Equal("100%", Field<Label>(control, "lblStep").Text);
+                Assert.Equal("Transferring", Field<Label>(control, "lblProcess").Text);
+                control.ConsumeProcessEnded(this, EventArgs.Empty);
+
+                // Items waiting in the queue: the idle worker is not woken, so they stay.
+                string trip = Path.Combine(_central.TripFolder, "work.trp");
+                foreach (string name in new[] { "wait1", "wait2" })
+                {
+                    ContentData data = ContentDirector.Instance.BuildContent(name + ".trp", trip, 7, ProductType.TripData);
+                    queue.Queue.Enqueue((IQueuedProcess)Activator.CreateInstance(typeof(Builder).Assembly.GetType("ELTADOR.CoPilot.Central.QueuedContent"), data));
+                }
+                control.Populate();
+                control.EnableCancelButton(true);
+                Assert.Equal("2", Field<Label>(control, "lblCount").Text);
+
+                Call(control, "btnCancel_Click", control, EventArgs.Empty);
+                Assert.Equal(0, queue.Queue.Count);
+                Assert.Equal("0", Field<Label>(control, "lblCount").Text);
+                Assert.False(Field<Button>(control, "btnCancel").Enabled);
+            });
+        }
+
+        [Fact]
+        public void AboutGettingStartedAndHelpShowTheirText()
+        {
+            object showGettingStarted = Settings()["ShowGettingStarted"];
+            _central.OnUserInterface(() =>
+            {
+                using (AboutForm about = new AboutForm())
+                {
+                    about.Show();
+                    Assert.Equal("Copyright © ELTADOR", Field<Label>(about, "lblCopyright").Text);
+                    Assert.Equal(typeof(Builder).Assembly.GetName().Version.ToString(), Field<Label>(about, "lblVersion").Text);
+                    Call(about, "btnOk_Click", about, EventArgs.Empty);
+                }
+
+                using (GettingStartedForm gettingStarted = new GettingStartedForm())
+                {
+                    gettingStarted.Show();
+                    Field<CheckBox>(gettingStarted, "chxShow").Checked = false;
+                    Call(gettingStarted, "btnClose_Click", gettingStarted, EventArgs.Empty);
+                    Assert.False((bool)Settings()["ShowGettingStarted"]);
+                }
+                Settings()["ShowGettingStarted"] = showGettingStarted;
+
+                // The queue's help opens its topic in a dialog; a timer inside the dialog's loop
+                // reads it and closes it.
+                string shown = null;
+                Timer close = new Timer();
+                close.Interval = 100;
+                close.Tick += delegate
+                {
+                    Form help = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.EndsWith(" - Queue"));
+                    if (help != null)
+                    {
+                        close.Stop();
+                        shown = help.Controls.OfType<TextBox>().Single().Text;
+                        help.Close();
+                    }
+                };
+                close.Start();
+                Call(Builder.Instance.Queue, "pbxHelp_Click", Builder.Instance.Queue, EventArgs.Empty);
+                close.Dispose();
+                // The test host does not run from Central's folder, where the help file lies.
+                Assert.Equal(MainForm.ReadHelpTopic(Path.Combine(Application.StartupPath, "Help", "CentralHelp.txt"), "Queue"), shown);
+            });
+        }
+
+        private static Process[] Updaters()
+        {
+            return Process.GetProcesses().Where(p =>
+            {
+                try
+                {
+                    return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("eltador.updater.exe");
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }).ToArray();
+        }
+
+        private static ApplicationSettingsBase Settings()
+        {
+            return (ApplicationSettingsBase)typeof(Builder).Assembly.GetType("ELTADOR.CoPilot.Central.Properties.Settings")
+                .GetProperty("Default").GetValue(null);
+        }
+
+        private T Read<T>(Func<T> read)
+        {
+            T value = default(T);
+            _central.OnUserInterface(() => value = read());
+            return value;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static void Call(object owner, string name, params object[] args)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+    }
+}
