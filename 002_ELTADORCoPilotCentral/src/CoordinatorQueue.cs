@@ -173,7 +173,7 @@ namespace ELTADOR.CoPilot.Central
             }
 
             // Both handles are AutoResetEvents, so WaitAll returns only after the worker has set
-            // both: slot 0 when the download or transfer call returns, slot 1 when the follow-up
+            // both: slot 0 when the transfer, or the download and its transfer, have returned, slot 1 when the follow-up
             // step is done. The queue thread stays blocked here until then, so items run strictly
             // one at a time.
             WaitHandle.WaitAll(_waitHandles);
@@ -208,7 +208,6 @@ namespace ELTADOR.CoPilot.Central
             QueuedDownload qd = (QueuedDownload)qp;
 
             Builder.Instance.DownloadCoordinator.Download((Download)qd.Download, are);
-            are.Set();            
 
             // A cancel during the download sets the state to Stopped, so the downloaded item is
             // not converted and not transferred.
@@ -221,7 +220,9 @@ namespace ELTADOR.CoPilot.Central
                 }                  
             }                  
             // Set on every path, also when nothing is transferred, or WaitAll in _takeAction would
-            // never return.
+            // never return. Slot 0 is set only now: set before the transfer, it let WaitAll take the
+            // transfer's own signal on eventOrder, and the transfer waited for ever.
+            are.Set();
             eventOrder.Set();                                              
         }
 

@@ -74,28 +74,52 @@ namespace ELTADOR.Tests
         }
 
         /// <summary>
-        /// Answers every message dialog that opens with the given button until disposed, as the
-        /// user would.
+        /// Answers every message dialog that opens with the given button, as the user would, until
+        /// disposed; disposing waits until no message dialog is left open.
         /// </summary>
         private IDisposable Answer(DialogResult answer)
         {
-            CancellationTokenSource stop = new CancellationTokenSource();
-            Thread answering = new Thread(() =>
+            return new Answering(_central, answer);
+        }
+
+        private sealed class Answering : IDisposable
+        {
+            private readonly CentralFixture _central;
+            private readonly Thread _thread;
+            private volatile bool _stop;
+
+            public Answering(CentralFixture central, DialogResult answer)
             {
-                while (!stop.Token.WaitHandle.WaitOne(200))
+                _central = central;
+                _thread = new Thread(() =>
                 {
-                    _central.OnUserInterface(() =>
+                    while (!_stop)
                     {
-                        foreach (Form dialog in Application.OpenForms.OfType<DialogForm>().ToArray())
+                        Thread.Sleep(200);
+                        _central.OnUserInterface(() =>
                         {
-                            dialog.DialogResult = answer;
-                        }
-                    });
-                }
-            });
-            answering.IsBackground = true;
-            answering.Start();
-            return stop;
+                            foreach (Form dialog in Application.OpenForms.OfType<DialogForm>().Where(f => f.Visible).ToArray())
+                            {
+                                dialog.DialogResult = answer;
+                            }
+                        });
+                    }
+                });
+                _thread.IsBackground = true;
+                _thread.Start();
+            }
+
+            public void Dispose()
+            {
+                Assert.True(CentralFixture.WaitFor(() =>
+                {
+                    bool open = true;
+                    _central.OnUserInterface(() => open = Application.OpenForms.OfType<DialogForm>().Any(f => f.Visible));
+                    return !open;
+                }, 20));
+                _stop = true;
+                _thread.Join();
+            }
         }
 
         /// <summary>Ticks the row of the named item; false when the list does not show it.</summary>

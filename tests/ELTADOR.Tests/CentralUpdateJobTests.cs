@@ -92,8 +92,9 @@ namespace ELTADOR.Tests
             });
             // The program's own query stops at its EVCPY flag, which does not decrypt here (its
             // fallback, an empty string, is no bool); the test makes the store call that the query
-            // makes, and the program's own handler takes the answer.
-            Common.StoreService.GetApplicationUpdatesByPlatformAsync(b.AccountCoordinator.AccountId, false, FootprintReader.Instance.Platform, Guid.NewGuid());
+            // makes, from the user-interface thread as the program does, and the program's own
+            // handler takes the answer there.
+            _central.OnUserInterface(() => Common.StoreService.GetApplicationUpdatesByPlatformAsync(b.AccountCoordinator.AccountId, false, FootprintReader.Instance.Platform, Guid.NewGuid()));
 
             ProductUpdates row = null;
             Assert.True(CentralFixture.WaitFor(() => (row = Read(() => Field<Panel>(b.Updates, "pnlUpdates").Controls.OfType<ProductUpdates>().FirstOrDefault())) != null, 20));
