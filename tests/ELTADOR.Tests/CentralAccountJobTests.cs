@@ -10,6 +10,7 @@ using ELTADOR.CoPilot.Central.Business;
 using ELTADOR.CoPilot.Central.Controls;
 using ELTADOR.CoPilot.Central.Forms;
 using Xunit;
+using static ELTADOR.Tests.CentralFixture;
 using Store = ELTADOR.CoPilot.Central.Business.ELTADORStore;
 
 namespace ELTADOR.Tests
@@ -390,42 +391,9 @@ namespace ELTADOR.Tests
             return saved.ErrorMessage;
         }
 
-        private static ApplicationSettingsBase Settings()
-        {
-            Type settings = typeof(MainForm).Assembly.GetType("ELTADOR.CoPilot.Central.Properties.Settings");
-            return (ApplicationSettingsBase)settings.GetProperty("Default", BindingFlags.Static | BindingFlags.Public).GetValue(null, null);
-        }
-
         private static string Text(string key)
         {
             return new ResourceManager("ELTADOR.CoPilot.Central.Localization.GlobalResources", typeof(MainForm).Assembly).GetString(key);
-        }
-
-        private static MethodInfo Method(object target, string name)
-        {
-            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        }
-
-        private static object Call(object target, string name, params object[] args)
-        {
-            try
-            {
-                return Method(target, name).Invoke(target, args);
-            }
-            catch (TargetInvocationException ex)
-            {
-                throw ex.InnerException;
-            }
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
         }
 
         #endregion

@@ -11,6 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ELTADOR.CoPilot.Central.Forms;
 using Xunit;
+using static ELTADOR.Tests.CentralFixture;
 
 namespace ELTADOR.Tests
 {
@@ -32,19 +33,6 @@ namespace ELTADOR.Tests
         private static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null)
-                {
-                    return (T)f.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         /// <summary>Calls a control's click handler, as a click on the button does.</summary>

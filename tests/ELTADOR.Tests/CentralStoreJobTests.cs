@@ -12,6 +12,7 @@ using ELTADOR.CoPilot.Central.Business;
 using ELTADOR.CoPilot.Central.Controls;
 using ELTADOR.CoPilot.Central.Forms;
 using Xunit;
+using static ELTADOR.Tests.CentralFixture;
 
 namespace ELTADOR.Tests
 {
@@ -74,7 +75,7 @@ namespace ELTADOR.Tests
                 // The theme has no euro price; the voice has.
                 SelectCurrency("Euros");
                 Assert.Empty(ProductRows());
-                Assert.True(Ui(() => Find<Label>(Builder.Instance.StoreControl, "lblNoProducts").Visible));
+                Assert.True(_central.Read(() => Find<Label>(Builder.Instance.StoreControl, "lblNoProducts").Visible));
                 _central.OnUserInterface(() => Builder.Instance.Navigator.OnViewStore(StoreContent.Voices));
                 Assert.Equal(new[] { "US English Voice|Spoken street names in US English|€7.95" }, ProductRows());
             }
@@ -133,7 +134,7 @@ namespace ELTADOR.Tests
                     Builder.Instance.StoreCoordinator.CreateNewCart();
                     Builder.Instance.Navigator.OnViewStore(StoreContent.Maps);
                 });
-                Assert.True(CentralFixture.WaitFor(() => Ui(() => MapTiles().Count == 2), 20));
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().Count == 2), 20));
                 _central.OnUserInterface(() =>
                 {
                     Assert.Equal(new[] { "North America", "Western Europe" }, MapTiles().Keys.OrderBy(n => n));
@@ -143,7 +144,7 @@ namespace ELTADOR.Tests
 
                 // The region shows its sub-regions, its licence and its price.
                 _central.OnUserInterface(() => Call(MapTiles()["North America"].Parent, "lblSetName_Click", null, EventArgs.Empty));
-                Assert.True(CentralFixture.WaitFor(() => Ui(() => MapTiles().Count == 1 && MapTiles().ContainsKey("USA East")), 20));
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().Count == 1 && MapTiles().ContainsKey("USA East")), 20));
                 _central.OnUserInterface(() =>
                 {
                     Assert.Equal("$49.95", Find<Label>(maps, "lblPrice").Text);
@@ -160,7 +161,7 @@ namespace ELTADOR.Tests
                 // A sub-region's siblings are the other sub-regions of its parent.
                 _central.OnUserInterface(() => Call(MapTiles()["USA East"].Parent, "lblSetName_Click", null, EventArgs.Empty));
                 _central.OnUserInterface(() => Call(maps, "btnUp_Click", null, EventArgs.Empty));
-                Assert.True(CentralFixture.WaitFor(() => Ui(() => MapTiles().Count == 1 && MapTiles().ContainsKey("USA East")), 20));
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().Count == 1 && MapTiles().ContainsKey("USA East")), 20));
                 _central.OnUserInterface(() => Builder.Instance.StoreCoordinator.CreateNewCart());
             });
         }
@@ -324,7 +325,7 @@ namespace ELTADOR.Tests
         {
             MapDataDownloadControl maps = Builder.Instance.MapDataDownloader;
             _central.OnUserInterface(() => Builder.Instance.Navigator.OnViewStore(StoreContent.Maps));
-            Assert.True(CentralFixture.WaitFor(() => Ui(() => MapTiles().ContainsKey("North America")), 20));
+            Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().ContainsKey("North America")), 20));
             _central.OnUserInterface(() =>
             {
                 Call(MapTiles()["North America"].Parent, "lblSetName_Click", null, EventArgs.Empty);
@@ -406,18 +407,12 @@ namespace ELTADOR.Tests
             return (Color)Settings()["LicensedColor"];
         }
 
-        private static ApplicationSettingsBase Settings()
-        {
-            Type settings = typeof(MainForm).Assembly.GetType("ELTADOR.CoPilot.Central.Properties.Settings");
-            return (ApplicationSettingsBase)settings.GetProperty("Default", BindingFlags.Static | BindingFlags.Public).GetValue(null, null);
-        }
-
         private List<MarketingContentControl> Tiles()
         {
             List<MarketingContentControl> tiles = null;
             Assert.True(CentralFixture.WaitFor(() =>
             {
-                tiles = Ui(() => All<MarketingContentControl>(Builder.Instance.OnlineContent));
+                tiles = _central.Read(() => All<MarketingContentControl>(Builder.Instance.OnlineContent));
                 return tiles.Count > 0;
             }, 20));
             return tiles;
@@ -434,7 +429,7 @@ namespace ELTADOR.Tests
             string[] rows = null;
             CentralFixture.WaitFor(() =>
             {
-                rows = Ui(() =>
+                rows = _central.Read(() =>
                 {
                     StoreControl store = Builder.Instance.StoreControl;
                     if (!Find<Label>(store, "lblNoProducts").Visible && Find<Control>(store, "pnlProducts").Controls.Count == 0)
@@ -464,13 +459,6 @@ namespace ELTADOR.Tests
             });
         }
 
-        private T Ui<T>(Func<T> read)
-        {
-            T value = default(T);
-            _central.OnUserInterface(() => value = read());
-            return value;
-        }
-
         private static List<T> All<T>(Control parent) where T : Control
         {
             List<T> found = new List<T>();
@@ -488,29 +476,6 @@ namespace ELTADOR.Tests
         private static void Click(Control control)
         {
             Call(control, "OnClick", EventArgs.Empty);
-        }
-
-        private static object Call(object target, string name, params object[] args)
-        {
-            MethodInfo method = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            try
-            {
-                return method.Invoke(target, args);
-            }
-            catch (TargetInvocationException ex)
-            {
-                throw ex.InnerException;
-            }
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
         }
 
         #endregion

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Configuration;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -123,6 +125,58 @@ namespace ELTADOR.Tests
                 Thread.Sleep(100);
             }
             return condition();
+        }
+
+        /// <summary>Reads a value on Central's user-interface thread.</summary>
+        public T Read<T>(Func<T> read)
+        {
+            T value = default(T);
+            OnUserInterface(() => value = read());
+            return value;
+        }
+
+        /// <summary>A field of the object or of one of its base classes, public or not.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                {
+                    return (T)f.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Calls a method of the object, public or not, and rethrows what it throws.</summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            try
+            {
+                return Method(target, name).Invoke(target, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        public static MethodInfo Method(object target, string name)
+        {
+            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
+        /// <summary>Central's own settings (Properties.Settings.Default).</summary>
+        public static ApplicationSettingsBase Settings()
+        {
+            Type settings = typeof(MainForm).Assembly.GetType("ELTADOR.CoPilot.Central.Properties.Settings");
+            return (ApplicationSettingsBase)settings.GetProperty("Default", BindingFlags.Static | BindingFlags.Public).GetValue(null, null);
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
         }
 
         public void Dispose()

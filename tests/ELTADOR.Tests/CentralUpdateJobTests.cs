@@ -12,6 +12,7 @@ using ELTADOR.CoPilot.Central.Business.Content;
 using ELTADOR.CoPilot.Central.Controls;
 using ELTADOR.CoPilot.Central.Forms;
 using Xunit;
+using static ELTADOR.Tests.CentralFixture;
 
 namespace ELTADOR.Tests
 {
@@ -43,7 +44,7 @@ namespace ELTADOR.Tests
             });
             try
             {
-                Assert.True(CentralFixture.WaitFor(() => Read(() => Field<Label>(b.FormSplash, "lblDots").Text.Length > 0), 5));
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => Field<Label>(b.FormSplash, "lblDots").Text.Length > 0), 5));
                 _central.OnUserInterface(() =>
                 {
                     MainForm form = b.FormMain;
@@ -97,7 +98,7 @@ namespace ELTADOR.Tests
             _central.OnUserInterface(() => Common.StoreService.GetApplicationUpdatesByPlatformAsync(b.AccountCoordinator.AccountId, false, FootprintReader.Instance.Platform, Guid.NewGuid()));
 
             ProductUpdates row = null;
-            Assert.True(CentralFixture.WaitFor(() => (row = Read(() => Field<Panel>(b.Updates, "pnlUpdates").Controls.OfType<ProductUpdates>().FirstOrDefault())) != null, 20));
+            Assert.True(CentralFixture.WaitFor(() => (row = _central.Read(() => Field<Panel>(b.Updates, "pnlUpdates").Controls.OfType<ProductUpdates>().FirstOrDefault())) != null, 20));
             _central.OnUserInterface(() =>
             {
                 row.Checked = true;
@@ -232,29 +233,6 @@ namespace ELTADOR.Tests
                     return false;
                 }
             }).ToArray();
-        }
-
-        private static ApplicationSettingsBase Settings()
-        {
-            return (ApplicationSettingsBase)typeof(Builder).Assembly.GetType("ELTADOR.CoPilot.Central.Properties.Settings")
-                .GetProperty("Default").GetValue(null);
-        }
-
-        private T Read<T>(Func<T> read)
-        {
-            T value = default(T);
-            _central.OnUserInterface(() => value = read());
-            return value;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-        }
-
-        private static void Call(object owner, string name, params object[] args)
-        {
-            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
         }
     }
 }
