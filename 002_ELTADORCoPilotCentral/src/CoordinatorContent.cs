@@ -260,10 +260,22 @@ namespace ELTADOR.CoPilot.Central
 				FootprintReader.Instance.Initialize();
 			}
 
+			string footprintRoot = null;
+			foreach (MemoryInfo memory in MemoryOptions.Instance.GetAvailable())
+			{
+				string root = _root(memory);
+				if ((memory.MemoryType & MemoryTypes.Device) != MemoryTypes.None && FootprintReader.Instance.FootprintAcquired
+					&& FootprintReader.Instance.DataPath.StartsWith(root, StringComparison.OrdinalIgnoreCase)
+					&& (footprintRoot == null || root.Length > footprintRoot.Length))
+				{
+					footprintRoot = root;
+				}
+			}
+
 			List<DeviceContentManager> devices = new List<DeviceContentManager>();
 			foreach (MemoryInfo memory in MemoryOptions.Instance.GetAvailable())
 			{
-				DeviceContentManager device = _createDevice(memory);
+				DeviceContentManager device = _createDevice(memory, footprintRoot);
 				device.PopulateStarted += StatusNotifier.Instance.ConsumePopulateStarted;
 				device.PopulateCompleted += StatusNotifier.Instance.ConsumePopulateCompleted;
 				device.PopulateCompleted += new EventHandler(_devicePopulated);
@@ -285,28 +297,39 @@ namespace ELTADOR.CoPilot.Central
 
 		/// <summary>
 		/// Device memories are rooted device paths ("\Storage Card"). The memory that holds the
-		/// CoPilot footprint takes its folders from the footprint, the others use their CoPilot
-		/// folder.
+		/// CoPilot footprint (the longest root its data path starts with, so a card before "\")
+		/// takes its folders from the footprint, the others use their CoPilot folder.
 		/// </summary>
-		private static DeviceContentManager _createDevice(MemoryInfo memory)
+		private static DeviceContentManager _createDevice(MemoryInfo memory, string footprintRoot)
 		{
 			if ((memory.MemoryType & MemoryTypes.Device) == MemoryTypes.None)
 			{
 				return new DeviceContentManager(memory.Name, memory.MemoryType);
 			}
 
-			string root = memory.Name.StartsWith(@"\") ? memory.Name : @"\" + memory.Name;
+			string root = _root(memory);
 			FootprintReader footprint = FootprintReader.Instance;
-			if (footprint.FootprintAcquired && footprint.DataPath.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+			if (root == footprintRoot)
 			{
 				string data = footprint.DataPath.TrimEnd('\\') + @"\";
 				string app = string.IsNullOrEmpty(footprint.InstallPath) ? data : footprint.InstallPath.TrimEnd('\\') + @"\";
 				string save = string.IsNullOrEmpty(footprint.ActiveSaveDir) ? data + @"save\" : footprint.ActiveSaveDir.TrimEnd('\\') + @"\";
-				return new DeviceContentManager(memory.Name, app, data, data, save, memory.MemoryType);
+				DeviceContentManager device = new DeviceContentManager(memory.Name, app, data, data, save, memory.MemoryType);
+				// Without an active save folder, trips go to the first folder the trip list reads.
+				if (string.IsNullOrEmpty(footprint.ActiveSaveDir) && device.CopilotTripDirs.Count > 0)
+				{
+					device = new DeviceContentManager(memory.Name, app, data, data, device.CopilotTripDirs[0].TrimEnd('\\') + @"\", memory.MemoryType);
+				}
+				return device;
 			}
 
 			string copilot = root.TrimEnd('\\') + @"\CoPilot\";
 			return new DeviceContentManager(memory.Name, copilot, copilot, copilot, copilot + @"save\", memory.MemoryType);
+		}
+
+		private static string _root(MemoryInfo memory)
+		{
+			return memory.Name.StartsWith(@"\") ? memory.Name : @"\" + memory.Name;
 		}
 
 		private void _storageChanged(object sender, EventArgs e)

@@ -16,6 +16,8 @@ namespace ELTADOR.CoPilot.Central
          // Update forces the splash to paint now; the message loop has not started yet, so without
          // it the splash would stay blank during Build.
          Builder.Instance.FormSplash.Update();
+         // Mono paints only from the message queue, so its pending paint is handled here.
+         Application.DoEvents();
          // When Build fails, binding, internet setup and the main window are skipped, but the
          // splash is still closed.
          if(Builder.Instance.Build())

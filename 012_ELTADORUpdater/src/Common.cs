@@ -38,7 +38,7 @@ namespace ELTADOR.Updater
                         String appPath = Application.UserAppDataPath; // "%APPDATA%\ELTADOR\PCMILER\22.0.0.0"
                         _desktopAppPath =
                             appPath.Substring(0,
-                                              appPath.LastIndexOf("\\", StringComparison.OrdinalIgnoreCase));
+                                              appPath.LastIndexOf(Path.DirectorySeparatorChar));
                     }
                     else
                         _desktopAppPath = System.Environment.CurrentDirectory;

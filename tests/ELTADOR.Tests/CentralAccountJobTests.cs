@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
@@ -279,24 +281,47 @@ namespace ELTADOR.Tests
         }
 
         [Fact]
-        public void PurchaseHistoryLinkOpensTheReceipt()
+        public void PurchaseHistoryLinkOpensTheReceiptWhoseDownloadGoesToTheDevice()
         {
             string email = NewCustomer("Secret2026");
             long id = Common.StoreService.CustomerLoginSSO(email, "Secret2026").CustomerID;
-            string salt = PaidOrder(id);
+            PaidOrder(id);
             LogOn(email, "Secret2026", false);
-            _central.OnUserInterface(() =>
+            // What was bought goes to the storage card.
+            CoordinatorContent content = CoordinatorContent.Instance;
+            CoordinatorTransfer.Instance.SelectedIndex = Array.FindIndex(content.AvailableDevices, d => d.Name == "Storage Card");
+            _central.OnUserInterface(content.RefreshAvailableMemory);
+            object showTransferWarning = Settings()["ShowTransferWarning"];
+            try
             {
-                Builder b = Builder.Instance;
-                AccountInfoControl info = ShownAccountInfo();
-                DataGridView history = Field<DataGridView>(info, "dgPurchaseHistory");
-                Assert.Equal(1, history.RowCount);
-                Assert.Equal("US English Voice", history[1, 0].Value);
+                _central.OnUserInterface(() =>
+                {
+                    Builder b = Builder.Instance;
+                    AccountInfoControl info = ShownAccountInfo();
+                    DataGridView history = Field<DataGridView>(info, "dgPurchaseHistory");
+                    Assert.Equal(1, history.RowCount);
+                    Assert.Equal("US English Voice", history[1, 0].Value);
+                    // The link shows its text, which is what a click reaches.
+                    Assert.Equal(Text("PurchaseHistory_Download"), history[5, 0].FormattedValue);
 
-                Call(info, "dgPurchaseHistory_CellContentClick", history, new DataGridViewCellEventArgs(5, 0));
-                Assert.Same(b.Receipt, b.FormMain.CurrentView);
-                Assert.Contains(email, Field<Label>(b.Receipt, "lblConfirmationNumber").Text);
-            });
+                    Call(info, "dgPurchaseHistory_CellContentClick", history, new DataGridViewCellEventArgs(5, 0));
+                    Assert.Same(b.Receipt, b.FormMain.CurrentView);
+                    Assert.Contains(email, Field<Label>(b.Receipt, "lblConfirmationNumber").Text);
+                    // No transfer warning dialog may open in a test.
+                    Settings()["ShowTransferWarning"] = false;
+                    Call(b.Receipt, "btnDownload_Click", null, EventArgs.Empty);
+                });
+
+                // The queue downloads and unpacks it, sends it to the storage card and is free again.
+                string sent = null;
+                Assert.True(CentralFixture.WaitFor(() => (sent = Directory.GetFiles(_central.Device, "en-US.voice", SearchOption.AllDirectories).FirstOrDefault()) != null, 60));
+                Assert.True(CentralFixture.WaitFor(() => Builder.Instance.QueueCoordinator.Queue.Count == 0, 10));
+                File.Delete(sent);
+            }
+            finally
+            {
+                _central.OnUserInterface(() => Settings()["ShowTransferWarning"] = showTransferWarning);
+            }
         }
 
         [Fact]
@@ -368,8 +393,8 @@ namespace ELTADOR.Tests
             return email;
         }
 
-        /// <summary>An order the test's own approved card paid; returns its salt.</summary>
-        private string PaidOrder(long customerId)
+        /// <summary>An order the test's own approved card paid.</summary>
+        private void PaidOrder(long customerId)
         {
             string card = "4" + (DateTime.Now.Ticks % 1000000000000000L).ToString("D15");
             _central.Store.Approve(card);
@@ -388,7 +413,6 @@ namespace ELTADOR.Tests
             order.OrderDetails = new[] { item };
             Store.WriteResponse saved = Common.StoreService.SaveOrder(order);
             Assert.True(saved.Success);
-            return saved.ErrorMessage;
         }
 
         private static string Text(string key)

@@ -264,8 +264,13 @@ namespace ELTADOR.Tests
                     ELTADOR.Utilities.FileSystemHelper.AddLastSlash(CentralDataHelper.CentralTripRootDir), device.ActiveSaveDir));
                 Assert.True(CentralFixture.WaitFor(() => ended.Count == 1, 20), "import");
                 Assert.True(ended[0].Success, ended[0].Message + ended[0].Error);
-                Assert.True(File.Exists(Card("save", name + ".trp")));
+                // The trip goes to a folder the device's trip list reads, so it stays listed when
+                // the device is read again.
+                string trip = Path.Combine(_central.TripFolder, name + ".trp");
+                Assert.True(File.Exists(trip));
                 Assert.True(CentralFixture.WaitFor(() => { bool shown = false; _central.OnUserInterface(() => shown = Shows(trips, name + ".trp")); return shown; }, 10));
+                Reload(device);
+                Assert.True(_central.Read(() => Shows(trips, name + ".trp")));
 
                 // The export button writes the ticked trips as KML into the chosen folder.
                 string export = Path.Combine(work, "export");
@@ -283,7 +288,7 @@ namespace ELTADOR.Tests
                     Click(page, "btnDeleteTrip_Click");
                     Assert.False(Shows(trips, name + ".trp"));
                 });
-                Assert.False(File.Exists(Card("save", name + ".trp")));
+                Assert.False(File.Exists(trip));
             }
             finally
             {
@@ -400,6 +405,9 @@ namespace ELTADOR.Tests
             int card = Array.FindIndex(devices, d => d.Name == "Storage Card");
             int other = Array.FindIndex(devices, d => d.Name != "Storage Card");
             Assert.True(card >= 0 && other >= 0);
+            // The footprint on the card belongs to the card; the device memory keeps its own folders.
+            Assert.Contains("Storage Card", devices[card].ActiveDataPath);
+            Assert.DoesNotContain("Storage Card", devices[other].ActiveDataPath);
             try
             {
                 foreach (int choice in new[] { other, card })

@@ -134,11 +134,12 @@ namespace ELTADOR.Tests
                     Builder.Instance.StoreCoordinator.CreateNewCart();
                     Builder.Instance.Navigator.OnViewStore(StoreContent.Maps);
                 });
-                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().Count == 2), 20));
+                // Tiles of an earlier visit stay until the page's answer replaces them.
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().Count == 2 && MapTiles().ContainsKey("North America")
+                    && MapTiles()["North America"].ForeColor == LicensedColor()), 20));
                 _central.OnUserInterface(() =>
                 {
                     Assert.Equal(new[] { "North America", "Western Europe" }, MapTiles().Keys.OrderBy(n => n));
-                    Assert.Equal(LicensedColor(), MapTiles()["North America"].ForeColor);
                     Assert.NotEqual(LicensedColor(), MapTiles()["Western Europe"].ForeColor);
                 });
 
@@ -217,71 +218,6 @@ namespace ELTADOR.Tests
                 StoreDownload maps = Field<StoreDownloadCollection>(b.Receipt, "_downloadCollection").Cast<StoreDownload>().Single();
                 Assert.Equal(_central.Store.FilesUrl + "maps/ELTADOR.NA.2012.04.zip", maps.HttpDownloadUrl);
             });
-        }
-
-        [Fact]
-        public void ReceiptDownloadsWhatWasBought()
-        {
-            LogOn();
-            _central.Store.Approve(ApprovedCard);
-            // What was bought goes to the storage card.
-            CoordinatorContent content = CoordinatorContent.Instance;
-            CoordinatorTransfer.Instance.SelectedIndex = Array.FindIndex(content.AvailableDevices, d => d.Name == "Storage Card");
-            _central.OnUserInterface(content.RefreshAvailableMemory);
-            object showTransferWarning = Settings()["ShowTransferWarning"];
-            try
-            {
-                // An approved card in the cart's store manager places the order, and the cart then
-                // closes onto the receipt.
-                _central.OnUserInterface(() =>
-                {
-                    Builder b = Builder.Instance;
-                    b.StoreCoordinator.CreateNewCart();
-                    Product voice = new Product();
-                    voice.FillProductDetails(102, b.AccountCoordinator.AccountId, 1);
-                    b.StoreControl.OnAddToCart(b.StoreControl, new AddToCartEventArgs(voice));
-                    Address address = new Address();
-                    address.CustomerId = b.AccountCoordinator.AccountId;
-                    address.ShippingName = "Dana Driver";
-                    address.Label = "Home";
-                    address.Company = address.Address2 = address.HomePhone = address.WorkPhone = string.Empty;
-                    address.Address1 = "1 Main Street";
-                    address.City = "New York";
-                    address.State = "NY";
-                    address.Zip = "10001";
-                    address.Country = "United States";
-                    b.StoreCoordinator.AddressChosenForOrder(b.ShoppingCart, new AddressSelectedEventArgs(address));
-                    CreditCardInfo card = new CreditCardInfo();
-                    card.CardType = "5";
-                    card.CardNumber = ApprovedCard;
-                    card.CVV = 123;
-                    card.ExpirationDate = DateTime.Today.AddYears(2);
-                    card.CustomerName = "Dana Driver";
-                    card.Country = "United States";
-                    b.StoreCoordinator.ValidateCreditCard(b.ShoppingCart, new ValidateCreditCardEventArgs(card));
-                    Assert.Same(b.Receipt, b.FormMain.CurrentView);
-                });
-
-                StoreDownload download = Field<StoreDownloadCollection>(Builder.Instance.Receipt, "_downloadCollection").Cast<StoreDownload>().Single();
-                Assert.Equal(_central.Store.FilesUrl + "voices/voice-en-us.zip", download.HttpDownloadUrl);
-                _central.OnUserInterface(() =>
-                {
-                    Assert.True(Find<Control>(Builder.Instance.Receipt, "btnDownloadInstall").Enabled);
-                    // No transfer warning dialog may open in a test.
-                    Settings()["ShowTransferWarning"] = false;
-                    Call(Builder.Instance.Receipt, "btnDownload_Click", null, EventArgs.Empty);
-                });
-                Assert.True(CentralFixture.WaitFor(() => download.DownloadSuccessful && download.ExtractSuccessful, 60));
-                // The queue goes on to send it to the storage card and is free again.
-                string sent = null;
-                Assert.True(CentralFixture.WaitFor(() => (sent = Directory.GetFiles(_central.Device, "en-US.voice", SearchOption.AllDirectories).FirstOrDefault()) != null, 30));
-                Assert.True(CentralFixture.WaitFor(() => Builder.Instance.QueueCoordinator.Queue.Count == 0, 10));
-                File.Delete(sent);
-            }
-            finally
-            {
-                _central.OnUserInterface(() => Settings()["ShowTransferWarning"] = showTransferWarning);
-            }
         }
 
         #region Helpers

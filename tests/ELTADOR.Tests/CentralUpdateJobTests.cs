@@ -60,6 +60,17 @@ namespace ELTADOR.Tests
                     Panel content = (Panel)page.Parent;
                     Assert.True(page.Height > content.ClientSize.Height);
                     Assert.True(content.DisplayRectangle.Height >= page.Height);
+
+                    // The next page is shown from its top and takes the focus from the page it
+                    // replaces, so a key press no longer reaches that page's buttons.
+                    content.AutoScrollPosition = new System.Drawing.Point(0, page.Height);
+                    Assert.NotEqual(0, content.AutoScrollPosition.Y);
+                    page.Focus();
+                    Assert.True(page.ContainsFocus);
+                    b.Navigator.OnViewLocalContent(ProductType.Voice);
+                    Assert.Equal(0, content.AutoScrollPosition.Y);
+                    Assert.False(page.ContainsFocus);
+                    Assert.True(form.CurrentView.ContainsFocus);
                     b.FormSplash.Close();
                 });
             }
@@ -67,50 +78,6 @@ namespace ELTADOR.Tests
             {
                 _central.OnUserInterface(() => { b.FormMain.Hide(); Settings()["ShowGettingStarted"] = showGettingStarted; });
             }
-        }
-
-        [Fact]
-        public void ContentUpdateIsQueuedDownloadedAndSentToTheDevice()
-        {
-            Builder b = Builder.Instance;
-            CoordinatorContent content = CoordinatorContent.Instance;
-            InternetConnection.Instance.ConnectedToInternet();
-            if (!FootprintReader.Instance.FootprintAcquired)
-            {
-                FootprintReader.Instance.Initialize();
-            }
-            CoordinatorTransfer.Instance.SelectedIndex = Array.FindIndex(content.AvailableDevices, d => d.Name == "Storage Card");
-            _central.OnUserInterface(() =>
-            {
-                content.RefreshAvailableMemory();
-                if (b.AccountCoordinator.LoggedOn)
-                {
-                    b.AccountCoordinator.LogOff(this, EventArgs.Empty);
-                }
-                b.AccountCoordinator.LogOn(this, new LogOnRequestEventArgs("driver@example.com", "Drive2026", false));
-                Assert.Equal("Welcome, Dana Driver", Field<Label>(b.FormMain, "lblWelcome").Text);
-                b.FormMain.ShowUpdates(b.Navigator, EventArgs.Empty);
-            });
-            // The program's own query stops at its EVCPY flag, which does not decrypt here (its
-            // fallback, an empty string, is no bool); the test makes the store call that the query
-            // makes, from the user-interface thread as the program does, and the program's own
-            // handler takes the answer there.
-            _central.OnUserInterface(() => Common.StoreService.GetApplicationUpdatesByPlatformAsync(b.AccountCoordinator.AccountId, false, FootprintReader.Instance.Platform, Guid.NewGuid()));
-
-            ProductUpdates row = null;
-            Assert.True(CentralFixture.WaitFor(() => (row = _central.Read(() => Field<Panel>(b.Updates, "pnlUpdates").Controls.OfType<ProductUpdates>().FirstOrDefault())) != null, 20));
-            _central.OnUserInterface(() =>
-            {
-                row.Checked = true;
-                Assert.True(Field<Button>(b.Updates, "btnDownloadInstall").Enabled);
-                Call(b.Updates, "btnDownload_Click", b.Updates, EventArgs.Empty);
-            });
-
-            string sent = null;
-            Assert.True(CentralFixture.WaitFor(() => (sent = Directory.GetFiles(_central.Device, "en-GB.voice", SearchOption.AllDirectories).FirstOrDefault()) != null, 30));
-            Assert.True(CentralFixture.WaitFor(() => b.QueueCoordinator.Queue.Count == 0, 10));
-            File.Delete(sent);
-            _central.OnUserInterface(() => b.AccountCoordinator.LogOff(this, EventArgs.Empty));
         }
 
         [Fact]

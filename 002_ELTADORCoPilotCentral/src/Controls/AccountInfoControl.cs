@@ -738,6 +738,10 @@ namespace ELTADOR.CoPilot.Central.Controls
                         dgPurchaseHistory[5, iCurRow] = new DataGridViewTextBoxCell();
                         dgPurchaseHistory[5, iCurRow].ReadOnly = true;
                     }
+                    else
+                    {
+                        _applyLinkSettings(dgPurchaseHistory[5, iCurRow]);
+                    }
                 }
             }
         }
@@ -791,6 +795,10 @@ namespace ELTADOR.CoPilot.Central.Controls
                     {
                         dgSubscriptions[3, iCurRow] = new DataGridViewTextBoxCell();
                         dgSubscriptions[3, iCurRow].ReadOnly = true;
+                    }
+                    else
+                    {
+                        _applyLinkSettings(dgSubscriptions[3, iCurRow]);
                     }
                 }
             }
@@ -993,6 +1001,21 @@ namespace ELTADOR.CoPilot.Central.Controls
             receiptCol.LinkColor = Settings.Default.LinkColor;
             receiptCol.TrackVisitedState = false;
             dgSubscriptions.AutoGenerateColumns = false;
+        }
+
+        /// <summary>
+        /// Gives a row's link cell the link settings of its column. Mono does not copy them from the
+        /// column's cell template into the cells of the rows it binds, and the link shows no text.
+        /// </summary>
+        private static void _applyLinkSettings(DataGridViewCell cell)
+        {
+            DataGridViewLinkCell link = (DataGridViewLinkCell)cell;
+            DataGridViewLinkColumn column = (DataGridViewLinkColumn)cell.OwningColumn;
+            link.UseColumnTextForLinkValue = column.UseColumnTextForLinkValue;
+            link.ActiveLinkColor = column.ActiveLinkColor;
+            link.LinkBehavior = column.LinkBehavior;
+            link.LinkColor = column.LinkColor;
+            link.TrackVisitedState = column.TrackVisitedState;
         }
 
         /// <summary>

@@ -479,11 +479,14 @@ namespace ELTADOR.CoPilot.Central.Forms
             // Views are taken out of the panel when they are not shown; the cart and the account
             // rely on having no parent then. A view keeps its height, and the panel scrolls to
             // the lower part of a view taller than the space the queue leaves.
+            // A view is shown from its top and takes the focus from the view it replaces.
             pnlContent.SuspendLayout();
             pnlContent.Controls.Clear();
+            pnlContent.AutoScrollPosition = Point.Empty;
             view.Dock = DockStyle.Top;
             pnlContent.Controls.Add(view);
             pnlContent.ResumeLayout();
+            view.Focus();
         }
 
         private void _setStatus(string text)
