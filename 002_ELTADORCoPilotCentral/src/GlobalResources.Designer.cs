@@ -413,6 +413,24 @@ namespace ELTADOR.CoPilot.Central {
             }
         }
         
+        internal static string ExploreLandingPageControl_GPSTracks {
+            get {
+                return ResourceManager.GetString("ExploreLandingPageControl_GPSTracks", resourceCulture);
+            }
+        }
+        
+        internal static string ExploreLandingPageControl_Title {
+            get {
+                return ResourceManager.GetString("ExploreLandingPageControl_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ExploreLandingPageControl_Trips {
+            get {
+                return ResourceManager.GetString("ExploreLandingPageControl_Trips", resourceCulture);
+            }
+        }
+        
         internal static string General_CannotOpenWebsite {
             get {
                 return ResourceManager.GetString("General_CannotOpenWebsite", resourceCulture);
@@ -491,6 +509,24 @@ namespace ELTADOR.CoPilot.Central {
             }
         }
         
+        internal static string MainForm_About {
+            get {
+                return ResourceManager.GetString("MainForm_About", resourceCulture);
+            }
+        }
+        
+        internal static string MainForm_Cart {
+            get {
+                return ResourceManager.GetString("MainForm_Cart", resourceCulture);
+            }
+        }
+        
+        internal static string MainForm_CheckForUpdates {
+            get {
+                return ResourceManager.GetString("MainForm_CheckForUpdates", resourceCulture);
+            }
+        }
+        
         internal static string MainForm_Connect {
             get {
                 return ResourceManager.GetString("MainForm_Connect", resourceCulture);
@@ -500,6 +536,30 @@ namespace ELTADOR.CoPilot.Central {
         internal static string MainForm_Disconnect {
             get {
                 return ResourceManager.GetString("MainForm_Disconnect", resourceCulture);
+            }
+        }
+        
+        internal static string MainForm_Exit {
+            get {
+                return ResourceManager.GetString("MainForm_Exit", resourceCulture);
+            }
+        }
+        
+        internal static string MainForm_File {
+            get {
+                return ResourceManager.GetString("MainForm_File", resourceCulture);
+            }
+        }
+        
+        internal static string MainForm_GettingStarted {
+            get {
+                return ResourceManager.GetString("MainForm_GettingStarted", resourceCulture);
+            }
+        }
+        
+        internal static string MainForm_Help {
+            get {
+                return ResourceManager.GetString("MainForm_Help", resourceCulture);
             }
         }
         
@@ -521,9 +581,27 @@ namespace ELTADOR.CoPilot.Central {
             }
         }
         
+        internal static string MainForm_MyAccount {
+            get {
+                return ResourceManager.GetString("MainForm_MyAccount", resourceCulture);
+            }
+        }
+        
+        internal static string MainForm_Options {
+            get {
+                return ResourceManager.GetString("MainForm_Options", resourceCulture);
+            }
+        }
+        
         internal static string MainForm_Welcome {
             get {
                 return ResourceManager.GetString("MainForm_Welcome", resourceCulture);
+            }
+        }
+        
+        internal static string MapDataDownloadControl_AllRegions {
+            get {
+                return ResourceManager.GetString("MapDataDownloadControl_AllRegions", resourceCulture);
             }
         }
         
@@ -551,9 +629,21 @@ namespace ELTADOR.CoPilot.Central {
             }
         }
         
+        internal static string MapDataDownloadControl_OtherRegions {
+            get {
+                return ResourceManager.GetString("MapDataDownloadControl_OtherRegions", resourceCulture);
+            }
+        }
+        
         internal static string MapDataDownloadControl_SelectRegion {
             get {
                 return ResourceManager.GetString("MapDataDownloadControl_SelectRegion", resourceCulture);
+            }
+        }
+        
+        internal static string MapDataDownloadControl_Title {
+            get {
+                return ResourceManager.GetString("MapDataDownloadControl_Title", resourceCulture);
             }
         }
         
@@ -584,6 +674,18 @@ namespace ELTADOR.CoPilot.Central {
         internal static string Online_ReleaseDate {
             get {
                 return ResourceManager.GetString("Online_ReleaseDate", resourceCulture);
+            }
+        }
+        
+        internal static string OptionsControl_Apply {
+            get {
+                return ResourceManager.GetString("OptionsControl_Apply", resourceCulture);
+            }
+        }
+        
+        internal static string OptionsControl_AutoConnect {
+            get {
+                return ResourceManager.GetString("OptionsControl_AutoConnect", resourceCulture);
             }
         }
         
@@ -755,6 +857,12 @@ namespace ELTADOR.CoPilot.Central {
             }
         }
         
+        internal static string StoreControl_Currency {
+            get {
+                return ResourceManager.GetString("StoreControl_Currency", resourceCulture);
+            }
+        }
+        
         internal static string StoreControl_NoProducts {
             get {
                 return ResourceManager.GetString("StoreControl_NoProducts", resourceCulture);
@@ -794,6 +902,18 @@ namespace ELTADOR.CoPilot.Central {
         internal static string TransferError_Message {
             get {
                 return ResourceManager.GetString("TransferError_Message", resourceCulture);
+            }
+        }
+        
+        internal static string TransferHintForm_DontShowAgain {
+            get {
+                return ResourceManager.GetString("TransferHintForm_DontShowAgain", resourceCulture);
+            }
+        }
+        
+        internal static string TransferHintForm_Message {
+            get {
+                return ResourceManager.GetString("TransferHintForm_Message", resourceCulture);
             }
         }
         

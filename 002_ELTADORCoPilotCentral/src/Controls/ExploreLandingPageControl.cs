@@ -65,7 +65,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.lblTitle.Size = new Size(640, 24);
             this.lblTitle.Font = new Font(Font.FontFamily, 12F, FontStyle.Bold);
             this.lblTitle.Name = "lblTitle";
-            this.lblTitle.Text = "Explore your CoPilot content";
+            this.lblTitle.Text = GlobalResources.ExploreLandingPageControl_Title;
 
             this.pbxBanner.Location = new Point(20, 44);
             this.pbxBanner.Size = new Size(640, 120);
@@ -77,12 +77,12 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.pnlButtons.Size = new Size(660, 240);
             this.pnlButtons.Name = "pnlButtons";
 
-            _addButton("btnMaps", "Maps", ProductType.MapData);
-            _addButton("btnPOI", "Points of Interest", ProductType.POISet);
-            _addButton("btnVoices", "Voices", ProductType.Voice);
-            _addButton("btnThemes", "Themes", ProductType.Skin);
-            _addButton("btnTrips", "Saved Trips", ProductType.Trip);
-            _addButton("btnGPSTracks", "GPS Tracks", ProductType.GPSTrack);
+            _addButton("btnMaps", GlobalResources.Store_MarketingMaps, ProductType.MapData);
+            _addButton("btnPOI", GlobalResources.Store_MarketingPointsOfInterest, ProductType.POISet);
+            _addButton("btnVoices", GlobalResources.Store_MarketingVoices, ProductType.Voice);
+            _addButton("btnThemes", GlobalResources.Store_MarketingThemes, ProductType.Skin);
+            _addButton("btnTrips", GlobalResources.ExploreLandingPageControl_Trips, ProductType.Trip);
+            _addButton("btnGPSTracks", GlobalResources.ExploreLandingPageControl_GPSTracks, ProductType.GPSTrack);
 
             this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.pbxBanner);

@@ -317,18 +317,18 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.lblTitle.Size = new Size(300, 24);
             this.lblTitle.Font = new Font(Font.FontFamily, 12F, FontStyle.Bold);
             this.lblTitle.Name = "lblTitle";
-            this.lblTitle.Text = "Map Regions";
+            this.lblTitle.Text = GlobalResources.MapDataDownloadControl_Title;
 
             this.btnTop.Location = new Point(440, 10);
             this.btnTop.Size = new Size(110, 26);
             this.btnTop.Name = "btnTop";
-            this.btnTop.Text = "All Regions";
+            this.btnTop.Text = GlobalResources.MapDataDownloadControl_AllRegions;
             this.btnTop.Click += new EventHandler(btnTop_Click);
 
             this.btnUp.Location = new Point(556, 10);
             this.btnUp.Size = new Size(110, 26);
             this.btnUp.Name = "btnUp";
-            this.btnUp.Text = "Other Regions";
+            this.btnUp.Text = GlobalResources.MapDataDownloadControl_OtherRegions;
             this.btnUp.Enabled = false;
             this.btnUp.Click += new EventHandler(btnUp_Click);
 

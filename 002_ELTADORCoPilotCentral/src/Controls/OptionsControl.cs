@@ -63,17 +63,17 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.lblTitle.Size = new Size(400, 24);
             this.lblTitle.Font = new Font(Font.FontFamily, 12F, FontStyle.Bold);
             this.lblTitle.Name = "lblTitle";
-            this.lblTitle.Text = "Options";
+            this.lblTitle.Text = GlobalResources.MainForm_Options;
 
             this.chkAutoConnect.Location = new Point(24, 60);
             this.chkAutoConnect.Size = new Size(420, 22);
             this.chkAutoConnect.Name = "chkAutoConnect";
-            this.chkAutoConnect.Text = "Always connect to the internet without asking";
+            this.chkAutoConnect.Text = GlobalResources.OptionsControl_AutoConnect;
 
             this.btnApply.Location = new Point(24, 96);
             this.btnApply.Size = new Size(100, 28);
             this.btnApply.Name = "btnApply";
-            this.btnApply.Text = "Apply";
+            this.btnApply.Text = GlobalResources.OptionsControl_Apply;
             this.btnApply.Click += new EventHandler(btnApply_Click);
 
             this.Controls.Add(this.lblTitle);

@@ -261,7 +261,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.lblCurrency.Location = new Point(420, 16);
             this.lblCurrency.Size = new Size(70, 20);
             this.lblCurrency.Name = "lblCurrency";
-            this.lblCurrency.Text = "Currency:";
+            this.lblCurrency.Text = GlobalResources.StoreControl_Currency;
 
             this.cbxCurrency.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbxCurrency.Location = new Point(494, 12);

@@ -282,7 +282,7 @@ namespace ELTADOR.CoPilot.Central.Forms
         public void CartUpdated(object sender, CartUpdatedEventArgs e)
         {
             if (_marshal(new MethodInvoker(delegate() { CartUpdated(sender, e); }))) return;
-            btnCart.Text = string.Format("Cart ({0})", e.Count);
+            btnCart.Text = string.Format(GlobalResources.MainForm_Cart, e.Count);
             btnCart.Image = e.Count > 0 ? Resources.icon_cartFULL : Resources.icon_cartEMPTY;
         }
 
@@ -564,16 +564,16 @@ namespace ELTADOR.CoPilot.Central.Forms
         private void InitializeComponent()
         {
             this.mnuMain = new MenuStrip();
-            this.mnuFile = new ToolStripMenuItem("File");
+            this.mnuFile = new ToolStripMenuItem(GlobalResources.MainForm_File);
             this.mnuConnect = new ToolStripMenuItem(GlobalResources.MainForm_Connect, null, new EventHandler(mnuConnect_Click));
             this.mnuLogOn = new ToolStripMenuItem(GlobalResources.MainForm_Login, null, new EventHandler(mnuLogOn_Click));
-            this.mnuOptions = new ToolStripMenuItem("Options", null, delegate { _showView(_optionsView); });
-            this.mnuExit = new ToolStripMenuItem("Exit", null, delegate { Close(); });
-            this.mnuHelp = new ToolStripMenuItem("Help");
-            this.mnuHelpTopics = new ToolStripMenuItem("Help", null, delegate { ShowHelpFile(string.Empty); });
-            this.mnuGettingStarted = new ToolStripMenuItem("Getting Started", null, new EventHandler(mnuGettingStarted_Click));
-            this.mnuCheckUpdates = new ToolStripMenuItem("Check for Program Updates", null, new EventHandler(mnuCheckUpdates_Click));
-            this.mnuAbout = new ToolStripMenuItem("About", null, new EventHandler(mnuAbout_Click));
+            this.mnuOptions = new ToolStripMenuItem(GlobalResources.MainForm_Options, null, delegate { _showView(_optionsView); });
+            this.mnuExit = new ToolStripMenuItem(GlobalResources.MainForm_Exit, null, delegate { Close(); });
+            this.mnuHelp = new ToolStripMenuItem(GlobalResources.MainForm_Help);
+            this.mnuHelpTopics = new ToolStripMenuItem(GlobalResources.MainForm_Help, null, delegate { ShowHelpFile(string.Empty); });
+            this.mnuGettingStarted = new ToolStripMenuItem(GlobalResources.MainForm_GettingStarted, null, new EventHandler(mnuGettingStarted_Click));
+            this.mnuCheckUpdates = new ToolStripMenuItem(GlobalResources.MainForm_CheckForUpdates, null, new EventHandler(mnuCheckUpdates_Click));
+            this.mnuAbout = new ToolStripMenuItem(GlobalResources.MainForm_About, null, new EventHandler(mnuAbout_Click));
             this.pnlHeader = new Panel();
             this.lblWelcome = new Label();
             this.btnAccount = new Button();
@@ -606,7 +606,7 @@ namespace ELTADOR.CoPilot.Central.Forms
             this.btnAccount.Size = new Size(110, 26);
             this.btnAccount.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnAccount.Name = "btnAccount";
-            this.btnAccount.Text = "My Account";
+            this.btnAccount.Text = GlobalResources.MainForm_MyAccount;
             this.btnAccount.Click += delegate { ShowAccountControl(); };
 
             this.btnCart.Location = new Point(866, 6);
@@ -614,7 +614,7 @@ namespace ELTADOR.CoPilot.Central.Forms
             this.btnCart.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnCart.ImageAlign = ContentAlignment.MiddleLeft;
             this.btnCart.Name = "btnCart";
-            this.btnCart.Text = "Cart (0)";
+            this.btnCart.Text = string.Format(GlobalResources.MainForm_Cart, 0);
             this.btnCart.Click += new EventHandler(btnCart_Click);
 
             // Sized to the window before the right-anchored buttons go in, so they keep their

@@ -39,23 +39,23 @@ namespace ELTADOR.CoPilot.Central.Forms
             this.lblMsg.Location = new Point(12, 12);
             this.lblMsg.Size = new Size(376, 64);
             this.lblMsg.Name = "lblMsg";
-            this.lblMsg.Text = "Keep the device connected while the content is transferred. Large maps can take several minutes to copy through ActiveSync. Do you want to continue?";
+            this.lblMsg.Text = GlobalResources.TransferHintForm_Message;
 
             this.chkDontShow.Location = new Point(12, 82);
             this.chkDontShow.Size = new Size(376, 20);
             this.chkDontShow.Name = "chkDontShow";
-            this.chkDontShow.Text = "Don't show this message again";
+            this.chkDontShow.Text = GlobalResources.TransferHintForm_DontShowAgain;
 
             this.btnYes.Location = new Point(212, 110);
             this.btnYes.Size = new Size(84, 26);
             this.btnYes.Name = "btnYes";
-            this.btnYes.Text = "Yes";
+            this.btnYes.Text = GlobalResources.DialogForm_Yes;
             this.btnYes.DialogResult = DialogResult.Yes;
 
             this.btnNo.Location = new Point(304, 110);
             this.btnNo.Size = new Size(84, 26);
             this.btnNo.Name = "btnNo";
-            this.btnNo.Text = "No";
+            this.btnNo.Text = GlobalResources.DialogForm_No;
             this.btnNo.DialogResult = DialogResult.No;
 
             this.AcceptButton = this.btnYes;
