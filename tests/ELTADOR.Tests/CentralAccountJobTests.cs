@@ -237,6 +237,8 @@ namespace ELTADOR.Tests
             {
                 AccountInfoControl info = ShownAccountInfo();
                 Call(info, "btnChangePW_Click", info, EventArgs.Empty);
+                // What is typed into a password box is masked, as on the log-on page.
+                Assert.All(new[] { "txtCurrentPassword", "txtNewPW", "txtConfirmNewPW" }, box => Assert.Equal('*', Field<TextBox>(info, box).PasswordChar));
                 Field<TextBox>(info, "txtCurrentPassword").Text = "Secret2026";
                 Field<TextBox>(info, "txtNewPW").Text = "Changed2026";
                 Field<TextBox>(info, "txtConfirmNewPW").Text = "Changed2026";
