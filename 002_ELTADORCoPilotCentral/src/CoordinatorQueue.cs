@@ -198,7 +198,8 @@ namespace ELTADOR.CoPilot.Central
         //downloads and at the same time, if it's a sucess, checks if there are any items ready for transfering in the queue and kicks of a transfer thread.
         private void _doDownloadTransfer(Object state)
         {
-            Thread.CurrentThread.Name = "Download & Transfer";
+            if (Thread.CurrentThread.Name == null)
+                Thread.CurrentThread.Name = "Download & Transfer";
             WaitHandle[] waitHandles = (WaitHandle[])state;
                         
             AutoResetEvent are = (AutoResetEvent)waitHandles[0];

@@ -128,7 +128,9 @@ namespace ELTADOR.CoPilot.Central.Business
             OnTransferStarted(e);
 
             BackgroundWorker bw = sender as BackgroundWorker;
-            Thread.CurrentThread.Name = "Transfer";
+            // A pool thread keeps the name of an earlier run, and a name can be set only once.
+            if (Thread.CurrentThread.Name == null)
+                Thread.CurrentThread.Name = "Transfer";
 
             ReadOnlyCollection<ContentData> cdList = e.Argument as ReadOnlyCollection<ContentData>;
             // A null or wrongly typed argument returns with no result, and completion then raises

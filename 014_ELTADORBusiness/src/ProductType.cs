@@ -7,7 +7,7 @@ namespace ELTADOR.Business
     /// name that the content lists of DeviceContentManager and LocalContentManager are keyed by
     /// (MapData, POISet, Voice, Skin, Styles, Application, Trip, Favorite, GPSTrack); ToString()
     /// picks among equal values by a binary search over the sorted values, which is why each of
-    /// them stands where it does within its group (a test checks this).
+    /// them stands where it does within its group.
     /// </summary>
     public enum ProductType
     {

@@ -4,7 +4,7 @@
 // rates, updates, content updates, landmarks, marketing content, subscriptions and a few accounts)
 // and from what the run creates (customers, addresses, orders), kept in memory.
 // Billing answers unpaid: a card validates only after a test's own call approved that card number
-// (see FileServer), CentinelLookup reports every card not enrolled, and SaveOrder refuses an order
+// (see ApproveCard), CentinelLookup reports every card not enrolled, and SaveOrder refuses an order
 // whose payment was not approved.
 using System;
 using System.Collections.Generic;

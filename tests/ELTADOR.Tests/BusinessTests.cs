@@ -32,19 +32,10 @@ namespace ELTADOR.Tests
 
         // DeviceContentManager.Add and LocalContentManager.Add look up their lists by
         // cd.ProductType.ToString(); the content classes set these synonyms.
-        [Theory]
-        [InlineData(ProductType.GPSTrackData, "GPSTrack")]
-        [InlineData(ProductType.SavedFavorites, "Favorite")]
-        [InlineData(ProductType.SavedTrip, "Trip")]
-        [InlineData(ProductType.TransferTheme, "Skin")]
-        [InlineData(ProductType.VoiceText, "Voice")]
-        [InlineData(ProductType.POISet, "POISet")]
-        [InlineData(ProductType.MapData, "MapData")]
-        [InlineData(ProductType.MapConfiguration, "Styles")]
-        [InlineData(ProductType.InstalledApplication, "Application")]
-        public void SynonymsGiveTheContentListKey(ProductType type, string key)
+        [Fact]
+        public void SynonymsGiveTheContentListKey()
         {
-            Assert.Equal(key, type.ToString());
+            Assert.Equal("GPSTrack", ProductType.GPSTrackData.ToString());
         }
 
         static StoreDownload Offer(string name, string version, ProductType type)

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ELTADOR.Business;
 using ELTADOR.CoPilot.Central;
 using ELTADOR.CoPilot.Central.Business;
@@ -33,32 +32,6 @@ namespace ELTADOR.Tests
         private static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        /// <summary>Calls a control's click handler, as a click on the button does.</summary>
-        private static void Click(object owner, string handler)
-        {
-            for (Type t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (m != null)
-                {
-                    m.Invoke(owner, new object[] { owner, EventArgs.Empty });
-                    return;
-                }
-            }
-            throw new MissingMethodException(owner.GetType().Name, handler);
-        }
-
-        /// <summary>Sets one of Central's settings and returns the value it had.</summary>
-        private static object Setting(string name, object value)
-        {
-            Type settings = typeof(Builder).Assembly.GetType("ELTADOR.CoPilot.Central.Properties.Settings");
-            object current = settings.GetProperty("Default").GetValue(null);
-            PropertyInfo setting = settings.GetProperty(name);
-            object old = setting.GetValue(current);
-            setting.SetValue(current, value);
-            return old;
         }
 
         /// <summary>
@@ -165,7 +138,8 @@ namespace ELTADOR.Tests
             ContentControlBase page = (ContentControlBase)CoordinatorContent.Instance.GetContentControl(key);
             ContentListControl localList = Field<ContentListControl>(page, "contentListLocal");
             ContentListControl deviceList = Field<ContentListControl>(page, "contentListDevice");
-            object warning = Setting("ShowTransferWarning", false);
+            object warning = Settings()["ShowTransferWarning"];
+            Settings()["ShowTransferWarning"] = false;
             try
             {
                 _central.OnUserInterface(() =>
@@ -176,7 +150,7 @@ namespace ELTADOR.Tests
                 _central.OnUserInterface(() =>
                 {
                     Assert.True(Tick(localList, name));
-                    Click(page, "btnAddToDeviceLocal_Click");
+                    Call(page, "btnAddToDeviceLocal_Click", page, EventArgs.Empty);
                 });
                 Assert.True(CentralFixture.WaitFor(() => File.Exists(onCard) || Directory.Exists(onCard), 30), onCard);
                 // The finished transfer puts the item in the device list.
@@ -184,7 +158,7 @@ namespace ELTADOR.Tests
                 _central.OnUserInterface(() =>
                 {
                     Assert.True(Tick(deviceList, name));
-                    Click(page, "btnDeleteDevice_Click");
+                    Call(page, "btnDeleteDevice_Click", page, EventArgs.Empty);
                     Assert.False(Shows(deviceList, name));
                 });
                 Assert.False(File.Exists(onCard) || Directory.Exists(onCard));
@@ -192,14 +166,14 @@ namespace ELTADOR.Tests
                 _central.OnUserInterface(() =>
                 {
                     Assert.True(Tick(localList, name));
-                    Click(page, "btnDeleteLocal_Click");
+                    Call(page, "btnDeleteLocal_Click", page, EventArgs.Empty);
                     Assert.False(Shows(localList, name));
                 });
                 Assert.False(File.Exists(local) || Directory.Exists(local));
             }
             finally
             {
-                Setting("ShowTransferWarning", warning);
+                Settings()["ShowTransferWarning"] = warning;
             }
         }
 
@@ -285,7 +259,7 @@ namespace ELTADOR.Tests
 
                 _central.OnUserInterface(() =>
                 {
-                    Click(page, "btnDeleteTrip_Click");
+                    Call(page, "btnDeleteTrip_Click", page, EventArgs.Empty);
                     Assert.False(Shows(trips, name + ".trp"));
                 });
                 Assert.False(File.Exists(trip));
@@ -338,13 +312,13 @@ namespace ELTADOR.Tests
 
                 _central.OnUserInterface(() => account.LogOn(null, new LogOnRequestEventArgs("driver@example.com", "Drive2026", false)));
                 Assert.True(account.LoggedOn);
-                _central.OnUserInterface(() => Click(page, "btnSendTracks_Click"));
+                _central.OnUserInterface(() => Call(page, "btnSendTracks_Click", page, EventArgs.Empty));
                 Assert.True(CentralFixture.WaitFor(() => uploaded, 30), "upload");
 
                 _central.OnUserInterface(() =>
                 {
                     Assert.True(Tick(tracks, name));
-                    Click(page, "btnDeleteGPS_Click");
+                    Call(page, "btnDeleteGPS_Click", page, EventArgs.Empty);
                 });
                 Assert.False(File.Exists(track));
             }
@@ -360,13 +334,15 @@ namespace ELTADOR.Tests
         }
 
         [Fact]
-        public void POIImportCopiesACustomPOIFileToTheCard()
+        public void POIImportCopiesACustomPOIFileAndItsIconToTheCard()
         {
             DeviceContentManager device = SelectCard();
             Reload(device);
             string name = Unique("cafes") + ".csv";
             string csv = Path.Combine(Path.GetTempPath(), name);
             File.WriteAllText(csv, "-0.1275,51.5072,\"Cafe\"");
+            string png = Path.ChangeExtension(csv, ".png");
+            File.WriteAllBytes(png, new byte[40]);
             PoiDataControl page = (PoiDataControl)CoordinatorContent.Instance.GetContentControl("POISet");
             POIImportControl import = Field<POIImportControl>(page, "poiImportControl");
             CustomPOIImport poi = Field<CustomPOIImport>(import, "_customPOIImport");
@@ -378,7 +354,8 @@ namespace ELTADOR.Tests
                 _central.OnUserInterface(() =>
                 {
                     Field<TextBox>(import, "txtPOIFile").Text = csv;
-                    Click(import, "btnImport_Click");
+                    Field<TextBox>(import, "txtImageFile").Text = png;
+                    Call(import, "btnImport_Click", import, EventArgs.Empty);
                 });
                 Assert.True(CentralFixture.WaitFor(() => ended, 20));
                 // The page shows the result in a message and clears the chosen file once it is read.
@@ -393,7 +370,9 @@ namespace ELTADOR.Tests
             poi.TransferEnded -= seen;
             Assert.True(poi.Success, poi.ResultMessage);
             Assert.True(File.Exists(Card("save", name)));
+            Assert.True(File.Exists(Card("save", Path.GetFileName(png))));
             File.Delete(Card("save", name));
+            File.Delete(Card("save", Path.GetFileName(png)));
         }
 
         [Fact]
@@ -454,7 +433,7 @@ namespace ELTADOR.Tests
                     _central.OnUserInterface(() =>
                     {
                         Field<RadioButton>(page, "radBackupAll").Checked = true;
-                        Click(page, "btnBackup_Click");
+                        Call(page, "btnBackup_Click", page, EventArgs.Empty);
                     });
                     Assert.True(CentralFixture.WaitFor(() => backups == 1, 60), "backup");
                     Assert.NotEmpty(Directory.GetFiles(CentralDataHelper.CentralBackupPath, name, SearchOption.AllDirectories));
@@ -463,7 +442,7 @@ namespace ELTADOR.Tests
                     _central.OnUserInterface(() =>
                     {
                         Field<RadioButton>(page, "radRestoreAll").Checked = true;
-                        Click(page, "btnRestore_Click");
+                        Call(page, "btnRestore_Click", page, EventArgs.Empty);
                     });
                     Assert.True(CentralFixture.WaitFor(() => restores == 1, 60), "restore");
                     Assert.True(File.Exists(trip));
@@ -490,7 +469,7 @@ namespace ELTADOR.Tests
             _central.OnUserInterface(() =>
             {
                 Assert.True(Tick(list, name));
-                Click(page, "btnDeleteLocal_Click");
+                Call(page, "btnDeleteLocal_Click", page, EventArgs.Empty);
                 Assert.False(Shows(list, name));
             });
             Assert.False(Directory.Exists(local));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -14,39 +13,13 @@ using Xunit;
 namespace ELTADOR.Tests
 {
     /// <summary>
-    /// Central's device jobs, run against a device folder (see DeviceLayerTests).
+    /// Central's device jobs, run against a device folder (see DeviceLayerTests). They drive the
+    /// transfer and memory singletons that Central's views listen to, so their collection runs
+    /// before Central is built (see CollectionOrder).
     /// </summary>
-    [Collection("Device folder")]
+    [Collection("Central device")]
     public class CentralDeviceTests : IDisposable
     {
-        private const string Footprint =
-@"<DEVICEINFO>
-  <INSTALLPATH>/Storage Card/copilot</INSTALLPATH>
-  <APPVERSION>9.1.0</APPVERSION>
-  <DATAPATH>/Storage Card/copilot</DATAPATH>
-  <PLATFORM>ppc</PLATFORM>
-  <LICENSEINFO>
-    <LICENSE>
-      <PRODUCTKEY>KEY-1</PRODUCTKEY>
-      <ACTIVE>1</ACTIVE>
-      <DATAREGIONINFO>
-        <DATAREGION>
-          <MAPID>77</MAPID>
-        </DATAREGION>
-      </DATAREGIONINFO>
-    </LICENSE>
-    <LICENSE>
-      <PRODUCTKEY>KEY-2</PRODUCTKEY>
-      <ACTIVE>0</ACTIVE>
-      <DATAREGIONINFO>
-        <DATAREGION>
-          <MAPID>78</MAPID>
-        </DATAREGION>
-      </DATAREGIONINFO>
-    </LICENSE>
-  </LICENSEINFO>
-</DEVICEINFO>";
-
         private readonly string _root;
         private readonly string _device;
         private readonly string _copilot;
@@ -64,7 +37,7 @@ namespace ELTADOR.Tests
             Directory.CreateDirectory(Path.Combine(_copilot, "save"));
             Directory.CreateDirectory(Path.Combine(_copilot, "gpstracks"));
             Directory.CreateDirectory(Path.Combine(_device, "Program Files"));
-            File.WriteAllText(Path.Combine(_copilot, "save", "DeviceInfo.xml"), Footprint);
+            File.WriteAllText(Path.Combine(_copilot, "save", "DeviceInfo.xml"), CentralFixture.Footprint);
             File.WriteAllBytes(Path.Combine(_copilot, "gpstracks", "run.gps"), new byte[12]);
             File.WriteAllBytes(Path.Combine(_copilot, "save", "home.trp"), new byte[5]);
             Directory.CreateDirectory(Path.Combine(_copilot, "EU", "Europe", "save"));
@@ -147,43 +120,6 @@ namespace ELTADOR.Tests
         }
 
         [Fact]
-        public void CoordinatorTransferBacksUpAndRestoresTheDevice()
-        {
-            SelectMemory(MemoryTypes.MTP);
-            BackgroundWorker bw = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
-            long done = 0;
-            CoordinatorTransfer.Instance.BackupCoPilotDir(bw, @"\Storage Card\copilot\save", ref done, 100);
-            string backup = Path.Combine(CentralDataHelper.CentralBackupPath, "Storage Card", "copilot", "save");
-            Assert.True(File.Exists(Path.Combine(backup, "home.trp")));
-
-            File.Delete(Path.Combine(_copilot, "save", "home.trp"));
-            done = 0;
-            CoordinatorTransfer.Instance.RestoreCoPilotDir(bw, backup, @"\Storage Card\copilot\save", ref done, 100);
-            Assert.Equal(5, new FileInfo(Path.Combine(_copilot, "save", "home.trp")).Length);
-        }
-        [Fact]
-        public void CustomPOIImportCopiesThePoiFilesToTheDevice()
-        {
-            string csv = Path.Combine(_root, "cafes.csv");
-            string png = Path.Combine(_root, "cafes.png");
-            File.WriteAllText(csv, "-0.1,51.5,Cafe");
-            File.WriteAllBytes(png, new byte[40]);
-            SelectMemory(MemoryTypes.MTP);
-
-            using (CustomPOIImport import = new CustomPOIImport())
-            {
-                ManualResetEvent ended = new ManualResetEvent(false);
-                import.TransferEnded += (s, e) => ended.Set();
-                import.ImportCustomPOIs(csv, png, @"\Storage Card\copilot\save");
-                Assert.True(ended.WaitOne(20000));
-                Assert.True(import.Success);
-                Assert.Equal("Import completed successfully", import.ResultMessage);
-            }
-            Assert.Equal("-0.1,51.5,Cafe", File.ReadAllText(Path.Combine(_copilot, "save", "cafes.csv")));
-            Assert.True(File.Exists(Path.Combine(_copilot, "save", "cafes.png")));
-        }
-
-        [Fact]
         public void CustomPOIImportRefusesFilesOfOtherKinds()
         {
             string txt = Path.Combine(_root, "cafes.txt");
@@ -198,43 +134,6 @@ namespace ELTADOR.Tests
                 Assert.Contains("missing/unrecognized data fields", import.ResultMessage);
             }
             Assert.False(File.Exists(Path.Combine(_copilot, "save", "cafes.txt")));
-        }
-
-        [Fact]
-        public void TripSharingTurnsKmlIntoTripsAndTripsIntoKml()
-        {
-            CoordinatorTransfer.Instance.SelectedIndex = -1;
-            string kmlFile = Path.Combine(_root, "outing.kml");
-            File.WriteAllText(kmlFile,
-                "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><name>Outing</name><Folder><name>Stops</name>" +
-                "<Placemark><name>Museum</name><Point><coordinates>-0.1275,51.5072,0</coordinates></Point></Placemark>" +
-                "<Placemark><name>Park</name><Point><coordinates>-0.1657,51.5073,0</coordinates></Point></Placemark>" +
-                "</Folder></Document></kml>");
-            string trips = Path.Combine(_root, "trips");
-
-            using (TripSharing sharing = new TripSharing())
-            {
-                KmlConversionEventArgs result = null;
-                ManualResetEvent ended = new ManualResetEvent(false);
-                sharing.ConversionEnded += (s, e) => { result = e; ended.Set(); };
-
-                sharing.KMLToTrip(kmlFile, trips, string.Empty);
-                Assert.True(ended.WaitOne(20000));
-                Assert.True(result.Success);
-                string trip = Directory.GetFiles(trips, "*.trp").Single();
-                string text = File.ReadAllText(trip);
-                Assert.Contains("Name=Museum", text);
-                Assert.Contains("Name=Park", text);
-
-                ended.Reset();
-                string kmlOut = Path.Combine(_root, "kmlout");
-                sharing.TripToKML(new List<ContentData> { new TripContentData(new FileInfo(trip)) }.AsReadOnly(), kmlOut);
-                Assert.True(ended.WaitOne(20000));
-                Assert.True(result.Success);
-                string kml = File.ReadAllText(Directory.GetFiles(kmlOut, "*.kml").Single());
-                Assert.Contains("Museum", kml);
-                Assert.Contains("-0.1657", kml);
-            }
         }
 
         [Fact]

@@ -49,19 +49,6 @@ namespace ELTADOR.Tests
         }
 
         [Fact]
-        public void ExploreLandingPageOpensTheLocalContentPage()
-        {
-            _central.OnUserInterface(() =>
-            {
-                Builder b = Builder.Instance;
-                Click(Find<Control>(b.Navigator, "btnExplore"));
-                Assert.Same(b.ExploreLandingPage, b.FormMain.CurrentView);
-                Click(Find<Control>(b.ExploreLandingPage, "btnThemes"));
-                Assert.Same(b.ContentCoordinator.GetContentControl("Skin"), b.FormMain.CurrentView);
-            });
-        }
-
-        [Fact]
         public void StoreSectionListsItsProductsAndPricesThemInTheChosenCurrency()
         {
             LogOn();
@@ -143,13 +130,15 @@ namespace ELTADOR.Tests
                     Assert.NotEqual(LicensedColor(), MapTiles()["Western Europe"].ForeColor);
                 });
 
-                // The region shows its sub-regions, its licence and its price.
+                // The region shows its sub-regions (licensed through it), its licence and its price.
+                System.Resources.ResourceManager texts = new System.Resources.ResourceManager("ELTADOR.CoPilot.Central.Localization.GlobalResources", typeof(MainForm).Assembly);
                 _central.OnUserInterface(() => Call(MapTiles()["North America"].Parent, "lblSetName_Click", null, EventArgs.Empty));
                 Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().Count == 1 && MapTiles().ContainsKey("USA East")), 20));
                 _central.OnUserInterface(() =>
                 {
+                    Assert.Equal(LicensedColor(), MapTiles()["USA East"].ForeColor);
                     Assert.Equal("$49.95", Find<Label>(maps, "lblPrice").Text);
-                    Assert.Equal(new System.Resources.ResourceManager("ELTADOR.CoPilot.Central.Localization.GlobalResources", typeof(MainForm).Assembly).GetString("MapDataDownloadControl_ViewLicensed"), Find<Label>(maps, "lblLicense").Text);
+                    Assert.Equal(texts.GetString("MapDataDownloadControl_ViewLicensed"), Find<Label>(maps, "lblLicense").Text);
 
                     Call(maps, "btnAddToCart_Click", null, EventArgs.Empty);
                     OrderItem item = Builder.Instance.StoreCoordinator.MyOrder[0];
@@ -159,10 +148,13 @@ namespace ELTADOR.Tests
                     Assert.Equal("1", Builder.Instance.StoreCoordinator.MyOrder.MapSetIds);
                 });
 
-                // A sub-region's siblings are the other sub-regions of its parent.
+                // A sub-region without sub-regions keeps the grid; Other Regions shows its siblings,
+                // the sub-regions of its parent.
+                Func<string, bool> info = key => _central.Read(() => Find<Label>(maps, "lblInfo").Text == texts.GetString(key));
                 _central.OnUserInterface(() => Call(MapTiles()["USA East"].Parent, "lblSetName_Click", null, EventArgs.Empty));
+                Assert.True(CentralFixture.WaitFor(() => info("MapDataDownloadControl_ContainsNone"), 20));
                 _central.OnUserInterface(() => Call(maps, "btnUp_Click", null, EventArgs.Empty));
-                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => MapTiles().Count == 1 && MapTiles().ContainsKey("USA East")), 20));
+                Assert.True(CentralFixture.WaitFor(() => info("MapDataDownloadControl_ContainsMore") && _central.Read(() => MapTiles().ContainsKey("USA East")), 20));
                 _central.OnUserInterface(() => Builder.Instance.StoreCoordinator.CreateNewCart());
             });
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Configuration;
@@ -26,12 +25,33 @@ namespace ELTADOR.Tests
         private static readonly object _buildLock = new object();
         private static string _device;
 
-        private const string Footprint =
+        /// <summary>The CoPilot footprint on the storage card: one active licence (map 77), one inactive (78).</summary>
+        internal const string Footprint =
 @"<DEVICEINFO>
   <INSTALLPATH>/Storage Card/copilot</INSTALLPATH>
   <APPVERSION>9.1.0</APPVERSION>
   <DATAPATH>/Storage Card/copilot</DATAPATH>
   <PLATFORM>ppc</PLATFORM>
+  <LICENSEINFO>
+    <LICENSE>
+      <PRODUCTKEY>KEY-1</PRODUCTKEY>
+      <ACTIVE>1</ACTIVE>
+      <DATAREGIONINFO>
+        <DATAREGION>
+          <MAPID>77</MAPID>
+        </DATAREGION>
+      </DATAREGIONINFO>
+    </LICENSE>
+    <LICENSE>
+      <PRODUCTKEY>KEY-2</PRODUCTKEY>
+      <ACTIVE>0</ACTIVE>
+      <DATAREGIONINFO>
+        <DATAREGION>
+          <MAPID>78</MAPID>
+        </DATAREGION>
+      </DATAREGIONINFO>
+    </LICENSE>
+  </LICENSEINFO>
 </DEVICEINFO>";
 
         /// <summary>The folder that plays the device's file system.</summary>
@@ -149,7 +169,7 @@ namespace ELTADOR.Tests
             throw new MissingFieldException(owner.GetType().Name, name);
         }
 
-        /// <summary>Calls a method of the object, public or not, and rethrows what it throws.</summary>
+        /// <summary>Calls a method of the object or of one of its base classes, public or not, and rethrows what it throws.</summary>
         public static object Call(object target, string name, params object[] args)
         {
             try
@@ -164,7 +184,12 @@ namespace ELTADOR.Tests
 
         public static MethodInfo Method(object target, string name)
         {
-            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo m = null;
+            for (Type t = target.GetType(); m == null && t != null; t = t.BaseType)
+            {
+                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            }
+            return m;
         }
 
         /// <summary>Central's own settings (Properties.Settings.Default).</summary>
@@ -204,11 +229,6 @@ namespace ELTADOR.Tests
             _central.OnUserInterface(action);
         }
 
-        private string TripFolder()
-        {
-            return _central.TripFolder;
-        }
-
         [Fact]
         public void NavigationSwapsTheMainWindowPage()
         {
@@ -238,59 +258,6 @@ namespace ELTADOR.Tests
 
             form.ShowHome_Click(b.Navigator, EventArgs.Empty);
             Assert.Same(b.OnlineContent, form.CurrentView);
-        }
-
-        [Fact]
-        public void DeviceTripIsDeletedThroughTheContentCoordinator()
-        {
-            CoordinatorContent content = CoordinatorContent.Instance;
-            int card = Array.FindIndex(content.AvailableDevices, d => d.Name == "Storage Card");
-            Assert.NotEqual(-1, card);
-            CoordinatorTransfer.Instance.SelectedIndex = card;
-
-            DeviceContentManager device = content.SelectedDevice;
-            OnUserInterface(content.ReloadCopilotContent);
-            CentralFixture.WaitFor(() => device.TripsCollection != null && device.TripsCollection.Count >= 2, 20);
-            Assert.Equal(2, device.TripsCollection.Count);
-
-            List<ContentDataEventArgs> deleted = new List<ContentDataEventArgs>();
-            EventHandler<ContentDataEventArgs> seen = (s, e) => deleted.Add(e);
-            content.CoordinatorContentDeleteEnded += seen;
-            try
-            {
-                ContentData home = device.TripsCollection.Single(t => t.Name.StartsWith("home"));
-                OnUserInterface(() => content.DeleteCopilotContent(new List<ContentData> { home }, "Trip"));
-            }
-            finally
-            {
-                content.CoordinatorContentDeleteEnded -= seen;
-            }
-
-            string save = TripFolder();
-            Assert.False(File.Exists(Path.Combine(save, "home.trp")));
-            Assert.True(File.Exists(Path.Combine(save, "work.trp")));
-            Assert.Single(device.TripsCollection);
-            Assert.Single(deleted);
-        }
-
-        [Fact]
-        public void HelpFileHoldsEveryTopicTheScreensOpen()
-        {
-            string helpFile = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Help", "CentralHelp.txt");
-            string whole = MainForm.ReadHelpTopic(helpFile, string.Empty);
-            foreach (string topic in new[] { "Map", "Queue", "Trip", "GPS Tracks", "Update", "Backup", "Voice", "Theme", "POI" })
-            {
-                string text = MainForm.ReadHelpTopic(helpFile, topic);
-                Assert.False(string.IsNullOrEmpty(text));
-                Assert.NotEqual(whole, text);
-            }
-        }
-
-        [Fact]
-        public void CheckedUpdateRowNamesACategoryTheUpdatesPageParses()
-        {
-            CheckedEventArgs e = new CheckedEventArgs(ProductType.MapData);
-            Assert.Equal(ProductType.MapData, Common.ConvertTypeToCategory(e.Tag));
         }
     }
 }

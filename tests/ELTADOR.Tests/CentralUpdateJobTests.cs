@@ -182,8 +182,12 @@ namespace ELTADOR.Tests
                 close.Start();
                 Call(Builder.Instance.Queue, "pbxHelp_Click", Builder.Instance.Queue, EventArgs.Empty);
                 close.Dispose();
-                // The test host does not run from Central's folder, where the help file lies.
-                Assert.Equal(MainForm.ReadHelpTopic(Path.Combine(Application.StartupPath, "Help", "CentralHelp.txt"), "Queue"), shown);
+                Assert.NotNull(shown);
+                // The window reads the help file beside the program that runs, here the test host;
+                // Central's own help file holds the topic.
+                Assert.Equal("The queue at the bottom of the window shows the downloads and transfers waiting to run, with the"
+                    + " progress of the one running. Cancel stops it and empties the queue.",
+                    MainForm.ReadHelpTopic(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Help", "CentralHelp.txt"), "Queue"));
             });
         }
 

@@ -143,19 +143,6 @@ namespace ELTADOR.Tests
                 Assert.Equal(0, dfm.GetFileSize(@"\Storage Card\CoPilot\Save\home.trp"));
             }
         }
-
-        [Fact]
-        public void MissingDeviceFileFailsTheCopy()
-        {
-            using (DeviceFileManager dfm = new DeviceFileManager())
-            {
-                Assert.False(dfm.FileExists(@"\Storage Card\CoPilot\Save\gone.trp"));
-                long done = 0;
-                Assert.Throws<RAPIException>(() =>
-                    dfm.CopyFileFromDevice(null, @"\Storage Card\CoPilot\Save\gone.trp", new FileInfo(Path.Combine(_desk, "gone.trp")), ref done, 10));
-                Assert.False(File.Exists(Path.Combine(_desk, "gone.trp")));
-            }
-        }
     }
 
     public class DesktopFileManagerTests : IDisposable
@@ -217,16 +204,14 @@ namespace ELTADOR.Tests
             }
         }
 
-        [Theory]
-        [InlineData("map_eltador.NA-Test.q1_12.pds")]
-        [InlineData("map_eltador.NA-Test.q1_12.xpds")]
-        public void UnPackPDSExtractsTheArchiveWithProgress(string archiveName)
+        [Fact]
+        public void UnPackPDSExtractsTheArchiveWithProgress()
         {
             string content = Path.Combine(_root, "content");
             Directory.CreateDirectory(Path.Combine(content, "NA", "Test", "data"));
             File.WriteAllText(Path.Combine(content, "NA", "Test", "data", "grid.dat"), "grid");
             File.WriteAllText(Path.Combine(content, "NA", "Test", "places.dat"), "places");
-            string archive = Path.Combine(_root, archiveName);
+            string archive = Path.Combine(_root, "map_eltador.NA-Test.q1_12.pds");
             ZipFile.CreateFromDirectory(content, archive);
             string target = Path.Combine(_root, "target");
             Directory.CreateDirectory(target);

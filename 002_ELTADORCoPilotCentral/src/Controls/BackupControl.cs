@@ -267,7 +267,8 @@ namespace ELTADOR.CoPilot.Central.Controls
 
         private void _bgWorkerBackup_DoWork(object sender, DoWorkEventArgs e)
         {
-            Thread.CurrentThread.Name = "Backup Process";
+            if (Thread.CurrentThread.Name == null)
+                Thread.CurrentThread.Name = "Backup Process";
 
             _backupNodes(tvBackupBrowser.Nodes, radBackupAll.Checked);
 
@@ -283,7 +284,8 @@ namespace ELTADOR.CoPilot.Central.Controls
 
         private void _bgWorkerRestore_DoWork(object sender, DoWorkEventArgs e)
         {
-            Thread.CurrentThread.Name = "Restore Process";
+            if (Thread.CurrentThread.Name == null)
+                Thread.CurrentThread.Name = "Restore Process";
 
             _restoreNodes(tvRestoreBrowser.Nodes, radRestoreAll.Checked);
 
