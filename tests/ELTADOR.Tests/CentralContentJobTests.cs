@@ -72,12 +72,7 @@ namespace ELTADOR.Tests
 
             public void Dispose()
             {
-                Assert.True(CentralFixture.WaitFor(() =>
-                {
-                    bool open = true;
-                    _central.OnUserInterface(() => open = Application.OpenForms.OfType<DialogForm>().Any(f => f.Visible));
-                    return !open;
-                }, 20));
+                Assert.True(CentralFixture.WaitFor(() => !_central.Read(() => Application.OpenForms.OfType<DialogForm>().Any(f => f.Visible)), 20));
                 _stop = true;
                 _thread.Join();
             }
@@ -242,7 +237,7 @@ namespace ELTADOR.Tests
                 // the device is read again.
                 string trip = Path.Combine(_central.TripFolder, name + ".trp");
                 Assert.True(File.Exists(trip));
-                Assert.True(CentralFixture.WaitFor(() => { bool shown = false; _central.OnUserInterface(() => shown = Shows(trips, name + ".trp")); return shown; }, 10));
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => Shows(trips, name + ".trp")), 10));
                 Reload(device);
                 Assert.True(_central.Read(() => Shows(trips, name + ".trp")));
 
@@ -360,12 +355,7 @@ namespace ELTADOR.Tests
                 Assert.True(CentralFixture.WaitFor(() => ended, 20));
                 // The page shows the result in a message and clears the chosen file once it is read.
                 TextBox file = Field<TextBox>(import, "txtPOIFile");
-                Assert.True(CentralFixture.WaitFor(() =>
-                {
-                    string text = null;
-                    _central.OnUserInterface(() => text = file.Text);
-                    return text.Length == 0;
-                }, 20));
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => file.Text).Length == 0, 20));
             }
             poi.TransferEnded -= seen;
             Assert.True(poi.Success, poi.ResultMessage);
@@ -400,12 +390,7 @@ namespace ELTADOR.Tests
                 DeviceContentManager device = CoordinatorContent.Instance.SelectedDevice;
                 Assert.True(CentralFixture.WaitFor(() => device.TripsCollection != null, 20));
                 TripsControl trips = (TripsControl)CoordinatorContent.Instance.GetContentControl("Trip");
-                Assert.True(CentralFixture.WaitFor(() =>
-                {
-                    bool shown = false;
-                    _central.OnUserInterface(() => shown = Shows(Field<ContentListControl>(trips, "contentListMyTrips"), "work.trp"));
-                    return shown;
-                }, 20));
+                Assert.True(CentralFixture.WaitFor(() => _central.Read(() => Shows(Field<ContentListControl>(trips, "contentListMyTrips"), "work.trp")), 20));
             }
             finally
             {
