@@ -260,8 +260,9 @@ namespace ELTADOR.CoPilot.Central
 				FootprintReader.Instance.Initialize();
 			}
 
+			MemoryInfo[] memories = MemoryOptions.Instance.GetAvailable();
 			string footprintRoot = null;
-			foreach (MemoryInfo memory in MemoryOptions.Instance.GetAvailable())
+			foreach (MemoryInfo memory in memories)
 			{
 				string root = _root(memory);
 				if ((memory.MemoryType & MemoryTypes.Device) != MemoryTypes.None && FootprintReader.Instance.FootprintAcquired
@@ -273,7 +274,7 @@ namespace ELTADOR.CoPilot.Central
 			}
 
 			List<DeviceContentManager> devices = new List<DeviceContentManager>();
-			foreach (MemoryInfo memory in MemoryOptions.Instance.GetAvailable())
+			foreach (MemoryInfo memory in memories)
 			{
 				DeviceContentManager device = _createDevice(memory, footprintRoot);
 				device.PopulateStarted += StatusNotifier.Instance.ConsumePopulateStarted;
