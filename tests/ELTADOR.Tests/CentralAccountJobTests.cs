@@ -189,6 +189,22 @@ namespace ELTADOR.Tests
         public void CreateAccountSavesTheCustomerAndLogsOn()
         {
             string email = "new-" + Guid.NewGuid().ToString("N") + "@example.com";
+            _central.ShowMainWindow();
+            LogOff();
+            _central.OnUserInterface(() =>
+            {
+                // A cancelled new account leaves the tabs for the next log on.
+                Builder b = Builder.Instance;
+                AccountInfoControl info = ShownAccountInfo();
+                Call(b.MyAccount, "_createNewAccount", b.MyAccount, EventArgs.Empty);
+                Call(info, "btnCancelAccount_Click", info, EventArgs.Empty);
+            });
+            LogOn("driver@example.com", "Drive2026", false);
+            _central.OnUserInterface(() =>
+            {
+                AccountInfoControl info = ShownAccountInfo();
+                Assert.True(Field<Control>(info, "btnMyAccount").Visible && Field<Control>(info, "btnHistory").Visible);
+            });
             LogOff();
             _central.OnUserInterface(() =>
             {

@@ -52,7 +52,7 @@ namespace ELTADOR.Tests
         public void StoreSectionListsItsProductsAndPricesThemInTheChosenCurrency()
         {
             LogOn();
-            ShowMainWindow();
+            _central.ShowMainWindow();
             try
             {
                 SelectCurrency("US Dollars");
@@ -163,7 +163,7 @@ namespace ELTADOR.Tests
         public void CheckoutTaxesTheAddressDeclinesAnUnapprovedCardAndOrdersWithAnApprovedOne()
         {
             LogOn();
-            ShowMainWindow();
+            _central.ShowMainWindow();
             CartControl cart = Builder.Instance.ShoppingCart;
             _central.OnUserInterface(() => Builder.Instance.StoreCoordinator.CreateNewCart());
             AddNorthAmericaRegionToCart();
@@ -231,21 +231,6 @@ namespace ELTADOR.Tests
                 }
                 Assert.Equal(1001, account.AccountId);
             });
-        }
-
-        /// <summary>
-        /// The cart follows its steps by the visibility of their panels, so it needs the main
-        /// window on screen (without the getting-started window).
-        /// </summary>
-        private void ShowMainWindow()
-        {
-            object showGettingStarted = Settings()["ShowGettingStarted"];
-            _central.OnUserInterface(() =>
-            {
-                Settings()["ShowGettingStarted"] = false;
-                Builder.Instance.FormMain.Show();
-            });
-            _central.OnUserInterface(() => Settings()["ShowGettingStarted"] = showGettingStarted);
         }
 
         /// <summary>Chooses North America on the map regions page and adds it to the cart.</summary>

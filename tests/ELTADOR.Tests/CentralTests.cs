@@ -136,6 +136,21 @@ namespace ELTADOR.Tests
             Builder.Instance.FormMain.Invoke(action);
         }
 
+        /// <summary>
+        /// Shows the main window (without the getting-started window): the steps of the cart and the
+        /// account page's tabs are followed by the visibility of their controls.
+        /// </summary>
+        public void ShowMainWindow()
+        {
+            object showGettingStarted = Settings()["ShowGettingStarted"];
+            OnUserInterface(() =>
+            {
+                Settings()["ShowGettingStarted"] = false;
+                Builder.Instance.FormMain.Show();
+            });
+            OnUserInterface(() => Settings()["ShowGettingStarted"] = showGettingStarted);
+        }
+
         /// <summary>Waits up to the given seconds for a condition that another thread makes true.</summary>
         public static bool WaitFor(Func<bool> condition, int seconds)
         {

@@ -342,10 +342,11 @@ namespace ELTADOR.CoPilot.Central.Controls
         {
             erpValidate.Clear();
             _showEditAccountUI(false);
-            // Cancelling a new account logs the session off. The flag is then cleared in either
-            // mode.
+            // Cancelling a new account logs the session off and brings back the tabs ShowCreateUI
+            // hid. The flag is then cleared in either mode.
             if (_createAccountMode)
             {
+                btnMyAccount.Visible = btnHistory.Visible = true;
                 Builder.Instance.AccountCoordinator.LogOff(this, EventArgs.Empty);
             }
 
