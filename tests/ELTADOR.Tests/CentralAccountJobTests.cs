@@ -353,6 +353,7 @@ namespace ELTADOR.Tests
                 DataGridView subscriptions = Field<DataGridView>(info, "dgSubscriptions");
                 Assert.Equal(1, subscriptions.RowCount);
                 Assert.Equal("Live Traffic", subscriptions[0, 0].Value);
+                Assert.Equal(Text("Account_Renew"), subscriptions[3, 0].FormattedValue);
             });
         }
 

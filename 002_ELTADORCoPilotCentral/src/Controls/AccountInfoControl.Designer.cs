@@ -750,6 +750,8 @@ namespace ELTADOR.CoPilot.Central.Controls
             this.dgSubscriptions.Name = "dgSubscriptions";
             this.dgSubscriptions.RowHeadersVisible = false;
             this.dgSubscriptions.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgSubscriptions.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.dgSubscriptions_DataBindingComplete);
+            this.dgSubscriptions.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgSubscriptions_CellContentClick);
             // 
             // pnlInfo
             // 
