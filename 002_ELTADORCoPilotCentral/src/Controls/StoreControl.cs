@@ -59,7 +59,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         public void ShowStore(object sender, ShowStoreEventArgs e)
         {
             _content = e.Content;
-            lblTitle.Text = _content.ToString();
+            lblTitle.Text = _titleOf(_content);
 
             ProductType type;
             if (_productTypeOf(_content, out type))
@@ -156,6 +156,20 @@ namespace ELTADOR.CoPilot.Central.Controls
             }
             type = ProductType.MapData;
             return false;
+        }
+
+        private static string _titleOf(StoreContent content)
+        {
+            switch (content)
+            {
+                case StoreContent.Maps: return GlobalResources.Store_MarketingMaps;
+                case StoreContent.MapExtras: return GlobalResources.Store_MapExtras;
+                case StoreContent.POI: return GlobalResources.Store_MarketingPointsOfInterest;
+                case StoreContent.Voices: return GlobalResources.Store_MarketingVoices;
+                case StoreContent.Themes: return GlobalResources.Store_MarketingThemes;
+                case StoreContent.Subscriptions: return GlobalResources.Store_LiveServices;
+            }
+            return content.ToString();
         }
 
         private void _fillCurrencies(CurrencyList currencies)
