@@ -885,18 +885,18 @@ namespace ELTADOR.CoPilot.Central.Controls
             dgSubscriptions.Visible = !historyVisible;
             btnHistory.CurrentButton = historyVisible;
             btnSubscriptions.CurrentButton = !historyVisible;
-            btnMyAccount.CurrentButton = !historyVisible;
+            btnMyAccount.CurrentButton = false;
         }
 
         /// <summary>
-        /// Only the My Account and History tabs are updated here; the Subscriptions tab state is
-        /// left unchanged.
+        /// Marks My Account (or History) as the current tab and unmarks Subscriptions.
         /// </summary>
         private void _showAccount(bool showAccount)
         {
             pnlInfo.BringToFront();
             btnMyAccount.CurrentButton = showAccount;
             btnHistory.CurrentButton = !showAccount;
+            btnSubscriptions.CurrentButton = false;
         }
 
         #endregion
