@@ -703,9 +703,10 @@ namespace ELTADOR.CoPilot.Central.Controls
                 erpValidate.SetError(txtPhone, GlobalResources.CartControl_Invalid_Phone);
             }
 
-            // The designer format is restored because btnSaveAddress_Click copies txtPhone.Text
-            // into HomePhone after validation, so the saved value keeps the mask's literals.
-            txtPhone.TextMaskFormat = MaskFormat.IncludePromptAndLiterals;
+            // The designer format is restored for a filled box because btnSaveAddress_Click copies
+            // txtPhone.Text into HomePhone after validation, so the saved value keeps the mask's
+            // literals. An empty box keeps the excluding format so that an empty phone is saved.
+            txtPhone.TextMaskFormat = hasValue ? MaskFormat.IncludePromptAndLiterals : MaskFormat.ExcludePromptAndLiterals;
 
             return result;
         }
