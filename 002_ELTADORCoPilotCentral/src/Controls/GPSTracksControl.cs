@@ -301,7 +301,9 @@ namespace ELTADOR.CoPilot.Central.Controls
 				Boolean result = false;
 				// The time is stamped only when the worker's result reads as true; a false or
 				// unparseable result leaves the stored date unchanged.
-				if (Boolean.TryParse(((RunWorkerCompletedEventArgs)e).Result.ToString(), out result))
+				var completedArgs = (RunWorkerCompletedEventArgs)e;
+				if (completedArgs.Error == null && !completedArgs.Cancelled && completedArgs.Result != null
+					&& Boolean.TryParse(completedArgs.Result.ToString(), out result))
 				{
 					if (result)
 					{
