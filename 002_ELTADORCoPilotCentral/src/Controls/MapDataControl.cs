@@ -28,6 +28,7 @@ namespace ELTADOR.CoPilot.Central.Controls
       // Fill both lists and the free space once at construction, after the handlers are wired so
       // later copies and deletes refresh them.
       LoadCentralContent();
+      LoadCopilotContent();
       UpdateAvailableSpace();
     }
 
