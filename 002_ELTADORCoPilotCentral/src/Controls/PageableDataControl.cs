@@ -40,7 +40,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             set 
             { 
                 _currentPage = value;
-                if (_currentPage > _totalPages) _currentPage = _totalPages;
+                if (_currentPage > _totalPages - 1) _currentPage = _totalPages - 1;
                 _displayPage(_currentPage); 
             }
         }
@@ -103,7 +103,10 @@ namespace ELTADOR.CoPilot.Central.Controls
             if (this._theData == null) return;
             this.Cursor = Cursors.WaitCursor;
             this.pnlMaps.SuspendLayout();
+            Control[] oldControls = new Control[this.pnlMaps.Controls.Count];
+            this.pnlMaps.Controls.CopyTo(oldControls, 0);
             this.pnlMaps.Controls.Clear();    //Clear out old content
+            foreach (Control oldControl in oldControls) oldControl.Dispose();
 
             //Determine range of data to show
             int startSet = p * this._pageSize;
