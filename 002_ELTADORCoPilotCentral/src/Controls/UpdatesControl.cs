@@ -273,7 +273,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         string pName = dwnld.HttpDownloadUrl;
         pName = Path.GetFileNameWithoutExtension(pName);
 
-        ReadOnlyCollection<CoPilotContent> collection = FootprintReader.Instance.GetContentByNameAndType(ProductType.MapData, pName);
+        ReadOnlyCollection<CoPilotContent> collection = FootprintReader.Instance.GetContentByNameAndType(type, pName);
         bool newVersionFound = false;
         foreach (CoPilotContent cp in collection)
         {
