@@ -147,8 +147,14 @@ namespace ELTADOR.CoPilot.Central
 
                     // Removed only after the work for this item has finished, so the queue and the
                     // control drop the same head entry together.
-                    _queue.Dequeue();
-                    _queueControl.Dequeue();
+                    lock (_syncLock)
+                    {
+                        if (_queue.Count > 0 && _queue.Peek() == qp)
+                        {
+                            _queue.Dequeue();
+                            _queueControl.Dequeue();
+                        }
+                    }
                 }
                 else
                 {
@@ -330,8 +336,11 @@ namespace ELTADOR.CoPilot.Central
             // instead of spinning; a download or transfer already running is not aborted here.
             _waitForObject.Reset();
             _state = QueueState.Stopped;
-            _queue.Clear();
-            _queueControl.Clear();
+            lock (_syncLock)
+            {
+                _queue.Clear();
+                _queueControl.Clear();
+            }
         }
 
         private void ConsumeStartEvent(object sender, EventArgs e)
