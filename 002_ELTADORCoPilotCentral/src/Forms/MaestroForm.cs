@@ -50,18 +50,23 @@ namespace ELTADOR.CoPilot.Central.Forms
         private void MaestroForm_Load(object sender, EventArgs e)
         {
             // Loading about:blank gives the browser a Document to write into; if it is still null,
-            // nothing is posted.
+            // the page is handed to DocumentText, which writes it once loading completes.
             browser.Navigate("about:blank");
             HtmlDocument doc = browser.Document;
 
+            string postString = string.Format(POST_TEMPLATE,
+                WebUtility.HtmlEncode(Convert.ToString(_centinelValues.ACSURL)),
+                WebUtility.HtmlEncode(Convert.ToString(_centinelValues.Payload)),
+                WebUtility.HtmlEncode(NAVIGATE_TO_URL),
+                WebUtility.HtmlEncode(Convert.ToString(_centinelValues.OrderId)));
+
             if (doc != null)
             {
-                string postString = string.Format(POST_TEMPLATE,
-                    WebUtility.HtmlEncode(Convert.ToString(_centinelValues.ACSURL)),
-                    WebUtility.HtmlEncode(Convert.ToString(_centinelValues.Payload)),
-                    WebUtility.HtmlEncode(NAVIGATE_TO_URL),
-                    WebUtility.HtmlEncode(Convert.ToString(_centinelValues.OrderId)));
                 doc.Write(postString);
+            }
+            else
+            {
+                browser.DocumentText = postString;
             }
         }
 
