@@ -37,9 +37,9 @@ namespace ELTADOR.CoPilot.Central.Business
 
                 lock (_syncLock)
                 {
-                    // AsReadOnly wraps the live list rather than copying it. Later changes show
-                    // through, and enumeration happens outside the lock.
-                    result = _queue.AsReadOnly();
+                    // AsReadOnly wraps a copy of the list taken under the lock, so later changes
+                    // do not show through and enumeration outside the lock is safe.
+                    result = new List<IQueuedProcess>(_queue).AsReadOnly();
                 }
 
                 return result;
@@ -86,10 +86,13 @@ namespace ELTADOR.CoPilot.Central.Business
             // Returns null on an empty queue. Dequeued is still raised then.
             IQueuedProcess result = null;
 
-            if (_queue.Count > 0)
+            lock (_syncLock)
             {
-                result = _queue[0];
-                _queue.RemoveAt(0);
+                if (_queue.Count > 0)
+                {
+                    result = _queue[0];
+                    _queue.RemoveAt(0);
+                }
             }
 
             OnDequeue();
