@@ -178,6 +178,11 @@ namespace ELTADOR.CoPilot.Central.Business.Content
 				FileInfo[] nms = invoked.GetFiles( POI_DOT_NMS );
 				isValid = nms.Length > 0;
 			}
+			else if ( File.Exists( _path ) )
+			{
+				// A single-file set is valid when the file itself is present.
+				isValid = true;
+			}
 
 			return isValid;
 		}
