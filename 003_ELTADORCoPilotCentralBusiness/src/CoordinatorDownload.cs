@@ -156,8 +156,8 @@ namespace ELTADOR.CoPilot.Central.Business
                 _bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_BatchCompleted);
 
                 OnBatchDownloadBegin(collection);
+                _are = are;
                 _bw.RunWorkerAsync(collection);
-                _are = are;           
                 if (are != null) { are.WaitOne(); } // when caller passes a wait lock they want the method to remain open                                             
             }
             catch (Exception ex)
@@ -181,8 +181,8 @@ namespace ELTADOR.CoPilot.Central.Business
             _bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_Completed); 
 
             OnDownloadBegin(item);
-            _bw.RunWorkerAsync(item);
             _are = are;
+            _bw.RunWorkerAsync(item);
             if (are != null) { are.WaitOne(); } // when caller passes a wait lock they want the method to remain open
         }
 
