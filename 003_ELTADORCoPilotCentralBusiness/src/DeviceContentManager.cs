@@ -189,15 +189,15 @@ namespace ELTADOR.CoPilot.Central.Business
         }
 
         /// <summary>
-        /// _dataRoot ends with a separator only when _massagePaths appended "CoPilot\". The plain
-        /// concatenation here relies on that trailing separator.
+        /// _dataRoot ends with a separator only when _massagePaths appended "CoPilot\". Path.Combine
+        /// adds the separator when it is missing.
         /// </summary>
         public string CopilotGPSTracksDir
         {
             get
             {
                 if (_copilotGPSTracksDir == null)
-                    this._copilotGPSTracksDir = _dataRoot + @"gpstracks";
+                    this._copilotGPSTracksDir = System.IO.Path.Combine(_dataRoot, @"gpstracks");
                 return this._copilotGPSTracksDir;
             }
         }
@@ -346,7 +346,7 @@ namespace ELTADOR.CoPilot.Central.Business
             get
             {
                 if (this._copilotSpeechDir == null)
-                    this._copilotSpeechDir = _dataRoot + @"speech";
+                    this._copilotSpeechDir = System.IO.Path.Combine(_dataRoot, @"speech");
                 return this._copilotSpeechDir;
             }
         }
@@ -465,9 +465,8 @@ namespace ELTADOR.CoPilot.Central.Business
         }
 
         /// <summary>
-        /// Returns "\" for an empty root. Otherwise it removes the "copilot\" folder, but only in
-        /// lowercase form. The Contains test ignores case, so a "CoPilot\" spelling passes it and
-        /// is left unchanged.
+        /// Returns "\" for an empty root. Otherwise it removes the "copilot\" folder in any letter
+        /// case.
         /// </summary>
         public string GetDataBasePath()
         {
@@ -476,7 +475,7 @@ namespace ELTADOR.CoPilot.Central.Business
             if (string.IsNullOrEmpty(path))
                 path = "\\";
             else if (path.ToLower().Contains("copilot")) 
-                path = path.Replace(@"copilot\", "");
+                path = Regex.Replace(path, @"copilot\\", "", RegexOptions.IgnoreCase);
 
             return path;
         }
@@ -1070,8 +1069,9 @@ namespace ELTADOR.CoPilot.Central.Business
         }
 
         /// <summary>
-        /// For a directory, the size and path come from the themePath argument, not the theme's own
-        /// subfolder. For a file, the display name is taken from the attributes in the file name,
+        /// For a directory, the size comes from the theme's own subfolder and the path is the
+        /// themePath argument, to which ThemeContentData adds the theme's name. For a file, the
+        /// display name is taken from the attributes in the file name,
         /// and a missing "name" or "version" throws.
         /// </summary>
         private void AddTheme(string path, FileInformation file)
@@ -1082,7 +1082,7 @@ namespace ELTADOR.CoPilot.Central.Business
 
             if(file.IsDirectory)
             {
-                size = _dfm.GetDirectorySize(path);
+                size = _dfm.GetDirectorySize(file.FilePath);
                 file.FilePath = path;
             }
             else

@@ -90,6 +90,12 @@ namespace ELTADOR.Tests
         [Fact]
         public void DeviceContentManagerListsTheDeviceContent()
         {
+            // Two themes kept as folders under ADDON\skins.
+            foreach (string theme in new[] { "Dawn", "Dusk" })
+            {
+                Directory.CreateDirectory(Path.Combine(_copilot, "ADDON", "skins", theme));
+                File.WriteAllBytes(Path.Combine(_copilot, "ADDON", "skins", theme, "skin.dat"), new byte[theme == "Dawn" ? 3 : 5]);
+            }
             DeviceContentManager dcm = CardManager();
             ManualResetEvent done = new ManualResetEvent(false);
             dcm.PopulateCompleted += (s, e) => done.Set();
@@ -98,6 +104,10 @@ namespace ELTADOR.Tests
 
             Assert.Equal(new[] { "run.gps" }, dcm.GPSTracksCollection.Select(c => c.Name).ToArray());
             Assert.Equal(new[] { "work.trp" }, dcm.TripsCollection.Select(c => c.Name).ToArray());
+            // Each theme has its own folder and that folder's size, not the whole skins folder's.
+            ContentData dawn = dcm.ThemeCollection.Single(c => c.Name == "Dawn");
+            Assert.Equal(3, dawn.Size);
+            Assert.Equal(@"\Storage Card\copilot\ADDON\skins\Dawn", dawn.Path.Replace('/', '\\'));
         }
 
         [Fact]
