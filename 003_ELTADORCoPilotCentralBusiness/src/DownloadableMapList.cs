@@ -31,10 +31,10 @@ namespace ELTADOR.CoPilot.Central.Business
 
 			if (e.Error == null)
 			{
-				DownloadableMapData[] mapSets = e.Result;
+				DownloadableMapData[] mapSets = e.Result ?? new DownloadableMapData[0];
 
 				_downloadableMaps = new List<MapSet>();
-				// A successful result with a null array throws here.
+				// A successful result with a null array is treated as an empty list.
 				foreach (DownloadableMapData downloadedData in mapSets)
 				{
 					MapSet mds = new MapSet(downloadedData);
