@@ -158,9 +158,9 @@ namespace ELTADOR.CoPilot.Central.Business
             bool isConnected = true;
             try
             {
-                // The lookup runs only while the stored time is more than 15 seconds after now;
-                // after a successful lookup the stored time is now, so later calls skip it.
-                if (_lastConnectivityRequest > DateTime.Now.AddSeconds(15))
+                // The lookup runs when the stored time is after now (never looked up) or more than
+                // 15 seconds before now; within 15 seconds of a successful lookup, calls skip it.
+                if (_lastConnectivityRequest > DateTime.Now || _lastConnectivityRequest < DateTime.Now.AddSeconds(-15))
                 {
                     // The store's host comes from the store address setting (StoreWSUrl).
                     string storeHost = new Uri(Common.StoreService.Url).Host;
