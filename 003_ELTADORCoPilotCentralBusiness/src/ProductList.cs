@@ -36,6 +36,7 @@ namespace ELTADOR.CoPilot.Central.Business
 
 		private Currency _currency;
 		private ProductType _type;
+		private Guid _userToken;
 
 		#endregion
 
@@ -123,10 +124,6 @@ namespace ELTADOR.CoPilot.Central.Business
 			// The default currency has ID 1, and a view built before any currency is chosen uses
 			// it.
 			_currency = new Currency( 1, "US Dollars", "$" );
-			// The handler is attached to the shared store service and never removed, so every
-			// ProductList ever built receives each completed product list call.
-			Common.StoreService.GetProductListForCustomerCompleted +=
-				new GetProductListForCustomerCompletedEventHandler( _getProductListCompleted );
 		}
 
 		#endregion
@@ -147,6 +144,13 @@ namespace ELTADOR.CoPilot.Central.Business
 			// callers must not wait for it.
 			if ( InternetConnection.Instance.ConnectedToInternet() )
 			{
+				// The handler is attached to the shared store service only while this list's
+				// request is outstanding, and removed once that request completes.
+				_userToken = userToken;
+				Common.StoreService.GetProductListForCustomerCompleted -=
+					new GetProductListForCustomerCompletedEventHandler( _getProductListCompleted );
+				Common.StoreService.GetProductListForCustomerCompleted +=
+					new GetProductListForCustomerCompletedEventHandler( _getProductListCompleted );
 				Common.StoreService.GetProductListForCustomerAsync( customerId, userToken );
 			}
 		}
@@ -206,6 +210,12 @@ namespace ELTADOR.CoPilot.Central.Business
 		/// <param name="e"></param>
 		private void _getProductListCompleted( object sender, GetProductListForCustomerCompletedEventArgs e )
 		{
+			if ( !_userToken.Equals( e.UserState ) )
+			{
+				return;
+			}
+			Common.StoreService.GetProductListForCustomerCompleted -=
+				new GetProductListForCustomerCompletedEventHandler( _getProductListCompleted );
 			Trace.WriteLine( String.Format( CultureInfo.InvariantCulture,
 				"{0}: Asynch call for Product List finished.", DateTime.Now.ToString() ) );
 
