@@ -515,6 +515,11 @@ namespace ELTADOR.CoPilot.Central.Business
                     // Reports a final 100 once all files are written and any uploads are done.
                     _bgWorkerKMLToTrip.ReportProgress(100, GlobalResources.TripSharing_Kml_To_Trip);
                 }
+                else
+                {
+                    result[1] = GlobalResources.KmlConversion_Failure;
+                    return;
+                }
             }
             catch (Exception ex)
             {	

@@ -258,6 +258,13 @@ namespace ELTADOR.Tests
                     Assert.False(Shows(trips, name + ".trp"));
                 });
                 Assert.False(File.Exists(trip));
+
+                // A file that does not parse as KML ends the import as failed.
+                File.WriteAllText(kml, "<kml><Document>");
+                _central.OnUserInterface(() => sharing.KMLToTrip(kml,
+                    ELTADOR.Utilities.FileSystemHelper.AddLastSlash(CentralDataHelper.CentralTripRootDir), device.ActiveSaveDir));
+                Assert.True(CentralFixture.WaitFor(() => ended.Count == 3, 20), "broken import");
+                Assert.False(ended[2].Success);
             }
             finally
             {
