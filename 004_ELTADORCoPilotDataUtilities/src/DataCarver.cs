@@ -56,9 +56,10 @@ namespace ELTADOR.CoPilot.DataUtilities
             {
                 dir = Path.Combine(exportDir, jf.Name);
                 CopySaveFiles(dir, jf.MapSetID); 
+                MakeFilesLowercase(dir);
             }
 
-            MakeFilesLowercase(exportDir);
+            MakeFilesLowercase(baseDir);
 
             return 0;
         }
@@ -340,6 +341,7 @@ namespace ELTADOR.CoPilot.DataUtilities
         public static int CarveDefinedJurisdictions(JurisItem[] mapSets, string name, string region, int mapSetPID, bool buildAGD, bool bStitch, bool bCopyPOIs, FPTRProgessCallback callback)
         {
             int status = -1;
+            string origGeoDir = null;
             System.Console.WriteLine("Carving Mapset ({0}) - {1} jurisdictions", name, mapSets.Length);
             
             try
@@ -347,10 +349,11 @@ namespace ELTADOR.CoPilot.DataUtilities
                 // --- Hack the Places...
                 StringBuilder path = new StringBuilder(256);
                 // While POIs are being copied, the places source setting is pointed at a "_hidden"
-                // sibling folder. Nothing in this method sets it back.
+                // sibling folder until this method ends.
                 if (bCopyPOIs)
                 {
                     Config.Config_GetStrVal("Directories", "LRGeoDir", path, path.Capacity);
+                    origGeoDir = path.ToString();
                     string p = path.ToString() + "_hidden";
                     Config.Config_SetStrVal("Directories", "LRGeoDir", p);
                 }
@@ -426,6 +429,11 @@ namespace ELTADOR.CoPilot.DataUtilities
             {
                 System.Console.WriteLine();
                 System.Console.WriteLine(ex.Message + "\nError Building Area Data to Path!");            
+            }
+            finally
+            {
+                if (origGeoDir != null)
+                    Config.Config_SetStrVal("Directories", "LRGeoDir", origGeoDir);
             }
 
             return status;
