@@ -456,14 +456,14 @@ namespace ELTADOR.CoPilot.DataUtilities
 
                 // After building the PDS folder, rename the export directory to 'standard'.
                 String[] targetSubs = Directory.GetDirectories(pdsSubPath.ToString(), "*", SearchOption.AllDirectories);
-                foreach (String subfolder in targetSubs)
+                foreach (String subfolder in targetSubs.OrderByDescending(s => s.Length))
                 {
-                    if (subfolder.Contains("Exported Set"))
+                    if (Path.GetFileName(subfolder).Contains("Exported Set"))
                     {
-                        // Any path containing "Exported Set" is renamed. A parent renamed first
-                        // changes its children's paths, so a later move of a child using its old
-                        // path can fail.
-                        Directory.Move(subfolder, subfolder.Replace("Exported Set", "standard"));
+                        // Any folder whose name contains "Exported Set" is renamed. Deeper folders
+                        // are handled first, so a child is moved before its parent changes its path.
+                        Directory.Move(subfolder, Path.Combine(Path.GetDirectoryName(subfolder),
+                            Path.GetFileName(subfolder).Replace("Exported Set", "standard")));
                     }
                 }
 
@@ -686,7 +686,10 @@ namespace ELTADOR.CoPilot.DataUtilities
                 {
                     string newDir = fileName.Replace("poi_landmarks", "landmarks");
 
-                    Directory.Move(fileName, newDir);
+                    if (fileName != newDir)
+                    {
+                        Directory.Move(fileName, newDir);
+                    }
 
                 }
             }
