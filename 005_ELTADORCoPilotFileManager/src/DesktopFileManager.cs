@@ -151,7 +151,7 @@ namespace ELTADOR.CoPilot.FileManager
                 File.SetAttributes(destPath, FileAttributes.Normal);
 
             // Open the Source for reading
-            using (FileStream inputFile = file.Open(FileMode.Open))
+            using (FileStream inputFile = file.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 // Set the buffer size to 3meg
                 int bufferSize = 3 * 1024 * 1024;
@@ -239,8 +239,8 @@ namespace ELTADOR.CoPilot.FileManager
 
                 // Store original attributes
                 attrOrig = oldFile.Attributes;
-                // The source is set to Normal so it can be opened, and it stays that way if an
-                // exception or cancel happens before the reset below.
+                // The source is set to Normal so it can be opened, and its original attributes
+                // are put back once its copy ends, however it ends.
                 oldFile.Attributes = FileAttributes.Normal;
 
                 try
@@ -269,6 +269,10 @@ namespace ELTADOR.CoPilot.FileManager
                     // Any failure, including the ArgumentException from the inner copy, is wrapped
                     // with the destination path; the copy stops at the first failing file.
                     throw new FileManagerException("Cannot copy file to " + dest, ex);
+                }
+                finally
+                {
+                    oldFile.Attributes = attrOrig;
                 }
 
                 // Reset attributes
@@ -463,21 +467,20 @@ namespace ELTADOR.CoPilot.FileManager
                         {
                             case "Win32_OperatingSystem":
                                 // The values are joined as HTML line breaks. A null property such
-                                // as CSDVersion throws, which also ends collection for every later
-                                // key.
-                                sb.AppendFormat("<br>Operating System: {0}", props["Caption"].Value.ToString().Trim());
-                                sb.AppendFormat("<br>Service Pack: {0}", props["CSDVersion"].Value.ToString().Trim());
-                                sb.AppendFormat("<br>Version: {0}", props["Version"].Value.ToString().Trim());
+                                // as CSDVersion is shown as empty.
+                                sb.AppendFormat("<br>Operating System: {0}", Convert.ToString(props["Caption"].Value).Trim());
+                                sb.AppendFormat("<br>Service Pack: {0}", Convert.ToString(props["CSDVersion"].Value).Trim());
+                                sb.AppendFormat("<br>Version: {0}", Convert.ToString(props["Version"].Value).Trim());
                                 break;
 
                             case "Win32_Processor":
-                                sb.AppendFormat("<br>Name: {0}", props["Name"].Value.ToString().Trim());
+                                sb.AppendFormat("<br>Name: {0}", Convert.ToString(props["Name"].Value).Trim());
                                 break;
 
                             case "Win32_ComputerSystem":
-                                sb.AppendFormat("<br>Manufacturer: {0}", props["Manufacturer"].Value.ToString().Trim());
-                                sb.AppendFormat("<br>Model: {0}", props["Model"].Value.ToString().Trim());
-                                sb.AppendFormat("<br>Total RAM: {0}", props["TotalPhysicalMemory"].Value.ToString().Trim());
+                                sb.AppendFormat("<br>Manufacturer: {0}", Convert.ToString(props["Manufacturer"].Value).Trim());
+                                sb.AppendFormat("<br>Model: {0}", Convert.ToString(props["Model"].Value).Trim());
+                                sb.AppendFormat("<br>Total RAM: {0}", Convert.ToString(props["TotalPhysicalMemory"].Value).Trim());
                                 break;
                         }
                     }
