@@ -686,8 +686,8 @@ namespace ELTADOR.CoPilot.FileManager
             if (!_connected)
                 return;
 
-            // The target folder is created only when overwrite is set.
-            if ((overwrite) && (!_rapi.DirectoryExists(cePath)))
+            // The target folder is created when it does not exist yet.
+            if (!_rapi.DirectoryExists(cePath))
             {
                 _rapi.CreateDirectory(cePath);
             }
@@ -894,11 +894,14 @@ namespace ELTADOR.CoPilot.FileManager
 
                     if (contents.Contains("Storage Card"))
                     {
-                        int iStart = contents.IndexOf("\\Storage Card");
-                        int iEnd = contents.IndexOf("copilot.exe");
-                        // If "copilot.exe" is not found, or lies past the 100 bytes read, iEnd is
-                        // -1 and Substring throws.
-                        copilotCEPath = contents.Substring(iStart, iEnd - iStart);
+                        int iStart = contents.IndexOf("\\Storage Card", StringComparison.OrdinalIgnoreCase);
+                        int iEnd = contents.IndexOf("copilot.exe", StringComparison.OrdinalIgnoreCase);
+                        // If either marker is not found, or "copilot.exe" lies past the 100 bytes
+                        // read, the path is left empty.
+                        if (iStart >= 0 && iEnd > iStart)
+                        {
+                            copilotCEPath = contents.Substring(iStart, iEnd - iStart);
+                        }
                     }
                     else
                     {
