@@ -117,10 +117,9 @@ namespace ELTADOR.CoPilot.FileManager
             {
                 if (disposing)
                 {
-                    // Both managers are assumed to exist here; if construction failed, the null
-                    // field will throw on dispose.
-                    _deskfm.Dispose();
-                    _devfm.Dispose();
+                    // Either manager may be null if its construction failed.
+                    if (_deskfm != null) _deskfm.Dispose();
+                    if (_devfm != null) _devfm.Dispose();
                 }
             }
 
