@@ -49,7 +49,7 @@ namespace ELTADOR.CoPilot.Kml
                         // folder name.
                         if (string.Compare(reader.Name, NAME_TAG, StringComparison.OrdinalIgnoreCase) == 0 && reader.Depth <= depth + 1)
                         {
-                            Name = reader.ReadInnerXml();
+                            Name = reader.ReadElementContentAsString();
                         }
                         if (string.Compare(reader.Name, FOLDER_TAG, StringComparison.OrdinalIgnoreCase) == 0)
                         {
@@ -64,8 +64,9 @@ namespace ELTADOR.CoPilot.Kml
                     }
                 }
             }
-            catch (KmlParsingException ex)
+            catch (KmlParsingException)
             {
+                throw;
             }
             catch (Exception ex)
             {
