@@ -7,7 +7,7 @@ namespace ELTADOR.CoPilot.Kml
     public class KmlPlacemark : KmlObject
     {
         /// <summary>
-        /// Null until set or parsed; GenerateKml dereferences it without a check.
+        /// Null until set or parsed; GenerateKml skips the placemark while it is null.
         /// </summary>
         private KmlGeometry _geometry;
         private KmlStyle _style;
@@ -38,7 +38,7 @@ namespace ELTADOR.CoPilot.Kml
         public override void GenerateKml(XmlTextWriter writer)
         {
             // A placemark with no coordinates is skipped entirely, producing no element.
-            if (_geometry.Coordinates.IsValid)
+            if (_geometry != null && _geometry.Coordinates.IsValid)
             {
                 writer.WriteStartElement(PLACEMARK_TAG);
                 writer.WriteElementString(NAME_TAG, Name);
@@ -78,8 +78,9 @@ namespace ELTADOR.CoPilot.Kml
                     }
                 }
             }
-            catch(KmlParsingException ex)
+            catch(KmlParsingException)
             {
+                throw;
             }
             catch (Exception ex)
             {
