@@ -78,10 +78,11 @@ namespace ELTADOR.Framework.DataServices
 			ReflectionHelper.FillParameterValues(new object[]{id}, 
 				cmd.Parameters);
 			
-			cmd.Connection.Open();
-			IDataReader dr = cmd.ExecuteReader();
+			IDataReader dr = null;
 
 			try{
+				cmd.Connection.Open();
+				dr = cmd.ExecuteReader();
 				// Only the first row is read; any further rows returned are ignored.
 				if (dr.Read())
 					return ReflectionHelper.CreateFromReader(type, dr	);
@@ -92,8 +93,10 @@ namespace ELTADOR.Framework.DataServices
 				// The finally block runs on both the found and not-found paths, so the connection,
 				// reader and command are released either way.
 				ConnectionHelper.SafeCloseConnection(conn);
-				dr.Close();
-				dr.Dispose();
+				if (dr != null) {
+					dr.Close();
+					dr.Dispose();
+				}
 				cmd.Dispose();
 			}
 		}
@@ -110,10 +113,11 @@ namespace ELTADOR.Framework.DataServices
 			ReflectionHelper.FillParameterValues(new string[]{spNames.IdentityParameterName}, 
 				new object[]{id},  ref cmd);
 			
-			cmd.Connection.Open();
-			IDataReader dr = cmd.ExecuteReader();
+			IDataReader dr = null;
 
 			try{
+				cmd.Connection.Open();
+				dr = cmd.ExecuteReader();
 				if (dr.Read())
 					return ReflectionHelper.CreateFromReader(type, dr);
 				else
@@ -121,8 +125,10 @@ namespace ELTADOR.Framework.DataServices
 			}
 			finally {
 				ConnectionHelper.SafeCloseConnection(conn);
-				dr.Close();
-				dr.Dispose();
+				if (dr != null) {
+					dr.Close();
+					dr.Dispose();
+				}
 				cmd.Dispose();
 			}
 		}
