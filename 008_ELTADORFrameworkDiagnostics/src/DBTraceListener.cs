@@ -5,6 +5,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Specialized;
 using System.Diagnostics;
+using System.Collections.Generic;
+using System.Text;
 
 namespace ELTADOR.Framework.Diagnostics
 {
@@ -14,8 +16,8 @@ namespace ELTADOR.Framework.Diagnostics
     public class DBTraceListener : TraceListener
     {
         /// <summary>
-        /// Entries are stored as one delimited string, so a "|" inside any field shifts every later
-        /// value into the wrong parameter.
+        /// Entries are stored as one delimited string; a "|" inside any field is escaped with "\"
+        /// so it stays in its own parameter.
         /// </summary>
         private const string COLUMN_SEPARATOR = "|";
         private const string SP_INSERT_LOG_ENTRY = "[dbo].SPR_INSERT_TRACE_ENTRY";
@@ -105,20 +107,41 @@ namespace ELTADOR.Framework.Diagnostics
             string executionTime, string logDateTime)
         {
             // Add the log to the collection
-            string logEntry = string.Concat(category, COLUMN_SEPARATOR,
-                description, COLUMN_SEPARATOR,
-                detailedDescription, COLUMN_SEPARATOR,
-                executionTime, COLUMN_SEPARATOR, logDateTime);
+            string logEntry = string.Concat(EscapeField(category), COLUMN_SEPARATOR,
+                EscapeField(description), COLUMN_SEPARATOR,
+                EscapeField(detailedDescription), COLUMN_SEPARATOR,
+                EscapeField(executionTime), COLUMN_SEPARATOR, EscapeField(logDateTime));
 
             // StringCollection is not synchronized; concurrent Write calls on the shared listener
             // can race here.
             _collection.Add(logEntry);
 
             // Save the collection if reached the limit
-            if (_collection.Count == _maximumRequests)
+            if (_collection.Count >= _maximumRequests)
             {
                 SaveLogs();
             }
+        }
+
+        private static string EscapeField(string value)
+        {
+            if (value == null) return value;
+            return value.Replace("\\", "\\\\").Replace(COLUMN_SEPARATOR, "\\" + COLUMN_SEPARATOR);
+        }
+
+        private static string[] SplitFields(string entry)
+        {
+            List<string> fields = new List<string>();
+            StringBuilder current = new StringBuilder();
+            for (int i = 0; i < entry.Length; i++)
+            {
+                char c = entry[i];
+                if (c == '\\' && i + 1 < entry.Length) current.Append(entry[++i]);
+                else if (c == COLUMN_SEPARATOR[0]) { fields.Add(current.ToString()); current.Length = 0; }
+                else current.Append(c);
+            }
+            fields.Add(current.ToString());
+            return fields.ToArray();
         }
 
         /// <summary>
@@ -134,7 +157,7 @@ namespace ELTADOR.Framework.Diagnostics
                 // The split fields are matched to the parameters by position: Category,
                 // Description, DetailedDescription, ExecutionTime, LogDateTime. Do not change the
                 // order of either list.
-                string[] param = message.Split(COLUMN_SEPARATOR.ToCharArray());
+                string[] param = SplitFields(message);
                 IDataParameterCollection commandParameters = cmd.Parameters;
                 commandParameters.Clear();
 
@@ -166,9 +189,8 @@ namespace ELTADOR.Framework.Diagnostics
                 for (int i = 0; i < size; i++)
                 {
                     tmp = param.GetValue(i).ToString().Trim();
-                    // Blank fields become DBNull. The "n/a" execution time stays a string and has
-                    // to be converted to Int64.
-                    if (tmp == string.Empty) val = DBNull.Value;
+                    // Blank fields become DBNull. The "n/a" execution time also becomes DBNull.
+                    if (tmp == string.Empty || (i == 3 && tmp == "n/a")) val = DBNull.Value;
                     else val = tmp;
 
                     ((IDbDataParameter)commandParameters[i]).Value = val;
