@@ -152,18 +152,25 @@ namespace ELTADOR.Framework.Diagnostics
                             }
 
                             // can't log right now, send an email iff allowed by timing
-                            EmailHelper.SendExceptionEmail(
-                                ConfigurationManager.AppSettings["MailServer"],
-                                ConfigurationManager.AppSettings[SEND_FROM],
-                                ConfigurationManager.AppSettings[SEND_TO],
-                                "Exception",
-                                -1,
-                                uid,
-                                ex);
+                            try
+                            {
+                                EmailHelper.SendExceptionEmail(
+                                    ConfigurationManager.AppSettings["MailServer"],
+                                    ConfigurationManager.AppSettings[SEND_FROM],
+                                    ConfigurationManager.AppSettings[SEND_TO],
+                                    "Exception",
+                                    -1,
+                                    uid,
+                                    ex);
 
-                            // The timestamp is set only after the e-mail call returns; if sending
-                            // throws, that exception escapes HandleException.
-                            _lastExceptionSent = DateTime.Now;
+                                // The timestamp is set only after the e-mail call returns; if sending
+                                // throws, the failure is ignored.
+                                _lastExceptionSent = DateTime.Now;
+                            }
+                            catch (Exception)
+                            {
+                                // do not allow faults when notifying either
+                            }
                         }
                     }
                 }
