@@ -123,8 +123,7 @@ namespace ELTADOR.Framework.Diagnostics
                 {
                     using (TextWriter sw = TextWriter.Synchronized(File.AppendText(_fileName)))
                     {
-                        // Lines are never removed from the list after writing, so each call writes
-                        // the whole buffer again.
+                        // Lines are removed from the list once the whole buffer has been written.
                         for (int i = 0; i < Count; i++)
                         {
                             sw.WriteLine(this[i]);
@@ -153,19 +152,28 @@ namespace ELTADOR.Framework.Diagnostics
                             sw.Flush();
                             sw.Close();
                         }
+                        Clear();
                     }
                 }
             }
             catch (Exception ex)
             {
-                // This fallback write is outside the lock and outside any try, so a second I/O
-                // failure escapes to the caller.
-                using (TextWriter sw = TextWriter.Synchronized(File.AppendText(_fileName)))
+                // This fallback write takes the lock, and a second I/O failure is ignored.
+                lock (thisLock)
                 {
-                    sw.WriteLine("Writer execption " + ex);
-                    sw.WriteLine();
-                    sw.Flush();
-                    sw.Close();
+                    try
+                    {
+                        using (TextWriter sw = TextWriter.Synchronized(File.AppendText(_fileName)))
+                        {
+                            sw.WriteLine("Writer execption " + ex);
+                            sw.WriteLine();
+                            sw.Flush();
+                            sw.Close();
+                        }
+                    }
+                    catch
+                    {
+                    }
                 }
             }
         }
