@@ -117,7 +117,7 @@ namespace ELTADOR.Interop
         [DllImport(_languagePath)]
         public static extern int LANG_SetCurrLanguage(LanguageCode lang);
         [DllImport(_languagePath)]
-        public static extern Language LANG_GetCurrLanguage();
+        public static extern LanguageCode LANG_GetCurrLanguage();
         [DllImport(_languagePath)]
         public static extern int LANG_GetLanguageFmtHdr(LanguageCode lang, StringBuilder langFrmt, UInt16 maxLen, bool bDefaultToUS);
         [DllImport(_languagePath)]
