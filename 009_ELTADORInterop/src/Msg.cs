@@ -278,15 +278,13 @@ namespace ELTADOR.Interop
 			}
 
 			/// <summary>
-			/// Builds the date as YYYYMMDD and the time as minutes since midnight, with a zero
-			/// offset. For example, 2023-06-15 14:30 gives 20230615 and 870. GetDateTime reads
-			/// these fields with a different layout, so a value built here does not come back
-			/// unchanged through GetDateTime.
+			/// Builds the date as DDMMYY and the time as HHMMSS, with a zero offset. For example,
+			/// 2023-06-15 14:30:05 gives 150623 and 143005, the same layout GetDateTime reads.
 			/// </summary>
 			public Msg_TimeStamp(DateTime dt)
 			{
-				this.m_lUTCDate = dt.Year * 10000 + dt.Month * 100 + dt.Day;
-				this.m_lUTCTime = dt.Hour * 60 + dt.Minute;
+				this.m_lUTCDate = dt.Day * 10000 + dt.Month * 100 + dt.Year % 100;
+				this.m_lUTCTime = dt.Hour * 10000 + dt.Minute * 100 + dt.Second;
 				this.m_lTimeZoneOffset = 0;
 			}
 
