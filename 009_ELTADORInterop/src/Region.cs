@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Runtime.InteropServices;
 
@@ -15,12 +16,14 @@ namespace ELTADOR.Interop
 		protected const string _regionPath = "region.dll";
 
 		// RegionManager.cpp
-		[DllImport(_regionPath, CallingConvention=CallingConvention.StdCall)] 
-		public static extern string RegionMgr_GetStateName( int index );
+		[DllImport(_regionPath, EntryPoint="RegionMgr_GetStateName", CallingConvention=CallingConvention.StdCall)] 
+		private static extern IntPtr RegionMgr_GetStateNamePtr( int index );
+		public static string RegionMgr_GetStateName( int index ) { return Marshal.PtrToStringAnsi( RegionMgr_GetStateNamePtr( index ) ); }
 		
 
-		[DllImport(_regionPath, CallingConvention=CallingConvention.StdCall)] 
-		public static extern string RegionMgr_GetStateAbbrev( int index );
+		[DllImport(_regionPath, EntryPoint="RegionMgr_GetStateAbbrev", CallingConvention=CallingConvention.StdCall)] 
+		private static extern IntPtr RegionMgr_GetStateAbbrevPtr( int index );
+		public static string RegionMgr_GetStateAbbrev( int index ) { return Marshal.PtrToStringAnsi( RegionMgr_GetStateAbbrevPtr( index ) ); }
 
 		[DllImport(_regionPath, CallingConvention=CallingConvention.StdCall)] 
 		public static extern int RegionMgr_GetStatesListCount();
