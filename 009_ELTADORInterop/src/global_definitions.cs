@@ -306,7 +306,7 @@ namespace ELTADOR.Interop
     [Serializable()][StructLayout(LayoutKind.Explicit)] public struct RouteInfo
     {
         [FieldOffset(0)] public uint appData;
-        [FieldOffset(4)] public bool visible;
+        [FieldOffset(4)] [MarshalAs(UnmanagedType.U1)] public bool visible;
         [FieldOffset(5)] public byte minDetailLevel;
         [FieldOffset(6)] public byte maxDetailLevel;
         /// <summary>
@@ -484,7 +484,7 @@ namespace ELTADOR.Interop
 
                 // The step is the marshaled size of one element. For example, with a 40-byte
                 // struct, entry 2 starts 80 bytes past the block start.
-                ptr = (IntPtr)((int)ptr + Marshal.SizeOf(pPOIs[0]));
+                ptr = new IntPtr(ptr.ToInt64() + Marshal.SizeOf(pPOIs[0]));
             }
             // The block is freed only after every entry has been copied out. Freeing it earlier
             // would leave PtrToStructure reading freed memory.
@@ -562,13 +562,13 @@ namespace ELTADOR.Interop
             for (i = 0; i < nbrPoints; i++)
             {
                 ptrPointDesc = Marshal.AllocHGlobal(Marshal.SizeOf(pointDescs[i]));
-                // The third argument, true, asks StructureToPtr to destroy old contents at the
-                // target, but AllocHGlobal returns uninitialised memory here.
-                Marshal.StructureToPtr(pointDescs[i], ptrPointDesc, true);
+                // The third argument, false, tells StructureToPtr not to destroy old contents at
+                // the target, since AllocHGlobal returns uninitialised memory here.
+                Marshal.StructureToPtr(pointDescs[i], ptrPointDesc, false);
                 ptrpointDescs[i] = ptrPointDesc;
 
                 ptrPinDesc = Marshal.AllocHGlobal(Marshal.SizeOf(pinDescs[i]));
-                Marshal.StructureToPtr(pinDescs[i], ptrPinDesc, true);
+                Marshal.StructureToPtr(pinDescs[i], ptrPinDesc, false);
                 ptrpinDescs[i] = ptrPinDesc;
 
                 ptrPointID = Marshal.AllocHGlobal(Marshal.SizeOf(pointIDs[i]));
@@ -585,8 +585,9 @@ namespace ELTADOR.Interop
             for (i = 0; i < nbrPoints; i++)
             {
                 // Every block is freed after the call, one per array slot, so each allocation
-                // above has exactly one matching free. The ID slots are freed without being read
-                // back, so pointIDs keeps the values it was passed in with.
+                // above has exactly one matching free. The ID slots are read back into pointIDs
+                // before they are freed.
+                pointIDs[i] = (uint)Marshal.ReadInt32(ptrpointIDs[i]);
                 Marshal.FreeHGlobal(ptrpointDescs[i]);
                 Marshal.FreeHGlobal(ptrpinDescs[i]);
                 Marshal.FreeHGlobal(ptrpointIDs[i]);
@@ -702,7 +703,7 @@ namespace ELTADOR.Interop
                 devPoints[i] = (LLPoint)Marshal.PtrToStructure(ptr, typeof(LLPoint));
                 Marshal.DestroyStructure(ptr, typeof(LLPoint)); // recursive
 
-                ptr = (IntPtr)((int)ptr + Marshal.SizeOf(devPoints[0]));
+                ptr = new IntPtr(ptr.ToInt64() + Marshal.SizeOf(devPoints[0]));
             }
             // The buffer is released only after the copy loop, once nothing still points into it.
             Marshal.FreeHGlobal(ptrDevPoints);
