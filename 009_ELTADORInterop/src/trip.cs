@@ -682,11 +682,12 @@ namespace ELTADOR.Interop
         public static extern int Trip_New([MarshalAs(UnmanagedType.LPWStr)]string idString);
 
         /// <summary>
-        /// This overload binds to the same Trip_New export as the one above but passes no ID
-        /// string.
+        /// This overload calls the one above with an empty ID string.
         /// </summary>
-        [DllImport(_tripPath, EntryPoint = "Trip_New")]
-        public static extern int Trip_New();
+        public static int Trip_New()
+        {
+            return Trip_New(string.Empty);
+        }
 
         /// <summary>
         /// Releases the trip handle. Do not use the tripID for any later call.
