@@ -169,7 +169,7 @@ namespace ELTADOR.Net {
                 item.TargetDirectory = item.RawTargetDirectory;
             }
 
-            string extractDirectory = null;
+            string extractDirectory = this.ApplicationDirectory + "\\";
             if (!string.IsNullOrEmpty(item.TargetDirectory)) {
 
                 if (item.TargetDirectory.Contains("/")) {
@@ -364,6 +364,10 @@ namespace ELTADOR.Net {
                                     } catch {
                                     }
                                 }
+                            }
+                            if (worker.CancellationPending) {
+                                e.Cancel = true;
+                                return false;
                             }
                         }
                     }
