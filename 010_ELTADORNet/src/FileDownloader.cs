@@ -65,7 +65,8 @@ namespace ELTADOR.Net {
 
                     using (WebResponse response = request.GetResponse()) {
                         if (response != null) {
-                            bool range = (string.Compare(response.Headers["Accept-Ranges"], "none", true) != 0);
+                            bool range = (string.Compare(response.Headers["Accept-Ranges"], "none", true) != 0)
+                                && ((HttpWebResponse)response).StatusCode == HttpStatusCode.PartialContent;
 
                             long webSize = response.ContentLength;
                             string contentRange = response.Headers["Content-Range"];
@@ -79,7 +80,7 @@ namespace ELTADOR.Net {
 
                             fileSize = webSize;
 
-                            if (downloadedBytes < webSize) {
+                            if (webSize < 0 || downloadedBytes < webSize) {
                                 using (Stream responseStream = response.GetResponseStream()) {
                                     const int bufferSize = 10240;
                                     byte[] buffer = new byte[bufferSize];
@@ -103,7 +104,7 @@ namespace ELTADOR.Net {
                                             count = responseStream.Read(buffer, 0, buffer.Length);
                                             fileStream.Write(buffer, 0, count);
                                             returnValue += count;
-                                            progress = (int)((double)fileStream.Length / (double)fileSize * 100);
+                                            progress = fileSize > 0 ? (int)((double)fileStream.Length / (double)fileSize * 100) : 0;
                                             if (worker.WorkerReportsProgress) {
                                                 worker.ReportProgress(progress, new object[] { GlobalResources.FileDownloadManager_Msg_Downloading, string.Empty });
                                             }
