@@ -55,9 +55,9 @@ namespace ELTADOR.Security
                 ICryptoTransform desdecrypt = cryptSvc.CreateDecryptor();
                 CryptoStream decStream = new CryptoStream(fin, desdecrypt, CryptoStreamMode.Read);
 
-                using (StreamWriter fout = new StreamWriter(outputFileName))
+                using (FileStream fout = new FileStream(outputFileName, FileMode.Create, FileAccess.Write))
                 {
-                    fout.Write(new StreamReader(decStream).ReadToEnd());
+                    decStream.CopyTo(fout);
                     fout.Flush();
                 }
             }
