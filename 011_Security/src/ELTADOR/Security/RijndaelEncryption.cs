@@ -149,12 +149,12 @@ namespace ELTADOR.Security
 
             PasswordDeriveBytes password = new PasswordDeriveBytes(_passphrase, saltValueBytes);
 
-            _mainAlg.Key = password.GetBytes(_mainAlg.KeySize / 8);
-            _mainAlg.IV = password.GetBytes(_mainAlg.BlockSize / 8);
+            byte[] legacyKey = password.GetBytes(_mainAlg.KeySize / 8);
+            byte[] legacyIV = password.GetBytes(_mainAlg.BlockSize / 8);
 
             int decryptedCount = 0;
             byte[] plainTextBytes = null;
-            ICryptoTransform decryptor = _mainAlg.CreateDecryptor();
+            ICryptoTransform decryptor = _mainAlg.CreateDecryptor(legacyKey, legacyIV);
 
             using (MemoryStream memStream = new MemoryStream(cipherBytes))
             {
