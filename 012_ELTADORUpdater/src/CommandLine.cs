@@ -213,7 +213,7 @@ namespace ELTADOR.Updater
                                 string ExeVersion = fName.Substring(pos1, pos2 - pos1) ;
 
                                 // Compare with existing version
-                                int numberChange = ExeVersion.CompareTo(existingVersion);
+                                int numberChange = new ELTADOR.Business.VersionType(existingVersion) < new ELTADOR.Business.VersionType(ExeVersion) ? 1 : 0;
 
                                 if (numberChange > 0)
                                 {
