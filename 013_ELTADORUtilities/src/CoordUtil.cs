@@ -207,7 +207,7 @@ namespace ELTADOR.Utilities
             //find the cosine of lat
             //important, lat should be in degrees not radians
             //round up if .5
-            karm = Math.Abs(Math.Cos(DegreesToRadians(lat)));
+            karm = Math.Abs(Math.Cos(DegreesToRadians(latitude)));
             // Only an exact value of 90 skips the division. Any other latitude divides by karm,
             // which gives Infinity if karm is zero.
             if (90 != latitude)
