@@ -42,7 +42,8 @@ namespace ELTADOR.Utilities
 
                 if (bDoBinaryComparison)
                 {
-                    if (GetMD5HashFromFile(fileName) != GetMD5HashFromFile(Path.Combine(path2, GetName(fileName))))
+                    string hash1 = GetMD5HashFromFile(fileName);
+                    if (hash1.Length == 0 || hash1 != GetMD5HashFromFile(Path.Combine(path2, GetName(fileName))))
                     {
                         // binary does not match                      
                         return false;
@@ -86,7 +87,7 @@ namespace ELTADOR.Utilities
             StringBuilder sb = new StringBuilder();
             try
             {
-                file = new FileStream(fileName, FileMode.Open);
+                file = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 MD5 md5 = new MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(file);
 
@@ -322,7 +323,7 @@ namespace ELTADOR.Utilities
                     {
                         foreach (string ignoreDir in ignoreDirs)
                         {
-                            if (curDirectory.FullName.Contains(ignoreDir))
+                            if (string.Equals(curDirectory.Name, ignoreDir))
                             {                               
                                 exclude=true;
                             }
