@@ -54,7 +54,7 @@ namespace ELTADOR.Utilities
         /// </summary>
         public void SendLiveWebTrackingNumber(string[] emails, string sender, string senderName, string trackingCode, string expir, string optionalMessage)
         {
-            SendLiveWebTrackingNumber(_emailUrl, emails, sender, senderName, trackingCode, expir, optionalMessage, "en-US", "live.eltador.example");
+            SendLiveWebTrackingNumber(_emailUrl, emails, sender, senderName, trackingCode, expir, optionalMessage, "en-US", "http://live.eltador.example");
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace ELTADOR.Utilities
             emailBody.Append("<img src=\"http://www.eltador.example/email/liveweb/images/fc_header2.gif\" alt=\"CoPilot Live\" width=\"644\" height=\"77\" border=\"0\" nosend=\"1\"></a></td></tr></table>");
             emailBody.Append("<div align=left><br><table width=\"95%\" border=\"0\" align=\"center\"><tr><td><font size=\"2\" face=\"Verdana, Arial, Helvetica, sans-serif\">");
             emailBody.Append(@"{0}");
-            if (optionalMessage.Trim().Length > 0) { emailBody.Append(WebUtility.HtmlEncode(optionalMessage) + "<br><br>"); }
+            if (optionalMessage.Trim().Length > 0) { emailBody.Append(WebUtility.HtmlEncode(optionalMessage).Replace("{", "{{{{").Replace("}", "}}}}") + "<br><br>"); }
             emailBody.Append("{1}<br><br>\n{2}<br><br>\n{3}<br><br>");
             emailBody.Append(@"{4}");
             emailBody.Append("</font><ol><li><font size=\"2\" face=\"Verdana, Arial, Helvetica, sans-serif\">");
@@ -199,7 +199,7 @@ namespace ELTADOR.Utilities
             emailBody.Append("</a></td></tr></table>");
             emailBody.Append("<div align=left><br><table width=\"95%\" border=\"0\" align=\"center\"><tr><td>");
             emailBody.Append("<font size=\"2\" face=\"Verdana, Arial, Helvetica, sans-serif\">");
-            if (optionalMessage.Trim().Length > 0) { emailBody.Append(WebUtility.HtmlEncode(optionalMessage) + "<br><br>"); }
+            if (optionalMessage.Trim().Length > 0) { emailBody.Append(WebUtility.HtmlEncode(optionalMessage).Replace("{", "{{{{").Replace("}", "}}}}") + "<br><br>"); }
             emailBody.Append(@"{0}");
             emailBody.Append(@"{1}");
             emailBody.Append("<br><br>\n{2}\n");
