@@ -12,7 +12,7 @@ namespace ELTADOR.Utilities
 
         #region /// Email and Product Key Stuff ///
         private static RegexOptions _standardOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
-        private const String EMAIL_REGEX = @"^(([\w,\x2D,.]+@([\w,\x2D]+)+(((\.[a-zA-Z]{2,3}){1,2}) |(\.[\w,\x2D]+(\.[a-zA-Z]{2,3}){1,2}) | (\.(\com|net|org|aero|info|name|biz|museum|pro|edu|mil)))) {1} )*$";
+        private const String EMAIL_REGEX = @"^(([\w,\x2D,.]+@([\w,\x2D]+)+(((\.[a-zA-Z]{2,3}){1,2}) |(\.[\w,\x2D]+(\.[a-zA-Z]{2,3}){1,2}) | (\.(\com|net|org|aero|info|name|biz|museum|pro|edu|mil)))) {1} )+$";
         private const String PRODKEY_REGEX = @"\A\w{5}(-)?\w{5}(-)?\w{5}(-)?\w{5}(-)?\w{5}\Z";
 
         /// <summary>
