@@ -765,7 +765,7 @@ namespace ELTADOR.Interop
 			for (int i = 0; i < numArcs; ++i)
 			{
 				Marshal.StructureToPtr(updates[i], current, true);
-				current = (IntPtr)((int)current + Marshal.SizeOf(updates[0]));
+				current = new IntPtr(current.ToInt64() + Marshal.SizeOf(updates[0]));
 			}
 
 			// The block is freed right after the call whatever the result, and the native return
