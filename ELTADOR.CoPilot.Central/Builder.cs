@@ -214,7 +214,7 @@ namespace ELTADOR.CoPilot.Central
 
 			// Any exception, including one rethrown from _buildInternetObjects, is logged and
 			// gives false. Fields built before the failure stay assigned.
-			bool SUCCESS = false;
+			bool success = false;
 
 			try
 			{
@@ -253,14 +253,14 @@ namespace ELTADOR.CoPilot.Central
 				// Needs _mainForm and _binder, so it must come after the form is built.
 				_buildInternetObjects();
 
-				SUCCESS = true;
+				success = true;
 			}
 			catch(Exception exception)
 			{
 				Common.LogMessage("Unable to build top-level application objects: " + exception.ToString());
 			}
 
-			return SUCCESS;
+			return success;
 		}
 		
 		/// <summary>

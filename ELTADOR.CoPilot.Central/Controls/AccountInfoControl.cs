@@ -732,10 +732,9 @@ namespace ELTADOR.CoPilot.Central.Controls
                                   string.IsNullOrEmpty(purchaseSource[iCurRow]["DOWNLOAD_URL"].ToString()));
 
                     string orderStatus = purchaseSource[iCurRow]["ORDER_STATUS"].ToString();
-                    // isProcessed is true when the status is anything other than "Processed".
-                    var isProcessed = orderStatus != "Processed";
+                    var notProcessed = orderStatus != "Processed";
 
-                    if (noUrl || isProcessed)
+                    if (noUrl || notProcessed)
                     {
                         dgPurchaseHistory[5, iCurRow] = new DataGridViewTextBoxCell();
                         dgPurchaseHistory[5, iCurRow].ReadOnly = true;
@@ -985,23 +984,23 @@ namespace ELTADOR.CoPilot.Central.Controls
             // header.
             expireDateCol.HeaderText = GlobalResources.Store_ExpirationDate.Replace(@":", "");
 
-            DataGridViewLinkColumn receiptCol = new DataGridViewLinkColumn();
-            receiptCol.Name = @"Renew";
-            receiptCol.Width = 80;
-            receiptCol.DisplayIndex = 4;
-            receiptCol.HeaderText = GlobalResources.Subscription_Action;
+            DataGridViewLinkColumn renewCol = new DataGridViewLinkColumn();
+            renewCol.Name = @"Renew";
+            renewCol.Width = 80;
+            renewCol.DisplayIndex = 4;
+            renewCol.HeaderText = GlobalResources.Subscription_Action;
             
             dgSubscriptions.Columns.Add(itemCol);
             dgSubscriptions.Columns.Add(dateCol);
             dgSubscriptions.Columns.Add(expireDateCol);
-            dgSubscriptions.Columns.Add(receiptCol);
+            dgSubscriptions.Columns.Add(renewCol);
             // Set once the column is in the grid, as for the purchase history.
-            receiptCol.Text = GlobalResources.Account_Renew;
-            receiptCol.UseColumnTextForLinkValue = true;
-            receiptCol.ActiveLinkColor = Color.White;
-            receiptCol.LinkBehavior = LinkBehavior.SystemDefault;
-            receiptCol.LinkColor = Settings.Default.LinkColor;
-            receiptCol.TrackVisitedState = false;
+            renewCol.Text = GlobalResources.Account_Renew;
+            renewCol.UseColumnTextForLinkValue = true;
+            renewCol.ActiveLinkColor = Color.White;
+            renewCol.LinkBehavior = LinkBehavior.SystemDefault;
+            renewCol.LinkColor = Settings.Default.LinkColor;
+            renewCol.TrackVisitedState = false;
             dgSubscriptions.AutoGenerateColumns = false;
         }
 

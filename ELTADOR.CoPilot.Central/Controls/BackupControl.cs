@@ -39,7 +39,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         /// Folder name matched case-insensitively in the backup tree and appended under the device
         /// data path; its nodes are labelled as autorun files.
         /// </summary>
-        private const string FOLDER_2577 = "2577";
+        private const string AUTORUN_FOLDER = "2577";
         private const string EXE_FILE = "copilot.exe";
 
         private BackgroundWorker _bgWorkerBackup;
@@ -510,7 +510,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             foreach (DirectoryInfo dirInfo in di.GetDirectories())
             {
                 // Search for a 2577 folder for Autorun Restore - This is only performed if the node does not exist.
-                if ((string.Compare(dirInfo.Name, FOLDER_2577, StringComparison.OrdinalIgnoreCase) == 0) && !tvRestoreBrowser.Nodes[GlobalResources.BackupControl_BKUP_Copilot].Nodes.ContainsKey(GlobalResources.BackupControl_BKUP_Autorun_Files))
+                if ((string.Compare(dirInfo.Name, AUTORUN_FOLDER, StringComparison.OrdinalIgnoreCase) == 0) && !tvRestoreBrowser.Nodes[GlobalResources.BackupControl_BKUP_Copilot].Nodes.ContainsKey(GlobalResources.BackupControl_BKUP_Autorun_Files))
                 {
                     TreeNode tn = tvRestoreBrowser.Nodes[GlobalResources.BackupControl_BKUP_Copilot].Nodes.Add(GlobalResources.BackupControl_BKUP_Autorun_Files, GlobalResources.BackupControl_BKUP_Autorun_Files);
 
@@ -765,7 +765,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             }
 
             // Autorun files, if they exist.
-            string autorunFilesPath = dcm.GetDataBasePath() + FOLDER_2577 + "\\";
+            string autorunFilesPath = dcm.GetDataBasePath() + AUTORUN_FOLDER + "\\";
             if (dcm.DirectoryExists(autorunFilesPath))
             {
                 _populateBackupCoPilotApplication(GlobalResources.BackupControl_BKUP_Autorun_Files, tn, autorunFilesPath);
@@ -1188,7 +1188,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             bool backupAllApps = radBackupAll.Checked;
 
             long appSize = _calculateApplicationSize(tvBackupBrowser.Nodes, backupAllApps);
-            long maxContentBackupSize = _calculateContentSize(tvBackupBrowser.Nodes, backupAllApps);
+            long contentSize = _calculateContentSize(tvBackupBrowser.Nodes, backupAllApps);
 
             if (dataOnInstallPath)
             {
@@ -1203,17 +1203,17 @@ namespace ELTADOR.CoPilot.Central.Controls
                     // The full content size is taken out of the app size and only the selected
                     // content is put back. With app 500 MB, all content 300 MB and selected
                     // content 100 MB, the total is 300 MB.
-                    _workingTotalBackupSize = (appSize - _calculateContentSize(tvBackupBrowser.Nodes, true) + maxContentBackupSize);
+                    _workingTotalBackupSize = (appSize - _calculateContentSize(tvBackupBrowser.Nodes, true) + contentSize);
                 }
                 else
                 {
-                    _workingTotalBackupSize = maxContentBackupSize;
+                    _workingTotalBackupSize = contentSize;
                 }
             }
             else
             {
                 // Separate paths share no files, so the sizes simply add up.
-                _workingTotalBackupSize = appSize + maxContentBackupSize;
+                _workingTotalBackupSize = appSize + contentSize;
             }
 
             Cursor = Cursors.Default;

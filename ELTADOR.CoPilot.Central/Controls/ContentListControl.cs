@@ -118,7 +118,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             _cliSelectedCollection = new ContentListSelectedItemCollection();
 
             this.pnlContent.Layout += 
-                new LayoutEventHandler(flowLayoutPanel1_Layout);
+                new LayoutEventHandler(pnlContent_Layout);
 
             // Prevent flickering caused by click events and drawing
             // caused by windows groupings
@@ -1160,7 +1160,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         }
 
         #region Footer Methods
-        private void flowLayoutPanel1_Layout(object sender, LayoutEventArgs e)
+        private void pnlContent_Layout(object sender, LayoutEventArgs e)
         {
             // With no children there is no row to follow, so the header takes the panel width.
             if (pnlContent.Controls.Count < 1) 

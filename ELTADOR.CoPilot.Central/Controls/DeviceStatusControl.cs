@@ -271,27 +271,26 @@ namespace ELTADOR.CoPilot.Central.Controls
             // Before Vista, or when no Sync.ico is found, the built-in device image is returned.
             if (RestartManager.RunningVistaOrLater())
             {
-                string tempPath = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                tempPath += @"\Microsoft\ActiveSync\Profiles\";
+                string profilesPath = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                profilesPath += @"\Microsoft\ActiveSync\Profiles\";
 
-                System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(tempPath);
+                System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(profilesPath);
 
                 if (di.Exists)
                 {
-                    // Despite its name, oldest holds the latest write time seen so far. A profile
-                    // folder is searched only if it is newer than every folder before it, and one
-                    // without Sync.ico keeps the icon already found.
-                    DateTime oldest = DateTime.MinValue;
+                    // A profile folder is searched only if it is newer than every folder before it,
+                    // and one without Sync.ico keeps the icon already found.
+                    DateTime newestWriteTime = DateTime.MinValue;
 
                     foreach (System.IO.DirectoryInfo d in di.GetDirectories())
                     {
-                        if (d.LastWriteTime > oldest)
+                        if (d.LastWriteTime > newestWriteTime)
                         {
                             foreach (System.IO.FileInfo f in d.GetFiles())
                                 if (f.Name == "Sync.ico")
                                     deviceImage = new Bitmap(f.FullName);
 
-                            oldest = d.LastWriteTime;
+                            newestWriteTime = d.LastWriteTime;
                         }
                     }
                 }

@@ -266,7 +266,7 @@ namespace ELTADOR.CoPilot.Central.Controls
       // is matched as "Europe". With device 2.1 and offer 2.0 the offer is dropped; with 2.0 and
       // 2.0 it is kept.
       IList<Download> rtCol = plc.GetCollection(type);
-      List<Download> removed = new List<Download>();
+      List<Download> kept = new List<Download>();
 
       foreach (StoreDownload dwnld in rtCol)
       {
@@ -286,10 +286,10 @@ namespace ELTADOR.CoPilot.Central.Controls
         }
         if (newVersionFound == false)
         {
-          removed.Add(dwnld);
+          kept.Add(dwnld);
         }
       }
-      return removed;
+      return kept;
     }
 
     /// <summary>
