@@ -192,8 +192,7 @@ namespace ELTADOR.CoPilot.Central
             AutoResetEvent are = (AutoResetEvent)waitHandles[0];
             AutoResetEvent eventOrder = (AutoResetEvent)waitHandles[1];
 
-            IQueuedProcess qp = _queue.Peek();
-            QueuedContent qc = (QueuedContent)qp;            
+            QueuedContent qc = (QueuedContent)_queue.Peek();
             List<ContentData> list = new List<ELTADOR.CoPilot.Central.Business.Content.ContentData>();
             list.Add(qc.d);
             CoordinatorTransfer.Instance.Transfer(list.AsReadOnly(), CoordinatorContent.Instance.SelectedDevice, are);
@@ -211,10 +210,9 @@ namespace ELTADOR.CoPilot.Central
             AutoResetEvent are = (AutoResetEvent)waitHandles[0];
             AutoResetEvent eventOrder = (AutoResetEvent)waitHandles[1];
 
-            IQueuedProcess qp = _queue.Peek();
-            QueuedDownload qd = (QueuedDownload)qp;
+            QueuedDownload qd = (QueuedDownload)_queue.Peek();
 
-            Builder.Instance.DownloadCoordinator.Download((Download)qd.Download, are);
+            Builder.Instance.DownloadCoordinator.Download(qd.Download, are);
 
             // A cancel during the download sets the state to Stopped, so the downloaded item is
             // not converted and not transferred.
