@@ -524,7 +524,6 @@ namespace ELTADOR.CoPilot.Central.Business
 
             //validate customer information is prior to 
             //updating which is required when updating 
-            //pursuant to MOBILE-17595
             if (validate && !isValidCustomer)
             {
                 return;

@@ -381,7 +381,7 @@ namespace ELTADOR.CoPilot.Central.Business
                 }
                 else
                 {
-                    // 184437 - pdsunpacker may not get correct name, disk MAY not be in mapped list
+                    // pdsunpacker may not get correct name, disk MAY not be in mapped list
                     string regionRoot = string.Format("{0}\\{1}", item.TargetDirectory, regsplit[0]);
                     string actualName = _findExtractDirName(regionRoot, regsplit[1]);
                     outputDir = string.Format("{0}\\{1}\\{2}", item.TargetDirectory, regsplit[0], actualName);
@@ -414,7 +414,7 @@ namespace ELTADOR.CoPilot.Central.Business
             {
                 DirectoryInfo[] dirs = info.GetDirectories();
 
-                // 184137 - birdseye has no separate directories
+                // birdseye has no separate directories
                 if (name == "base")
                 {
                     name = "1";
@@ -562,7 +562,7 @@ namespace ELTADOR.CoPilot.Central.Business
 
         /// <summary>
         /// Initial solution was to search for the directory that had the greatest extraction timestamp, however,
-        ///     that assumes we are changing and downloading data to the exact same path. The fix for 243163 actually changed
+        ///     that assumes we are changing and downloading data to the exact same path. A later fix actually changed
         ///     the data locations so that in order to change data versions you actually had a different download path. 
         ///     So we really want to pick the largest sub-folder in the targetDirectory that complies with the newly arriving
         ///     revision name.
@@ -584,7 +584,7 @@ namespace ELTADOR.CoPilot.Central.Business
                     if (child.CreationTime > snapshot)
                     {
                         result = child;
-                        break; // 243163 - in which case result will be the path we are looking for; no need to iterate through others...
+                        break; // in which case result will be the path we are looking for; no need to iterate through others...
                     }
                 }
             }
