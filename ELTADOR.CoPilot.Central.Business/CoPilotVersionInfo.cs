@@ -17,22 +17,22 @@ namespace ELTADOR.CoPilot.Central.Business
 		{
 			if (!string.IsNullOrEmpty(strVersion))
 			{
-				string[] versionChars = strVersion.Split(',');
+				string[] versionParts = strVersion.Split(',');
 
-				if (versionChars != null && versionChars.Length > 0)
+				if (versionParts != null && versionParts.Length > 0)
 				{
-					int numberOfVersionChars = versionChars.Length;
+					int partCount = versionParts.Length;
 
 					//this is CoPilot generic. Versions are expected to be in the format of X,X,X,X
-					if (numberOfVersionChars >= 1)
-						Major = Convert.ToInt32(versionChars[0].Trim());
+					if (partCount >= 1)
+						Major = Convert.ToInt32(versionParts[0].Trim());
 					// Any part that is not an integer throws a FormatException from Convert.
-					if (numberOfVersionChars >= 2)
-						Minor = Convert.ToInt32(versionChars[1].Trim());
-					if (numberOfVersionChars >= 3)
-						Build = Convert.ToInt32(versionChars[2].Trim());
-					if (numberOfVersionChars >= 4)
-						Revision = Convert.ToInt32(versionChars[3].Trim());
+					if (partCount >= 2)
+						Minor = Convert.ToInt32(versionParts[1].Trim());
+					if (partCount >= 3)
+						Build = Convert.ToInt32(versionParts[2].Trim());
+					if (partCount >= 4)
+						Revision = Convert.ToInt32(versionParts[3].Trim());
 				}
 			}
 		}

@@ -316,9 +316,8 @@ namespace ELTADOR.CoPilot.Central.Business
                         break;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string str = ex.Message;
             }
 
             return result;
@@ -448,7 +447,7 @@ namespace ELTADOR.CoPilot.Central.Business
             }
             else
             {
-				string downloadDir = System.IO.Path.Combine(Common.ApplicationDataDirectory, "Download");
+				string downloadDir = System.IO.Path.Combine(Common.ApplicationDataDirectory, CentralDataHelper.DOWNLOAD_DIR);
 
 				if (System.IO.Directory.Exists(downloadDir))
 				{
@@ -485,7 +484,7 @@ namespace ELTADOR.CoPilot.Central.Business
             }
             else
             {
-				string downloadDir = System.IO.Path.Combine(Common.ApplicationDataDirectory, "Download");
+				string downloadDir = System.IO.Path.Combine(Common.ApplicationDataDirectory, CentralDataHelper.DOWNLOAD_DIR);
 
                 if (System.IO.Directory.Exists(downloadDir)) {
                     string[] files = System.IO.Directory.GetFiles(downloadDir);
@@ -498,8 +497,8 @@ namespace ELTADOR.CoPilot.Central.Business
 					}
                 }
 
-                Download collection = (Download)e.Result;
-                eventArgs = new DownloadEventArgs(collection);
+                Download download = (Download)e.Result;
+                eventArgs = new DownloadEventArgs(download);
             }
 
             OnDownloadEnded(eventArgs);

@@ -705,7 +705,7 @@ namespace ELTADOR.CoPilot.Central.Business
         /// </summary>
         public void PopulateVoices(string dirpath)
         {
-            string piiDir = System.IO.Path.Combine(_dataRoot, SAVE_DIRECTORY);
+            string saveDir = System.IO.Path.Combine(_dataRoot, SAVE_DIRECTORY);
 
             string timerLabel = string.Format("{0}: DeviceContentManager.PopulateVoices() for {1}", DateTime.Now.ToString(), this._name);
 
@@ -741,11 +741,11 @@ namespace ELTADOR.CoPilot.Central.Business
                         }
                     }
 
-                    paths = _dfm.FindAllFiles(piiDir + @"\vcs_*.*");
+                    paths = _dfm.FindAllFiles(saveDir + @"\vcs_*.*");
 
                     foreach (FileInformation file in paths)
                     {
-                        this.AddVoice(piiDir, file);
+                        this.AddVoice(saveDir, file);
                     }
                 }
                 else
@@ -775,7 +775,7 @@ namespace ELTADOR.CoPilot.Central.Business
 
         private void PopulateThemes(string themePath)
         {
-            string piiDir = System.IO.Path.Combine(_dataRoot, SAVE_DIRECTORY);
+            string saveDir = System.IO.Path.Combine(_dataRoot, SAVE_DIRECTORY);
 
             if (this._themeCollection == null)
             {
@@ -795,10 +795,10 @@ namespace ELTADOR.CoPilot.Central.Business
                     }
                 }
 
-                paths = _dfm.FindAllFiles(piiDir + @"\skn_*.*");
+                paths = _dfm.FindAllFiles(saveDir + @"\skn_*.*");
                 foreach (FileInformation file in paths)
                 {
-                    this.AddTheme(piiDir, file);
+                    this.AddTheme(saveDir, file);
                 }
             }
             else
@@ -1349,13 +1349,13 @@ namespace ELTADOR.CoPilot.Central.Business
             // See if we have the base data in any of the major copilot subfolder locations
             if (di.Exists)
             {
-                DirectoryInfo[] maxdirs = di.GetDirectories();
+                DirectoryInfo[] subDirs = di.GetDirectories();
                 int maxVersion = 0;
 
-                for (int i = 0; i < maxdirs.Length; i++)
+                for (int i = 0; i < subDirs.Length; i++)
                 {
                     int ver = 0;
-                    bool parsed = Int32.TryParse(maxdirs[i].Name, out ver);
+                    bool parsed = Int32.TryParse(subDirs[i].Name, out ver);
 
                     if (parsed)
                     {

@@ -132,15 +132,15 @@ namespace ELTADOR.CoPilot.Central.Business
         {
             get
             {
-                if (string.IsNullOrEmpty(_desktopAppPath))
+                if (string.IsNullOrEmpty(_applicationDataDirectory))
                 {
                     string parentDir = Application.UserAppDataPath;
 
-                    _desktopAppPath = parentDir.Substring(0,
+                    _applicationDataDirectory = parentDir.Substring(0,
                         parentDir.LastIndexOf(Path.DirectorySeparatorChar));
                 }
 
-                return _desktopAppPath;
+                return _applicationDataDirectory;
             }
         }
         #endregion
@@ -790,7 +790,7 @@ namespace ELTADOR.CoPilot.Central.Business
 
         private const string SUPPORT_FILE = "CoPilotCentralSupportFiles.zip";
         private static string _logFilePath;
-        private static string _desktopAppPath;
+        private static string _applicationDataDirectory;
         private static string _myDocumentsPath;
         private static string _updaterLogFilePath;
 

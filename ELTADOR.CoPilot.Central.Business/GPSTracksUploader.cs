@@ -225,7 +225,7 @@ namespace ELTADOR.CoPilot.Central.Business
 			_zipFiles(LocalContentManager.Instance.GPSTraxCollection);
 
 			_incrementCurrentStep();
-			bool success = _sendEmail();
+			bool success = _submitTracks();
 
 			_incrementCurrentStep();
 
@@ -283,7 +283,7 @@ namespace ELTADOR.CoPilot.Central.Business
 		/// Any failure, including the service call, is logged and returns false rather than
 		/// throwing.
 		/// </summary>
-		private bool _sendEmail()
+		private bool _submitTracks()
 		{
 			bool success = false;
 

@@ -230,14 +230,14 @@ namespace ELTADOR.CoPilot.Central.Business
 				return;
 				
 			// A SKU already in the cart is not added again and its quantity stays unchanged.
-			bool songIsNew = _myOrder.OrderDetails.Length == 0;
+			bool isNewProduct = _myOrder.OrderDetails.Length == 0;
 			int itemIndex = -1;
-			if (!songIsNew)
+			if (!isNewProduct)
 			{
 				itemIndex = _skuPosition(productToAdd.SKU);
-				songIsNew = itemIndex < 0;
+				isNewProduct = itemIndex < 0;
 			}
-			if (songIsNew)
+			if (isNewProduct)
 			{
 				OrderDetails newItem = new OrderDetails();
 				newItem.ProductID = productToAdd.ProductId;

@@ -449,16 +449,16 @@ namespace ELTADOR.CoPilot.Central.Business
                 {
                     string name = Path.GetFileNameWithoutExtension(filename);
                     StringBuilder fn;
-                    float x = 0;
-                    float totalx = kml.PlacemarkSets.Count;
+                    float setsDone = 0;
+                    float setCount = kml.PlacemarkSets.Count;
                     foreach (PlacemarkSet ps in kml.PlacemarkSets)
                     {
                         fn = new StringBuilder(dir);
                         fn.Append(name);
-                        x++;
-                        _bgWorkerKMLToTrip.ReportProgress((int)((x / totalx) * 100), GlobalResources.TripSharing_Kml_To_Trip);
-                        string val = _writeTrip(ps);
-                        if (!string.IsNullOrEmpty(val))
+                        setsDone++;
+                        _bgWorkerKMLToTrip.ReportProgress((int)((setsDone / setCount) * 100), GlobalResources.TripSharing_Kml_To_Trip);
+                        string tripText = _writeTrip(ps);
+                        if (!string.IsNullOrEmpty(tripText))
                         {
                             // With several placemark sets, each file gets the set name appended.
                             // For "route.kml" with sets A and B, this gives "route A.trp" and
@@ -470,7 +470,7 @@ namespace ELTADOR.CoPilot.Central.Business
                             fn.Append(EXT_TRP);
                             File.Create(fn.ToString()).Close();
                             // Written as UTF-16 with a byte order mark.
-                            File.WriteAllText(fn.ToString(), val, UnicodeEncoding.Unicode);
+                            File.WriteAllText(fn.ToString(), tripText, UnicodeEncoding.Unicode);
                             trps.Add(fn.ToString());
                         }
                     }

@@ -31,10 +31,10 @@ namespace ELTADOR.CoPilot.Central.Business
             {
                 // Any running updater is killed first so its executable can be replaced or
                 // restarted.
-                Process[] procById = Process.GetProcessesByName(@"eltador.updater");
-                if (procById != null && procById.Length > 0)
+                Process[] updaterProcesses = Process.GetProcessesByName(CentralConstants.ELTADOR_COPILOT_UPDATER);
+                if (updaterProcesses != null && updaterProcesses.Length > 0)
                 {
-                    foreach (Process p in procById)
+                    foreach (Process p in updaterProcesses)
                     {
                         p.Kill();
                     }
@@ -125,10 +125,10 @@ namespace ELTADOR.CoPilot.Central.Business
         {
             try
             {
-                Process[] procById = Process.GetProcessesByName(@"eltador.updater");
-                if (procById != null && procById.Length > 0)
+                Process[] updaterProcesses = Process.GetProcessesByName(CentralConstants.ELTADOR_COPILOT_UPDATER);
+                if (updaterProcesses != null && updaterProcesses.Length > 0)
                 {
-                    foreach (Process p in procById)
+                    foreach (Process p in updaterProcesses)
                     {
                         p.Kill();
                     }

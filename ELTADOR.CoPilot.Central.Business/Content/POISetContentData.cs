@@ -169,13 +169,13 @@ namespace ELTADOR.CoPilot.Central.Business.Content
 			bool isValid = false;
 
 			// go look if the POI set exists
-			DirectoryInfo invoked = new DirectoryInfo( _path );
+			DirectoryInfo poiSetDir = new DirectoryInfo( _path );
 
-			if ( invoked.Exists )
+			if ( poiSetDir.Exists )
 			{
 				// The set is only counted as valid if its folder holds a "poi.nms" file directly;
 				// the search does not go into subfolders.
-				FileInfo[] nms = invoked.GetFiles( POI_DOT_NMS );
+				FileInfo[] nms = poiSetDir.GetFiles( POI_DOT_NMS );
 				isValid = nms.Length > 0;
 			}
 			else if ( File.Exists( _path ) )
