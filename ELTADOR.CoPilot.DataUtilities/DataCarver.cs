@@ -651,11 +651,11 @@ namespace ELTADOR.CoPilot.DataUtilities
 
             // This throws if the configured folder does not exist. The exception goes up to the
             // Carve method's catch.
-            string[] masterFiles = Directory.GetFiles(buf.ToString(), "*.ezp");
+            string[] poiFiles = Directory.GetFiles(buf.ToString(), "*.ezp");
             string[] cameraFiles = Directory.GetFiles(buf.ToString(), "*.ov2");
 
             // return if both POI and camera files don't exist
-            if (masterFiles.Length < 0 & cameraFiles.Length < 0)return;
+            if (poiFiles.Length < 0 & cameraFiles.Length < 0)return;
             
             // if save path doesn't exist, create it
             if (!Directory.Exists(savePath))
@@ -664,13 +664,13 @@ namespace ELTADOR.CoPilot.DataUtilities
             }
 
             // copy ezp (poi) files
-            if (masterFiles.Length > 0)
+            if (poiFiles.Length > 0)
             {
-                foreach (string masterFile in masterFiles)
+                foreach (string poiFile in poiFiles)
                 {
-                    if (masterFile != string.Empty)
+                    if (poiFile != string.Empty)
                     {
-                        fileInfo = new FileInfo(masterFile);
+                        fileInfo = new FileInfo(poiFile);
                         if (fileInfo.Exists)
                         {
                             fileInfo.Attributes = FileAttributes.Normal;

@@ -79,13 +79,13 @@ namespace ELTADOR.CoPilot.DataUtilities
                 switch (att.Name.ToLower())
                 {
                     case "id":
-                        node.id = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.id = Convert.ToInt32(att.InnerText); break;
                     case "name":
-                        node.name = att.InnerText.ToString(); break;
+                        node.name = att.InnerText; break;
                     case "type":
-                        node.type = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.type = Convert.ToInt32(att.InnerText); break;
                     case "pid":
-                        node.pID = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.pID = Convert.ToInt32(att.InnerText); break;
                     default:
                         break;
                 }
@@ -143,9 +143,9 @@ namespace ELTADOR.CoPilot.DataUtilities
                 switch (att.Name.ToLower())
                 {
                     case "code":
-                        node.code = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.code = Convert.ToInt32(att.InnerText); break;
                     case "name":
-                        node.name = att.InnerText.ToString(); break;
+                        node.name = att.InnerText; break;
                     default:
                         break;
                 }
@@ -161,9 +161,9 @@ namespace ELTADOR.CoPilot.DataUtilities
                 switch (att.Name.ToLower())
                 {
                     case "code":
-                        node.code = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.code = Convert.ToInt32(att.InnerText); break;
                     case "name":
-                        node.name = att.InnerText.ToString(); break;
+                        node.name = att.InnerText; break;
                     default:
                         break;
                 }
@@ -184,15 +184,15 @@ namespace ELTADOR.CoPilot.DataUtilities
                 switch (att.Name.ToLower())
                 {
                     case "code":
-                        node.code = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.code = Convert.ToInt32(att.InnerText); break;
                     case "x":
-                        node.x = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.x = Convert.ToInt32(att.InnerText); break;
                     case "x2":
-                        node.x2 = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.x2 = Convert.ToInt32(att.InnerText); break;
                     case "y":
-                        node.y = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.y = Convert.ToInt32(att.InnerText); break;
                     case "y2":
-                        node.y2 = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.y2 = Convert.ToInt32(att.InnerText); break;
                     default:
                         break;
                 }
@@ -213,13 +213,13 @@ namespace ELTADOR.CoPilot.DataUtilities
                 switch (att.Name.ToLower())
                 {
                     case "code":
-                        node.code = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.code = Convert.ToInt32(att.InnerText); break;
                     case "x":
-                        node.x = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.x = Convert.ToInt32(att.InnerText); break;
                     case "y":
-                        node.y = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.y = Convert.ToInt32(att.InnerText); break;
                     case "r":
-                        node.r = Convert.ToInt32(att.InnerText.ToString()); break;
+                        node.r = Convert.ToInt32(att.InnerText); break;
                     default:
                         break;
                 }
@@ -239,7 +239,7 @@ namespace ELTADOR.CoPilot.DataUtilities
                 switch (att.Name.ToLower())
                 {
                     case "sets":
-                        node = att.InnerText.ToString(); break;
+                        node = att.InnerText; break;
                     default:
                         break;
                 }
@@ -255,14 +255,14 @@ namespace ELTADOR.CoPilot.DataUtilities
             int majorRegionID = 0;
             switch (majorRegion)
             {
-                case "AF": majorRegionID = 1; break;
-                case "AS": majorRegionID = 2; break;
-                case "EU": majorRegionID = 3; break;
-                case "ME": majorRegionID = 327; break;
-                case "SEA": majorRegionID = 328; break;
-                case "NA": majorRegionID = 4; break;
-                case "OC": majorRegionID = 5; break;
-                case "SA": majorRegionID = 6; break;
+                case "AF": majorRegionID = (int)MapSetMajorRegionID.AFRICA; break;
+                case "AS": majorRegionID = (int)MapSetMajorRegionID.ASIA; break;
+                case "EU": majorRegionID = (int)MapSetMajorRegionID.EUROPE; break;
+                case "ME": majorRegionID = (int)MapSetMajorRegionID.MIDDLE_EAST; break;
+                case "SEA": majorRegionID = (int)MapSetMajorRegionID.SOUTHEAST_ASIA; break;
+                case "NA": majorRegionID = (int)MapSetMajorRegionID.NORTH_AMERICA; break;
+                case "OC": majorRegionID = (int)MapSetMajorRegionID.OCEANIA; break;
+                case "SA": majorRegionID = (int)MapSetMajorRegionID.SOUTH_AMERICA; break;
             }
             return majorRegionID;
         }

@@ -75,18 +75,18 @@ namespace ELTADOR.CoPilot.DataUtilities
             if (File.Exists(strTemplate))
             {
                 List<string> foundDiff = new List<String>();
-                String[] list2 = File.ReadAllLines(strTemplate);
+                String[] templateLines = File.ReadAllLines(strTemplate);
 
                 String strPDSDir = Path.Combine(pdsDir, majorRegion);
 
                 if (Directory.Exists(strPDSDir))
                 {
-                    String[] list1 = Directory.GetFiles(strPDSDir, "*", SearchOption.AllDirectories);
+                    String[] packedFiles = Directory.GetFiles(strPDSDir, "*", SearchOption.AllDirectories);
 
                     bool foundTargetFile;
                     string targetFile;
 
-                    foreach (String name in list2)
+                    foreach (String name in templateLines)
                     {
                         foundTargetFile = false;
                         // Template lines may use forward slashes; they are turned into backslashes
@@ -100,7 +100,7 @@ namespace ELTADOR.CoPilot.DataUtilities
                         {
                             targetFile = targetFile.Replace("[REGION]", regionName);
 
-                            foreach (string source in list1)
+                            foreach (string source in packedFiles)
                             {
                                 if (targetFile == source)
                                 {

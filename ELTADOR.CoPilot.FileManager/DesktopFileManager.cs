@@ -22,7 +22,7 @@ namespace ELTADOR.CoPilot.FileManager
         private const string TEXT_SELECT_VOLUMECHANGE = "SELECT * FROM Win32_VolumeChangeEvent";
         private const string TEXT_SELECT_DISKCHANGE = "SELECT * FROM Win32_DiskDrive";
 
-        private ManagementEventWatcher w;
+        private ManagementEventWatcher _diskWatcher;
 
         #endregion
 
@@ -85,9 +85,9 @@ namespace ELTADOR.CoPilot.FileManager
                     new WqlEventQuery("__InstanceOperationEvent",
                     new TimeSpan(0, 0, 3), "TargetInstance ISA \"Win32_DiskDrive\"");
 
-                w = new ManagementEventWatcher(mgmtScope, scopeQuery);
-                w.EventArrived += new EventArrivedEventHandler(OnUsbEventArrived);
-                w.Start();
+                _diskWatcher = new ManagementEventWatcher(mgmtScope, scopeQuery);
+                _diskWatcher.EventArrived += new EventArrivedEventHandler(OnUsbEventArrived);
+                _diskWatcher.Start();
             }
             catch (Exception)
             {
@@ -98,14 +98,14 @@ namespace ELTADOR.CoPilot.FileManager
         internal void Stop()
         {
             // No watcher when WMI could not be reached (as under Mono).
-            if (w == null)
+            if (_diskWatcher == null)
                 return;
 
             try
             {
-                w.EventArrived -= new EventArrivedEventHandler(OnUsbEventArrived);
-                w.Stop();
-                w.Dispose();
+                _diskWatcher.EventArrived -= new EventArrivedEventHandler(OnUsbEventArrived);
+                _diskWatcher.Stop();
+                _diskWatcher.Dispose();
             }
             catch(System.Runtime.InteropServices.InvalidComObjectException)
             {

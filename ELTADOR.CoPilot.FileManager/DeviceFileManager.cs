@@ -409,7 +409,7 @@ namespace ELTADOR.CoPilot.FileManager
         /// </summary>
         public Collection<MemoryInfo> GetMemoryCards()
         {
-            Collection<MemoryInfo> memType = new Collection<MemoryInfo>();
+            Collection<MemoryInfo> memoryCards = new Collection<MemoryInfo>();
 
             if (_connected)
             {
@@ -422,10 +422,10 @@ namespace ELTADOR.CoPilot.FileManager
                     long totalBytes = 0;
                     GetFreeSpace(fi.FileName, ref freeBytes, ref totalBytes);
                     MemoryInfo mi = new MemoryInfo(fi.FileName, freeBytes, MemoryTypes.DeviceCard);
-                    memType.Add(mi);
+                    memoryCards.Add(mi);
                 }
           }
-             return memType;
+             return memoryCards;
         }
         #endregion
 
