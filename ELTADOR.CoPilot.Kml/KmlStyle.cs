@@ -115,7 +115,7 @@ namespace ELTADOR.CoPilot.Kml
             writer.WriteStartElement(LINESTYLE_TAG);
             // Invariant culture keeps the decimal point a dot, e.g. 2.5 rather than 2,5 on some
             // locales.
-            writer.WriteElementString("width", _width.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            writer.WriteElementString(WIDTH_TAG, _width.ToString(System.Globalization.CultureInfo.InvariantCulture));
             if (Color != null)
             {
                 Color.GenerateKml(writer);

@@ -40,7 +40,7 @@ namespace ELTADOR.Net {
                 if (index >= this.Count) {
                     this.Add(value);
                 } else {
-                    base[index] = (Download)value;
+                    base[index] = value;
                 }
             }
         }

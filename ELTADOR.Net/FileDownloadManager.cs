@@ -288,9 +288,9 @@ namespace ELTADOR.Net {
                 long cumulative = 0;
                 bool changedAttributes = false;
 
-                using (ZipInputStream s1 = new ZipInputStream(File.OpenRead(zipFileName))) {
+                using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFileName))) {
                     ZipEntry entry;
-                    while ((entry = s1.GetNextEntry()) != null) {
+                    while ((entry = zipStream.GetNextEntry()) != null) {
                         total += entry.Size;
                     }
                 }
@@ -300,12 +300,12 @@ namespace ELTADOR.Net {
                 }
 
                 //Create sub directories based on the files being extracted.
-                using (ZipInputStream s1 = new ZipInputStream(File.OpenRead(zipFileName))) {
+                using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFileName))) {
                     ZipEntry entry;
-                    while ((entry = s1.GetNextEntry()) != null) {
+                    while ((entry = zipStream.GetNextEntry()) != null) {
                         changedAttributes = false;
                         string directoryName = Path.GetDirectoryName(entry.Name);
-                        string fileName2 = Path.GetFileName(entry.Name);
+                        string entryFileName = Path.GetFileName(entry.Name);
 
                         cumulative += entry.Size;
 
@@ -314,14 +314,14 @@ namespace ELTADOR.Net {
                         }
 
                         if (string.IsNullOrEmpty(productName)) {
-                            productName = entry.IsDirectory ? directoryName : fileName2;
+                            productName = entry.IsDirectory ? directoryName : entryFileName;
                         }
 
                         if (directoryName.Length > 0) {
                             Directory.CreateDirectory(destinationDir + directoryName);
                         }
 
-                        if (!string.IsNullOrEmpty(fileName2)) {
+                        if (!string.IsNullOrEmpty(entryFileName)) {
                             string outPath = destinationDir + entry.Name;
 
                             if (File.Exists(outPath) && (File.GetAttributes(outPath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly) {
@@ -334,8 +334,7 @@ namespace ELTADOR.Net {
                             }
                             using (FileStream streamWriter = File.Create(outPath)) {
                                 int size = 10240;
-                                long position = 0;
-                                int hundy = (int)(((double)cumulative / total) * (double)100);
+                                int percentExtracted = (int)(((double)cumulative / total) * (double)100);
                                 byte[] data = new byte[size];
                                 while (true) {
                                     if (worker.CancellationPending) {
@@ -343,14 +342,13 @@ namespace ELTADOR.Net {
                                         break;
                                     }
 
-                                    size = s1.Read(data, 0, data.Length);
+                                    size = zipStream.Read(data, 0, data.Length);
 
                                     if (size > 0) {
                                         streamWriter.Write(data, 0, size);
-                                        position += size;
 
                                         if (worker.WorkerReportsProgress) {
-                                            worker.ReportProgress(hundy, new object[] { GlobalResources.FileDownloadManager_Msg_Extracting, string.Empty });
+                                            worker.ReportProgress(percentExtracted, new object[] { GlobalResources.FileDownloadManager_Msg_Extracting, string.Empty });
                                         }
                                     } else {
                                         break;

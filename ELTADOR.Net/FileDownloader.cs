@@ -65,7 +65,7 @@ namespace ELTADOR.Net {
 
                     using (WebResponse response = request.GetResponse()) {
                         if (response != null) {
-                            bool range = (string.Compare(response.Headers["Accept-Ranges"], "none", true) != 0)
+                            bool canResume = (string.Compare(response.Headers["Accept-Ranges"], "none", true) != 0)
                                 && ((HttpWebResponse)response).StatusCode == HttpStatusCode.PartialContent;
 
                             long webSize = response.ContentLength;
@@ -86,7 +86,7 @@ namespace ELTADOR.Net {
                                     byte[] buffer = new byte[bufferSize];
                                     FileStream fileStream;
 
-                                    if (downloadedBytes > 0 && range != false) {
+                                    if (downloadedBytes > 0 && canResume != false) {
                                         fileStream = fileInfo.Open(FileMode.Append, FileAccess.Write, FileShare.None);
                                     } else {
                                         fileStream = new FileStream(localFile, FileMode.Create, FileAccess.Write, FileShare.None);

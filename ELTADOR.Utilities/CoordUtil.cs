@@ -35,8 +35,8 @@ namespace ELTADOR.Utilities
                 double minute = double.Parse(input.Substring(dec), System.Globalization.CultureInfo.InvariantCulture);
                 output = degree + minute / 60.0;
                 //direction N or E as 1 and S or W as -1
-                double neg = ("N" == direction) || ("E" == direction) ? 1 : -1;
-                output *= neg;
+                double sign = ("N" == direction) || ("E" == direction) ? 1 : -1;
+                output *= sign;
                 return true;
             }
             catch
@@ -68,9 +68,9 @@ namespace ELTADOR.Utilities
                 double lat = 0;
                 double lon = 0;
                 string[] aLat, aLon, aMinSecLat, aMinSecLon;
-                string deg_lat, min_lat, sec_lat, aind_lat;
+                string deg_lat, min_lat, sec_lat, latHemisphere;
                 string[] aLatDeg, aLatMin;
-                string deg_lon, min_lon, sec_lon, aind_lon;
+                string deg_lon, min_lon, sec_lon, lonHemisphere;
                 string[] aLonDeg, aLonMin;
                 string latvalue, lonvalue, latdirection, londirection;
                 string[] aLatWithDirection, aLonWithDirection;
@@ -81,17 +81,17 @@ namespace ELTADOR.Utilities
                 if (Regex.IsMatch(slat, @"\d+\°\s*\d+\'\s*\d+(\.\d+)?\""\s*(N|S)", RegexOptions.IgnoreCase))
                 {
                     aLat = slat.Split('°');
-                    aMinSecLat = aLat[1].ToString().Split('\'');
-                    aLatWithDirection = aMinSecLat[1].ToString().Split('"');
+                    aMinSecLat = aLat[1].Split('\'');
+                    aLatWithDirection = aMinSecLat[1].Split('"');
                     deg_lat = aLat[0].Trim();
                     min_lat = aMinSecLat[0].Trim();
                     sec_lat = aLatWithDirection[0].Trim();
                     // The hemisphere is whatever follows the closing quote, trimmed. Any trailing
                     // text also ends up here and leaves the value positive.
-                    aind_lat = aLatWithDirection[1].Trim();
+                    latHemisphere = aLatWithDirection[1].Trim();
                     if (!ConvertDMStoDD(int.Parse(deg_lat, System.Globalization.CultureInfo.InvariantCulture), int.Parse(min_lat, System.Globalization.CultureInfo.InvariantCulture), double.Parse(sec_lat, System.Globalization.CultureInfo.InvariantCulture), ref lat))
                         return false;
-                    if (aind_lat == "S")
+                    if (latHemisphere == "S")
                         lat = -lat;
                     ilat = ConvertDD(lat);
                 }
@@ -133,15 +133,15 @@ namespace ELTADOR.Utilities
                 if (Regex.IsMatch(slon, @"\d+\°\s*\d+\'\s*\d+(\.\d+)?\""\s*(E|W)", RegexOptions.IgnoreCase))
                 {
                     aLon = slon.Split('°');
-                    aMinSecLon = aLon[1].ToString().Split('\'');
-                    aLonWithDirection = aMinSecLon[1].ToString().Split('"');
+                    aMinSecLon = aLon[1].Split('\'');
+                    aLonWithDirection = aMinSecLon[1].Split('"');
                     deg_lon = aLon[0].Trim();
                     min_lon = aMinSecLon[0].Trim();
                     sec_lon = aLonWithDirection[0].Trim();
-                    aind_lon = aLonWithDirection[1].Trim();
+                    lonHemisphere = aLonWithDirection[1].Trim();
                     if (!ConvertDMStoDD(int.Parse(deg_lon, System.Globalization.CultureInfo.InvariantCulture), int.Parse(min_lon, System.Globalization.CultureInfo.InvariantCulture), double.Parse(sec_lon, System.Globalization.CultureInfo.InvariantCulture), ref lon))
                         return false;
-                    if (aind_lon == "W")
+                    if (lonHemisphere == "W")
                         lon = -lon;
                     ilon = ConvertDD(lon);
                 }
@@ -200,20 +200,17 @@ namespace ELTADOR.Utilities
             // The 0.5 is added so that a later truncation rounds to nearest. For example 1 mile
             // gives 14483.43735.
             double baseCoordEquivalent = .5 + MILLIONTHS_DEGREES_PER_STATUTE_MILE * miles;
-            double karm = 0;
+            double cosLatitude = 0;
 
-            //convert millionths back to degrees        
-            double lat = latitude / CoordUtil.ONE_MILLION;
-            //find the cosine of lat
-            //important, lat should be in degrees not radians
+            //find the cosine of the latitude; DegreesToRadians takes millionths
             //round up if .5
-            karm = Math.Abs(Math.Cos(DegreesToRadians(latitude)));
-            // Only an exact value of 90 skips the division. Any other latitude divides by karm,
-            // which gives Infinity if karm is zero.
+            cosLatitude = Math.Abs(Math.Cos(DegreesToRadians(latitude)));
+            // Only an exact value of 90 skips the division. Any other latitude divides by cosLatitude,
+            // which gives Infinity if cosLatitude is zero.
             if (90 != latitude)
             {
                 //the coord equivalent
-                return baseCoordEquivalent / karm;
+                return baseCoordEquivalent / cosLatitude;
             }
             else
             {
@@ -232,7 +229,7 @@ namespace ELTADOR.Utilities
         public static int ConvertDD(double dd)
         {
             //convert decimal degree to int
-            return (int)((double)(dd * ONE_MILLION));
+            return (int)(dd * ONE_MILLION);
         }
     }
     public enum CurrencyCode

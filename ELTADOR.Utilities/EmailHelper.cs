@@ -188,11 +188,11 @@ namespace ELTADOR.Utilities
 
             // Empty when no method is found. A null DeclaringType concatenates as empty, giving
             // ".Name".
-            string func = method != null ? method.DeclaringType + "." + method.Name : String.Empty;
+            string methodName = method != null ? method.DeclaringType + "." + method.Name : String.Empty;
 
             // The time is local and formatted with the current culture.
             EmailHelper.Send(mailServer, from, to, subject, String.Format(FORMAT, logId.ToString(), ex.Message, 
-                                        ex.StackTrace, func, customerId, DateTime.Now.ToString()), 
+                                        ex.StackTrace, methodName, customerId, DateTime.Now.ToString()), 
                                         false, MailPriority.Normal);
         }
     }
