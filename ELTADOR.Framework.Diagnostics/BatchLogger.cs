@@ -22,7 +22,7 @@ namespace ELTADOR.Framework.Diagnostics
         private static string _tableName = string.Empty;
         private static Semaphore ItemAdded = new Semaphore(0, Int32.MaxValue);
         private static bool _abort = false;                                     // To abort the main thread.
-        private static Thread _dequeuThread = null;                             // Initializactions for thread
+        private static Thread _dequeueThread = null;                             // Initializactions for thread
         /// <summary>
         /// Only the first constructor call reads config and starts the worker thread; the check and
         /// the set are not under a lock, so two threads constructing at once can both start one.
@@ -57,8 +57,8 @@ namespace ELTADOR.Framework.Diagnostics
                 // Read only once; config changes take effect only after the process restarts.
                 _tableName = ConfigurationManager.AppSettings["AppLogTableName"];
                 _connectionStringLocation = "DiagnosticsConnection";
-                _dequeuThread = new Thread(new ThreadStart(_runDequeue));
-                _dequeuThread.Start();
+                _dequeueThread = new Thread(new ThreadStart(_runDequeue));
+                _dequeueThread.Start();
                 _nbrOfLogger = 1;
             }
         }
@@ -98,9 +98,9 @@ namespace ELTADOR.Framework.Diagnostics
             // Setting the flag first makes BeginWriteLog stop enqueuing before the final drain
             // below.
             _abort = true;
-            if(_dequeuThread != null)
+            if(_dequeueThread != null)
             {
-                _dequeuThread.Abort();
+                _dequeueThread.Abort();
                 // The release lets the final _dequeue call return at once instead of waiting out
                 // the whole interval.
                 ItemAdded.Release();

@@ -66,7 +66,7 @@ namespace ELTADOR.Framework.Diagnostics
         {
             DateTime time = DateTime.Now;
             // "hh" is a 12-hour clock with no AM/PM marker, so 1 PM and 1 AM give the same stamp.
-            string _message = string.Format("{0} : {1}", time.ToString("hh:mm:ss.fff"), message);
+            string stampedLine = string.Format("{0} : {1}", time.ToString("hh:mm:ss.fff"), message);
             if (_singleLineLogging)
             {
                 lock (thisLock)
@@ -77,7 +77,7 @@ namespace ELTADOR.Framework.Diagnostics
                         // the method returns.
                         using (TextWriter log = TextWriter.Synchronized(File.AppendText(_fileName)))
                         {
-                            log.WriteLine(_message);
+                            log.WriteLine(stampedLine);
                             log.Flush();
                         }
                     }
@@ -88,7 +88,7 @@ namespace ELTADOR.Framework.Diagnostics
             }
             else
             {
-                Add(_message);
+                Add(stampedLine);
             }
         }
 

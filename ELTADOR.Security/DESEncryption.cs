@@ -32,8 +32,8 @@ namespace ELTADOR.Security
                     cryptSvc.Key = System.Text.Encoding.ASCII.GetBytes(sKey);
                     cryptSvc.IV = System.Text.Encoding.ASCII.GetBytes(sKey);
 
-                    ICryptoTransform desenrypt =cryptSvc.CreateEncryptor();
-                    CryptoStream encStream = new CryptoStream(fout, desenrypt, CryptoStreamMode.Write);
+                    ICryptoTransform encryptor =cryptSvc.CreateEncryptor();
+                    CryptoStream encStream = new CryptoStream(fout, encryptor, CryptoStreamMode.Write);
 
                     byte[] bin = new byte[fin.Length];
                     fin.Read(bin, 0, bin.Length);

@@ -16,10 +16,10 @@ namespace ELTADOR.Security
 
         public string CreateSalt(string inputValue, byte[] saltBytes)
         {
-            byte[] inpitBytes = Encoding.UTF8.GetBytes(inputValue);
-            byte[] inputAndSaltBytes = new byte[inpitBytes.Length + saltBytes.Length];
-            inpitBytes.CopyTo(inputAndSaltBytes, 0);
-            saltBytes.CopyTo(inputAndSaltBytes, inpitBytes.Length);
+            byte[] inputBytes = Encoding.UTF8.GetBytes(inputValue);
+            byte[] inputAndSaltBytes = new byte[inputBytes.Length + saltBytes.Length];
+            inputBytes.CopyTo(inputAndSaltBytes, 0);
+            saltBytes.CopyTo(inputAndSaltBytes, inputBytes.Length);
 
             byte[] hashedBytes = _hash.ComputeHash(inputAndSaltBytes);
             byte[] hashedAndSaltBytes = new byte[hashedBytes.Length + saltBytes.Length];
@@ -35,21 +35,21 @@ namespace ELTADOR.Security
         {
             try
             {
-                byte[] saltBytes = Convert.FromBase64String(saltValue);
+                byte[] hashAndSaltBytes = Convert.FromBase64String(saltValue);
                 int hashSize = 256;
 
                 if (_hash is SHA256Managed)
                     hashSize = 256;
 
-                int saltLength = hashSize / 8;
-                if (saltBytes.Length < saltLength)
+                int hashLength = hashSize / 8;
+                if (hashAndSaltBytes.Length < hashLength)
                     return false;
 
-                byte[] hashAndSaltBytes = new byte[saltBytes.Length - saltLength];
-                for (int i = 0; i < hashAndSaltBytes.Length; i++)
-                    hashAndSaltBytes[i] = saltBytes[saltLength + i];
+                byte[] saltBytes = new byte[hashAndSaltBytes.Length - hashLength];
+                for (int i = 0; i < saltBytes.Length; i++)
+                    saltBytes[i] = hashAndSaltBytes[hashLength + i];
 
-                string comparisonSalt = CreateSalt(inputValue, hashAndSaltBytes);
+                string comparisonSalt = CreateSalt(inputValue, saltBytes);
                 return (saltValue == comparisonSalt);
             }
             catch (FormatException)

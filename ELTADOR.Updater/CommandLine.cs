@@ -217,13 +217,8 @@ namespace ELTADOR.Updater
 
                                 if (numberChange > 0)
                                 {
-                                    // S = "Service Pack"
-                                    string whatType = "_S_";
-
-                                    string fullName = fi.FullName;
-
-                                    ws.Filename = fullName; // E.G. PCMWin32_M_S_22.1.0.0.exe to be executed as sorted
-                                    ws.Type = whatType; // Service Pack
+                                    ws.Filename = fi.FullName; // E.G. PCMWin32_M_S_22.1.0.0.exe to be executed as sorted
+                                    ws.Type = "_S_"; // S = "Service Pack"
                                     ws.Version = ExeVersion; // Version-info to be sorted
 
                                     list.Add(ws);

@@ -20,7 +20,7 @@ namespace ELTADOR.Updater
 
         #region Properties
 
-        private static String _desktopAppPath = string.Empty;
+        private static String _applicationDataDirectory = string.Empty;
 
         // This is the directory where any files that the application creates are put
         // it is necessary to get away from CurrentDirectory because applications installed into Program Files require write permissions
@@ -29,21 +29,21 @@ namespace ELTADOR.Updater
         {
             get
             {
-                if (String.IsNullOrEmpty(_desktopAppPath))
+                if (String.IsNullOrEmpty(_applicationDataDirectory))
                 {
-                    String stp = Application.StartupPath;
+                    String startupPath = Application.StartupPath;
 
-                    if (stp.ToUpper().Contains("COPILOT"))
+                    if (startupPath.ToUpper().Contains("COPILOT"))
                     {
                         String appPath = Application.UserAppDataPath; // "%APPDATA%\ELTADOR\PCMILER\22.0.0.0"
-                        _desktopAppPath =
+                        _applicationDataDirectory =
                             appPath.Substring(0,
                                               appPath.LastIndexOf(Path.DirectorySeparatorChar));
                     }
                     else
-                        _desktopAppPath = System.Environment.CurrentDirectory;
+                        _applicationDataDirectory = System.Environment.CurrentDirectory;
                 }
-                return _desktopAppPath;
+                return _applicationDataDirectory;
             }
         }
 

@@ -34,12 +34,12 @@ namespace ELTADOR.Updater
                 FileInfo[] files = dir.GetFiles();
                 foreach (FileInfo file in files)
                 {
-                    string temppath = Path.Combine(destdir, file.Name);
+                    string destPath = Path.Combine(destdir, file.Name);
                     // Per-file catch, so one locked or denied file does not stop the others from
                     // being copied.
                     try
                     {
-                        file.CopyTo(temppath, true);
+                        file.CopyTo(destPath, true);
                     }
                     catch (Exception exx)
                     {
@@ -54,10 +54,10 @@ namespace ELTADOR.Updater
                 DirectoryInfo[] dirs = dir.GetDirectories();
                 foreach (DirectoryInfo subdir in dirs)
                 {
-                    string temppath = Path.Combine(destdir, subdir.Name);
+                    string destPath = Path.Combine(destdir, subdir.Name);
                     // Each subfolder gets its own call and catch, so a failure inside one
                     // subfolder leaves its siblings still copied.
-                    FileCopy(subdir.FullName, temppath, recursive);
+                    FileCopy(subdir.FullName, destPath, recursive);
                 }
                 dirs = null;
                 dir = null;

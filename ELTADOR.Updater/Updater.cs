@@ -71,25 +71,25 @@ namespace ELTADOR.Updater
 
             string uninstallRegKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
 
-            Microsoft.Win32.RegistryKey lm = Microsoft.Win32.Registry.LocalMachine;
+            Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
 
-            using (RegistryKey key = lm.OpenSubKey(uninstallRegKey))
+            using (RegistryKey key = localMachine.OpenSubKey(uninstallRegKey))
             {
                 string[] keynames = key.GetSubKeyNames();
 
                 foreach (string keyname in keynames)
                 {
-                    using (RegistryKey temp = key.OpenSubKey(keyname))
+                    using (RegistryKey productKey = key.OpenSubKey(keyname))
                     {
                         //EXIT CONDITION IS HERE TO PREVENT LINE OF MACHINES
                         //FROM CHECKING COPILOT INSTALLED KEY
-                        if (temp.Name.IndexOf("InstallShield_") == -1)
+                        if (productKey.Name.IndexOf("InstallShield_") == -1)
                         {
                            
 
-                            Object displayName = temp.GetValue("DisplayName");
-                            Object displayVer = temp.GetValue("DisplayVersion");
-                            Object installLoc = temp.GetValue("InstallLocation");
+                            Object displayName = productKey.GetValue("DisplayName");
+                            Object displayVer = productKey.GetValue("DisplayVersion");
+                            Object installLoc = productKey.GetValue("InstallLocation");
 
                             if (displayName != null)
                             {
@@ -257,7 +257,7 @@ namespace ELTADOR.Updater
 
         private void _runCentralProcess(StoreDownload currentDownload)
         {
-            string command = Path.Combine( currentDownload.ExtractDirectory, currentDownload.Name );
+            string downloadPath = Path.Combine( currentDownload.ExtractDirectory, currentDownload.Name );
             string appPath = Environment.CurrentDirectory;
             string exeName = "ELTADOR.CoPilot.Central.exe";
 
@@ -272,7 +272,7 @@ namespace ELTADOR.Updater
                 }
             }
 
-            _buildPatchScript(appPath, exeName, command);
+            _buildPatchScript(appPath, exeName, downloadPath);
         }
 
         private void _buildPatchScript(string appPath, string exeName, string downloadPath)
@@ -304,7 +304,7 @@ namespace ELTADOR.Updater
 				//using the first one because it doesn't matter
 				StoreDownload firstDownload = downloads[0] as StoreDownload;
 
-				string install = firstDownload.ProdName;
+				string productName = firstDownload.ProdName;
 
 				foreach (Download download in downloads)
 				{
@@ -312,9 +312,9 @@ namespace ELTADOR.Updater
 				}
 				string prodFile = "UNKNOWN";
 
-				if (install == "PCMILERRAIL") {
+				if (productName == "PCMILERRAIL") {
 					prodFile = "PCRWin32.exe";
-				} else if (install.ToUpper().Contains("PCMILER")) {
+				} else if (productName.ToUpper().Contains("PCMILER")) {
 					prodFile = "PCMWin32.exe";
 				}
 				
@@ -397,7 +397,7 @@ namespace ELTADOR.Updater
 
         private void _runLaptopProcess(StoreDownload currentDownload)
         {
-            string command = Path.Combine( currentDownload.ExtractDirectory, ((StoreDownload)currentDownload).FileName );
+            string command = Path.Combine( currentDownload.ExtractDirectory, currentDownload.FileName );
             try
             {
                 if (File.Exists(command))

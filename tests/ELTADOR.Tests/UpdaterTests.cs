@@ -27,7 +27,7 @@ namespace ELTADOR.Tests
             object settings = Exe.GetType("ELTADOR.Updater.Properties.Settings").GetProperty("Default").GetValue(null, null);
             settings.GetType().GetProperty("Item", new[] { typeof(string) })
                 .SetValue(settings, ELTADOR.CoPilot.Central.Business.Common.StoreService.Url, new object[] { "ELTADOR_Updater_ELTADORStore_ELTADORWebStoreService" });
-            Exe.GetType("ELTADOR.Updater.Common").GetField("_desktopAppPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _dir);
+            Exe.GetType("ELTADOR.Updater.Common").GetField("_applicationDataDirectory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _dir);
         }
 
         public void Dispose()
