@@ -61,10 +61,10 @@ namespace ELTADOR.CoPilot.Central
         {
             Trace.WriteLine(string.Format("{0}: OnContentDownloadEnded", DateTime.Now.ToString()));
 
-            EventHandler<ContentDataEventArgs> oDE = ContentDownloadEnded;
-            if (oDE != null)
+            EventHandler<ContentDataEventArgs> handler = ContentDownloadEnded;
+            if (handler != null)
             {
-                oDE(this,e);
+                handler(this,e);
             }
         }
         #endregion
@@ -194,7 +194,7 @@ namespace ELTADOR.CoPilot.Central
 
             QueuedContent qc = (QueuedContent)_queue.Peek();
             List<ContentData> list = new List<ELTADOR.CoPilot.Central.Business.Content.ContentData>();
-            list.Add(qc.d);
+            list.Add(qc.Content);
             CoordinatorTransfer.Instance.Transfer(list.AsReadOnly(), CoordinatorContent.Instance.SelectedDevice, are);
             are.Set();
             eventOrder.Set();

@@ -14,10 +14,10 @@ namespace ELTADOR.CoPilot.Central
 		/// Every new entry starts as an UpdateContent action until a caller sets another.
 		/// </summary>
 		private QueueAction _action = QueueAction.UpdateContent;
-		public ContentData d;
+		public ContentData Content;
 		public QueuedContent(ContentData cd)
 		{
-			d = cd;
+			Content = cd;
 		}
 
 		#region IQueuedProcess Members
@@ -35,13 +35,13 @@ namespace ELTADOR.CoPilot.Central
 		}
 
 		/// <summary>
-		/// Throws if constructed with null ContentData, since every member dereferences d.
+		/// Throws if constructed with null ContentData, since every member dereferences Content.
 		/// </summary>
 		public string Name
 		{
 			get
 			{
-				return d.Name;
+				return Content.Name;
 			}
 		}
 
@@ -49,11 +49,11 @@ namespace ELTADOR.CoPilot.Central
 		{
 			get
 			{
-				return d.ProductId;
+				return Content.ProductId;
 			}
 			set
 			{
-				d.ProductId = value;
+				Content.ProductId = value;
 			}
 		}
 
@@ -61,7 +61,7 @@ namespace ELTADOR.CoPilot.Central
 		{
 			get
 			{
-				return d.Size;
+				return Content.Size;
 			}
 		}
 

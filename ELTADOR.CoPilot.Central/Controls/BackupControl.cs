@@ -1123,7 +1123,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         /// Restore sizes all come from the tags filled when the restore tree was built, app files
         /// included.
         /// </summary>
-        private long _generateRestoreInfo(TreeNodeCollection nodes, bool calculateAll)
+        private long _calculateRestoreSize(TreeNodeCollection nodes, bool calculateAll)
         {
             long restoreSize = 0;
 
@@ -1138,7 +1138,7 @@ namespace ELTADOR.CoPilot.Central.Controls
                 // Process Children
                 if (node.Nodes.Count > 0)
                 {
-                    restoreSize += _generateRestoreInfo(node.Nodes, calculateAll);
+                    restoreSize += _calculateRestoreSize(node.Nodes, calculateAll);
                 }
             }
             return restoreSize;
@@ -1236,7 +1236,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             _workingTransferredRestoreSize = 0;
             // Also the divisor for progress; with "all" chosen every tagged node counts whether
             // checked or not.
-            _workingTotalRestoreSize = _generateRestoreInfo(tvRestoreBrowser.Nodes, radRestoreAll.Checked);
+            _workingTotalRestoreSize = _calculateRestoreSize(tvRestoreBrowser.Nodes, radRestoreAll.Checked);
 
             Cursor = Cursors.Default;
 

@@ -23,13 +23,13 @@ namespace ELTADOR.CoPilot.Central.Controls
         public DownloadableMapDataControl( MapSet theData )
         {
             InitializeComponent( );
-            _md = theData;
+            _mapSet = theData;
             // The cast requires every MapSet passed in to be a DownloadableMapData; any other
             // MapSet throws InvalidCastException here.
-            lblSetName.Text = ( (DownloadableMapData)_md ).Name;
+            lblSetName.Text = ( (DownloadableMapData)_mapSet ).Name;
             // Licence state is shown through the label colour, both shades taken from user
             // settings.
-            if ( _md.LicenseDiscovered )
+            if ( _mapSet.LicenseDiscovered )
                 lblSetName.ForeColor = Properties.Settings.Default.LicensedColor;
             else
                 lblSetName.ForeColor = Properties.Settings.Default.UnlicensedColor;
@@ -68,7 +68,7 @@ namespace ELTADOR.CoPilot.Central.Controls
             // The MapSet is passed as sender instead of this control, so subscribers receive the
             // data directly. Clicks on the control's own surface arrive here too.
             if ( MapDataSelected != null )
-                MapDataSelected( _md,  EventArgs.Empty );
+                MapDataSelected( _mapSet,  EventArgs.Empty );
         }
 
         private void lblSetName_MouseEnter( object sender, EventArgs e )
@@ -98,7 +98,7 @@ namespace ELTADOR.CoPilot.Central.Controls
         /// <summary>
         ///     The data of the control
         /// </summary>
-        private MapSet _md;
+        private MapSet _mapSet;
 
         private ToolTip _mapNameTip;
     }

@@ -133,13 +133,13 @@ namespace ELTADOR.CoPilot.Central.Controls
             pnlItems.Controls.Clear();
 
             // Rebuilds the list from scratch, so calling Populate again does not duplicate items.
-            foreach (IQueuedProcess memberInfo in Builder.Instance.QueueCoordinator.Queue.Items)
+            foreach (IQueuedProcess queuedProcess in Builder.Instance.QueueCoordinator.Queue.Items)
             {
                 QueueItemControl control = new QueueItemControl();
-                control.ProductInfo = memberInfo;
+                control.ProductInfo = queuedProcess;
                 // The total uses each queued process's Size; Dequeue later recomputes it from the
                 // controls' ItemSize.
-                _bytes += memberInfo.Size;
+                _bytes += queuedProcess.Size;
                 pnlItems.Controls.Add(control);
             }
 

@@ -27,11 +27,11 @@ namespace ELTADOR.CoPilot.Central.Forms
         {
             try
             {
-                System.Reflection.Assembly ca = System.Reflection.Assembly.GetExecutingAssembly();
+                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
 
                 lblTitle.Text = Application.ProductName;
                 lblVersion.Text = Application.ProductVersion;
-                lblCopyright.Text = ((System.Reflection.AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(ca, typeof(System.Reflection.AssemblyCopyrightAttribute))).Copyright;
+                lblCopyright.Text = ((System.Reflection.AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(assembly, typeof(System.Reflection.AssemblyCopyrightAttribute))).Copyright;
                 // This text is also the host of both links below, so changing it changes where
                 // they lead.
                 lblLinkCompany.Text = "www.product-site.example";

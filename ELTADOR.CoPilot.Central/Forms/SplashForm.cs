@@ -15,7 +15,7 @@ namespace ELTADOR.CoPilot.Central.Forms
 
 		private Label lblDots;
 
-		private int i = 1;
+		private int _nextDotCount = 1;
 
 		public SplashForm()
 		{
@@ -37,28 +37,28 @@ namespace ELTADOR.CoPilot.Central.Forms
 		}
 
 		/// <summary>
-		/// Shows one to four dots and then starts over; i holds the count for the next tick. At the
-		/// 1000 ms interval a full cycle takes four seconds.
+		/// Shows one to four dots and then starts over; _nextDotCount holds the count for the next
+		/// tick. At the 1000 ms interval a full cycle takes four seconds.
 		/// </summary>
 		private void timer1_Tick(object sender, EventArgs e)
 		{
-			switch (this.i)
+			switch (this._nextDotCount)
 			{
 			case 1:
 				this.lblDots.Text = ".";
-				this.i++;
+				this._nextDotCount++;
 				break;
 			case 2:
 				this.lblDots.Text = "..";
-				this.i++;
+				this._nextDotCount++;
 				break;
 			case 3:
 				this.lblDots.Text = "...";
-				this.i++;
+				this._nextDotCount++;
 				break;
 			case 4:
 				this.lblDots.Text = "....";
-				this.i = 1;
+				this._nextDotCount = 1;
 				break;
 			}
 		}
