@@ -181,8 +181,8 @@ namespace ELTADOR.CoPilot.Central.Business
 					foreach (DirectoryInfo mapdir in mapDirs)
 					{
 						int val = 0;
-						bool b = int.TryParse(mapdir.Name, out val);
-						if (b)
+						bool isVersionDir = int.TryParse(mapdir.Name, out val);
+						if (isVersionDir)
 						{
 							DirectoryInfo[] directories = mapdir.GetDirectories();
 

@@ -40,18 +40,18 @@ namespace ELTADOR.Framework.Diagnostics
                 {
                     _msgQueue = new Queue<DataRow>();
                 }
-                int out1 = 0;
+                int parsedValue = 0;
                 string logTimeInterval = ConfigurationManager.AppSettings["logTimeInterval"];
                 // TryParse leaves the default in place when the setting is missing or not a whole
                 // number.
-                if (Int32.TryParse(logTimeInterval, out out1)) // If value not found in config than default value will be used.
+                if (Int32.TryParse(logTimeInterval, out parsedValue)) // If value not found in config than default value will be used.
                 {
-                    _logTimeInterval = out1;
+                    _logTimeInterval = parsedValue;
                 }
                 string logMaxBufferSize = ConfigurationManager.AppSettings["logMaxBufferSize"];
-                if (Int32.TryParse(logMaxBufferSize, out out1)) // If value not found in config than default value will be used.
+                if (Int32.TryParse(logMaxBufferSize, out parsedValue)) // If value not found in config than default value will be used.
                 {
-                    _logMaxBufferSize = out1;
+                    _logMaxBufferSize = parsedValue;
                 }
 
                 // Read only once; config changes take effect only after the process restarts.
