@@ -98,6 +98,14 @@ namespace ELTADOR.Business
             return result;
         }
 
+        /// <summary>
+        /// Negative when this version is older than other, zero when equal, positive when newer.
+        /// </summary>
+        public int CompareTo(VersionType other)
+        {
+            return _compare(this, other);
+        }
+
         public static bool operator <(VersionType a, VersionType b)
         {
             return _compare(a, b) < 0;

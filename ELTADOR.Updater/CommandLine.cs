@@ -213,9 +213,7 @@ namespace ELTADOR.Updater
                                 string ExeVersion = fName.Substring(pos1, pos2 - pos1) ;
 
                                 // Compare with existing version
-                                int numberChange = new ELTADOR.Business.VersionType(existingVersion) < new ELTADOR.Business.VersionType(ExeVersion) ? 1 : 0;
-
-                                if (numberChange > 0)
+                                if (new ELTADOR.Business.VersionType(ExeVersion) > new ELTADOR.Business.VersionType(existingVersion))
                                 {
                                     ws.Filename = fi.FullName; // E.G. PCMWin32_M_S_22.1.0.0.exe to be executed as sorted
                                     ws.Type = "_S_"; // S = "Service Pack"

@@ -63,11 +63,7 @@ namespace ELTADOR.Updater
         {
             Wsupdate s = obj as Wsupdate;
             if ( s != null )
-            {
-                ELTADOR.Business.VersionType mine = new ELTADOR.Business.VersionType( _version );
-                ELTADOR.Business.VersionType other = new ELTADOR.Business.VersionType( s._version );
-                return mine < other ? -1 : ( mine > other ? 1 : 0 );
-            }
+                return new ELTADOR.Business.VersionType( _version ).CompareTo( new ELTADOR.Business.VersionType( s._version ) );
             // A null obj fails the cast and then throws NullReferenceException here rather than
             // ArgumentException.
             throw new ArgumentException( string.Format( "Cannot compare a Wsupdate to an {0}", obj.GetType().ToString() ) );
