@@ -354,7 +354,7 @@ namespace ELTADOR.CoPilot.DataUtilities
                 {
                     Config.Config_GetStrVal("Directories", "LRGeoDir", path, path.Capacity);
                     origGeoDir = path.ToString();
-                    string p = path.ToString() + "_hidden";
+                    string p = origGeoDir + "_hidden";
                     Config.Config_SetStrVal("Directories", "LRGeoDir", p);
                 }
 
