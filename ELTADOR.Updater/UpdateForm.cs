@@ -157,7 +157,7 @@ namespace ELTADOR.Updater
 
         private void _downloadComplete(object sender, System.EventArgs e)
         {
-            MessageBox.Show("Update downloaded", this.Text);
+            MessageBox.Show(((AsyncCompletedEventArgs)e).Error == null ? "Update downloaded" : "Update download failed", this.Text);
             spbDownload.Position = 0;
             spbDownload.Text = string.Empty;
 

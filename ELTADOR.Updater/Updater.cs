@@ -170,7 +170,9 @@ namespace ELTADOR.Updater
 
         private void _patchesResult(object sender, GetAvailablePatchesCompletedEventArgs e)
         {
-            _list = e.Result;
+            if (e.Error != null)
+                FileLogger.LogErrorMessage(Common.LogFileName, e.Error.Message + " " + e.Error.StackTrace);
+            _list = e.Error == null ? e.Result : new Update[0];
 
             if (UpdatesQueryEnded != null)
                 UpdatesQueryEnded(this, new UpdatesListEventArgs(_list));
@@ -201,6 +203,7 @@ namespace ELTADOR.Updater
             catch (Exception ex)
             {
                 FileLogger.LogErrorMessage(Common.LogFileName, ex.Message + " " + ex.StackTrace);
+                throw;
             }
         }
 
@@ -252,7 +255,7 @@ namespace ELTADOR.Updater
             }
 
             if (DownloadCompleted != null)
-                DownloadCompleted(this, EventArgs.Empty);
+                DownloadCompleted(this, e);
         }
 
         private void _runCentralProcess(StoreDownload currentDownload)
@@ -371,7 +374,7 @@ namespace ELTADOR.Updater
 
             installProcess.Start();
             installProcess.WaitForExit(180000);
-            if (installProcess.ExitCode == 0)
+            if (installProcess.HasExited && installProcess.ExitCode == 0)
             {
                 string userCFG = Path.Combine(Environment.CurrentDirectory, "user.cfg");
                 if (File.Exists(userCFG))

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -24,10 +25,20 @@ namespace ELTADOR.Tests
             Directory.CreateDirectory(_dir);
 
             // The updater's URL setting and its data folder point at the stand-in and this test's folder.
+            SetStoreUrl(ELTADOR.CoPilot.Central.Business.Common.StoreService.Url);
+            SetDataFolder(_dir);
+        }
+
+        static void SetStoreUrl(string url)
+        {
             object settings = Exe.GetType("ELTADOR.Updater.Properties.Settings").GetProperty("Default").GetValue(null, null);
             settings.GetType().GetProperty("Item", new[] { typeof(string) })
-                .SetValue(settings, ELTADOR.CoPilot.Central.Business.Common.StoreService.Url, new object[] { "ELTADOR_Updater_ELTADORStore_ELTADORWebStoreService" });
-            Exe.GetType("ELTADOR.Updater.Common").GetField("_applicationDataDirectory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _dir);
+                .SetValue(settings, url, new object[] { "ELTADOR_Updater_ELTADORStore_ELTADORWebStoreService" });
+        }
+
+        static void SetDataFolder(string folder)
+        {
+            Exe.GetType("ELTADOR.Updater.Common").GetField("_applicationDataDirectory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, folder);
         }
 
         public void Dispose()
@@ -117,6 +128,17 @@ namespace ELTADOR.Tests
             Assert.Equal(100, progress);
             Assert.True(File.Exists(Path.Combine(_dir, "Download", "central-1.5.0.0.zip")));
             Assert.Equal("Central 1.5.0.0 (store stand-in data)", File.ReadAllText(Path.Combine(_dir, "Central", "readme.txt")).Trim());
+
+            // A data folder that cannot hold the download ends it as failed.
+            string blocked = Path.Combine(_dir, "blocked");
+            File.WriteAllText(blocked, "");
+            SetDataFolder(blocked);
+            Updater.Updater failing = new Updater.Updater();
+            EventArgs result = null;
+            failing.DownloadCompleted += (s, e) => result = e;
+            failing.DownloadUpdates(new[] { new ApplicationUpdate(list[0]) });
+            Pump(() => result != null);
+            Assert.NotNull(Assert.IsAssignableFrom<AsyncCompletedEventArgs>(result).Error);
         }
 
         [Fact]
@@ -141,6 +163,16 @@ namespace ELTADOR.Tests
                     CheckedListBox box = (CheckedListBox)Private(form, "chkUpdates");
                     Pump(() => box.Items.Count > 0);
                     Assert.Equal("Central 1.5.0.0", box.Items[0].ToString());
+                }
+
+                // With the store out of reach the query ends with nothing found.
+                SetStoreUrl("http://127.0.0.1:1/ELTADORWebStoreService.asmx");
+                using (UpdateForm form = new UpdateForm())
+                {
+                    form.Show();
+                    Label message = (Label)Private(form, "lblMessage");
+                    Pump(() => message.Text.Length > 0);
+                    Assert.Equal("No updates found.", message.Text);
                 }
             }
             finally
