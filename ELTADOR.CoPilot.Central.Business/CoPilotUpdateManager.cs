@@ -153,6 +153,8 @@ namespace ELTADOR.CoPilot.Central.Business
 					else
 						OnUpdatesQueryEnded(null);
 				}
+				else
+					OnUpdatesQueryEnded(null);
 			}
 			catch (Exception ex)
 			{
@@ -205,7 +207,6 @@ namespace ELTADOR.CoPilot.Central.Business
 					catch (Exception ex)
 					{
 						Common.LogErrorMessage(ex);
-						throw;
 					}
 
 					// Landmark downloads are appended after filtering, so they appear even when
@@ -224,6 +225,7 @@ namespace ELTADOR.CoPilot.Central.Business
 			else if (e.Error != null)
 			{
 				Common.LogErrorMessage(e.Error);
+				OnUpdatesQueryEnded(null);
 			}
 		}
 
@@ -307,10 +309,10 @@ namespace ELTADOR.CoPilot.Central.Business
 					pName = "wm-pro";
 					break;
 				case "symbian s60":
-					pName = _getSymbianPlatform(platform);
+					pName = _getSymbianPlatform(pName);
 					break;
 				case "symbian uiq":
-					pName = _getSymbianPlatform(platform);
+					pName = _getSymbianPlatform(pName);
 					break;
 			}
 
@@ -318,8 +320,7 @@ namespace ELTADOR.CoPilot.Central.Business
 		}
 
 		/// <summary>
-		/// Receives the original, un-lowered name, so the lower-case "s60" and "uiq" checks can
-		/// miss differently cased input and return it unchanged.
+		/// Receives the lower-cased, trimmed name, which the "s60" and "uiq" checks match.
 		/// </summary>
 		private string _getSymbianPlatform(string platform)
 		{

@@ -13,6 +13,8 @@ using ELTADOR.CoPilot.Central.Controls;
 using ELTADOR.CoPilot.Central.Forms;
 using Xunit;
 using static ELTADOR.Tests.CentralFixture;
+using ApplicationUpdate = ELTADOR.CoPilot.Central.Business.ELTADORStore.ApplicationUpdate;
+using UpdatesCompletedEventArgs = ELTADOR.CoPilot.Central.Business.ELTADORStore.GetApplicationUpdatesByPlatformCompletedEventArgs;
 
 namespace ELTADOR.Tests
 {
@@ -139,6 +141,65 @@ namespace ELTADOR.Tests
                 Assert.Equal("0", Field<Label>(control, "lblCount").Text);
                 Assert.False(Field<Button>(control, "btnCancel").Enabled);
             });
+        }
+
+        [Fact]
+        public void ContentUpdateQueryLeavesOutPreviousDownloadsAndAlwaysEnds()
+        {
+            Builder b = Builder.Instance;
+            object manager = Field<object>(b.DownloadCoordinator, "_updatesInfo");
+            int ends = 0;
+            StoreDownloadCollection ended = null;
+            EventHandler<UpdateCollectionEventArgs> end = (s, e) => { ends++; ended = e.UpdatesCollection; };
+            InternetConnection connection = InternetConnection.Instance;
+            connection.ConnectedToInternet();
+            EventHandler<InternetRequestEventArgs> ask = (s, e) => { };
+            b.DownloadCoordinator.UpdatesQueryEnded += end;
+            try
+            {
+                // The store's answer as its completion hands it over; update 2 was downloaded before.
+                Call(manager, "_getUpdatesCompleted", null, Completed(null, Update(1, ""), Update(2, "", 1)));
+                Assert.Equal(new[] { 1 }, ended.Cast<StoreDownload>().Select(d => d.UpdateID));
+
+                // A list that does not parse and a store that fails end the query too.
+                Call(manager, "_getUpdatesCompleted", null, Completed(null, Update(3, "<StoreDownload>")));
+                Call(manager, "_getUpdatesCompleted", null, Completed(new System.Net.WebException("store down")));
+                Assert.Equal(3, ends);
+
+                // A Symbian platform named in capitals still gets the store's platform code.
+                Assert.StartsWith("s60-", (string)Call(manager, "_updatePlatformName", "Symbian S60"));
+
+                // Offline, it ends at once.
+                _central.OnUserInterface(() =>
+                {
+                    connection.DisplayInternetForm -= b.FormMain.ConsumeDisplayInternetForm;
+                    connection.DisplayInternetForm += ask;
+                    connection.AutoConnect = false;
+                    connection.ChangeInternetPermission();
+                    Call(manager, "GetAvailableContent", true, 1L, false);
+                });
+                Assert.Equal(4, ends);
+            }
+            finally
+            {
+                b.DownloadCoordinator.UpdatesQueryEnded -= end;
+                connection.DisplayInternetForm -= ask;
+                connection.DisplayInternetForm -= b.FormMain.ConsumeDisplayInternetForm;
+                connection.DisplayInternetForm += b.FormMain.ConsumeDisplayInternetForm;
+                connection.AutoConnect = true;
+                connection.SetAccessPermitted(true);
+            }
+        }
+
+        private static ApplicationUpdate Update(int id, string versionXml, int previouslyDownloaded = 0)
+        {
+            return new ApplicationUpdate { UpdateID = id, ProductID = 1000 + id, ProductTypeID = (int)ProductType.Voice, VersionXML = versionXml, PreviouslyDownloaded = previouslyDownloaded };
+        }
+
+        private static object Completed(Exception error, params ApplicationUpdate[] updates)
+        {
+            return Activator.CreateInstance(typeof(UpdatesCompletedEventArgs), BindingFlags.Instance | BindingFlags.NonPublic,
+                null, new object[] { new object[] { updates }, error, false, null }, null);
         }
 
         [Fact]
