@@ -253,6 +253,7 @@ namespace ELTADOR.CoPilot.Central.Business
 				// our current member list is all based on our currency so make a copy of 
 				// our current currency
 				_currentList = _filterByCurrency( this._currency.CurrencyId );
+				_currentList = _filterByType( _type );
 
 				// any list that we present back in this class must be sorted alphabetically
 				_currentList.Sort( delegate( Product p1, Product p2 )

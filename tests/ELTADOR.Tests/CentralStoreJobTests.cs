@@ -46,6 +46,13 @@ namespace ELTADOR.Tests
                 Assert.Equal(ProductType.Voice, b.StoreCoordinator.ProductList.CurrentType);
             });
             Assert.Contains("US English Voice", ProductNames());
+
+            // A list filled anew keeps to the chosen type.
+            ProductList list = new ProductList();
+            list.CurrentType = ProductType.Voice;
+            list.Fill(Builder.Instance.AccountCoordinator.AccountId);
+            Assert.True(CentralFixture.WaitFor(() => list.Count > 0, 20));
+            Assert.All(Enumerable.Range(0, list.Count), i => Assert.Equal(ProductType.Voice, list[i].ProductType));
         }
 
         [Fact]
