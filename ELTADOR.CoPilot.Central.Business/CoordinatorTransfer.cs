@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 using ELTADOR.Business;
@@ -225,7 +226,7 @@ namespace ELTADOR.CoPilot.Central.Business
 
                     // The platform adds /CoPilot to the application path before calling register (Error) 
                     // so create the format the system provides
-                    if (path.ToLower().Contains("copilot")) { path = path.Replace("copilot\\", ""); }
+                    if (path.ToLower().Contains("copilot")) { path = Regex.Replace(path, @"copilot\\", "", RegexOptions.IgnoreCase); }
  
                     // The directory is ensured only after the path has been rewritten, so the
                     // created folder matches the one registration will look up.
@@ -587,8 +588,8 @@ namespace ELTADOR.CoPilot.Central.Business
         public void BackupCoPilotDir(BackgroundWorker bw, String path, String filter, ref long transferredSize, long totalBackupSize)
         {
             // Either check may succeed, so a local folder is backed up even when the device target
-            // is selected. DeviceFM must be non-null here.
-            if (Directory.Exists(path) || _mo.DeviceFM.DirExists(path))
+            // is selected.
+            if (Directory.Exists(path) || (_mo.DeviceFM != null && _mo.DeviceFM.DirExists(path)))
             {
                 String backupPath = path;
                 if (SelectedMemory.MemoryType == MemoryTypes.Desktop)
