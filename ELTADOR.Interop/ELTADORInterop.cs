@@ -9,14 +9,10 @@ namespace ELTADOR.Interop
     [Serializable]
     public struct LegendInfo
     {
-        /// <summary>
-        /// The marshalling attribute is applied to a const, and consts are compile-time values, not
-        /// instance fields, so this struct carries no field data when marshalled.
-        /// </summary>
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
-        public const String legendName = "Pat's Legend";
-        public const byte visible = 1;
-        public const Int32 corner = 2;
+        public String legendName;
+        public byte visible;
+        public Int32 corner;
     };
 
 
