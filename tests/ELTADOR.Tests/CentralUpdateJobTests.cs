@@ -154,6 +154,9 @@ namespace ELTADOR.Tests
             InternetConnection connection = InternetConnection.Instance;
             connection.ConnectedToInternet();
             EventHandler<InternetRequestEventArgs> ask = (s, e) => { };
+            // The request opens a modal form: left out here.
+            connection.DisplayInternetForm -= b.FormMain.ConsumeDisplayInternetForm;
+            connection.DisplayInternetForm += ask;
             b.DownloadCoordinator.UpdatesQueryEnded += end;
             try
             {
@@ -172,8 +175,6 @@ namespace ELTADOR.Tests
                 // Offline, it ends at once.
                 _central.OnUserInterface(() =>
                 {
-                    connection.DisplayInternetForm -= b.FormMain.ConsumeDisplayInternetForm;
-                    connection.DisplayInternetForm += ask;
                     connection.AutoConnect = false;
                     connection.ChangeInternetPermission();
                     Call(manager, "GetAvailableContent", true, 1L, false);
@@ -184,7 +185,6 @@ namespace ELTADOR.Tests
             {
                 b.DownloadCoordinator.UpdatesQueryEnded -= end;
                 connection.DisplayInternetForm -= ask;
-                connection.DisplayInternetForm -= b.FormMain.ConsumeDisplayInternetForm;
                 connection.DisplayInternetForm += b.FormMain.ConsumeDisplayInternetForm;
                 connection.AutoConnect = true;
                 connection.SetAccessPermitted(true);
